@@ -1,0 +1,47 @@
+using System.ComponentModel;
+using System;
+using System.Collections.Generic;
+using System.IO;
+namespace DevExpress.CodeRush.StructuralParser {
+	/// <summary>
+	/// Marks a struct (value type) constraint. It has no children, so visiting and child
+	/// replacement do nothing.
+	/// </summary>
+	[Serializable]
+	internal class LiteStructTypeParameterConstraintElement : LiteTypeParameterConstraintElement, IStructTypeParameterConstraint {
+		public LiteStructTypeParameterConstraintElement() : base() { }
+		protected override IEnumerable<IElement> GetAllChildren() {
+			yield break;
+		}
+		protected override void Accept(IElementVisitor visitor) {
+			//NOP
+		}
+		protected override void CloneDataFrom(LiteElement source, ElementCloneOptions options) {
+			if(source == null) return;
+			base.CloneDataFrom(source, options);
+		}
+		#region Modify
+		public override void ReplaceChild(LiteElement oldElement, LiteElement newElement) { }
+		#endregion
+		#region Clone
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public override LiteElement Clone(ElementCloneOptions options) {
+			LiteStructTypeParameterConstraintElement clone = new LiteStructTypeParameterConstraintElement();
+			clone.CloneDataFrom(this, options);
+			return clone;
+		}
+		#endregion
+		#region Serialization
+		public override void WriteData(BinaryWriter writer) {
+			base.WriteData(writer);
+		}
+		public override void ReadData(BinaryReader reader) {
+			base.ReadData(reader);
+		}
+		#endregion
+
+		public override LanguageElementType ElementType { get { return LanguageElementType.StructTypeParameterConstraint; } }
+
+		public override int ImageIndex { get { return 58; } }
+	}
+}

@@ -1,0 +1,205 @@
+using System;
+
+using System.Text;
+using System.Security.Cryptography;
+using System.IO;
+
+namespace ValveSql
+{
+    public class Encrypt
+    {
+        protected string sKey = "CHANGEME";              //解密/加密 密钥
+
+        /// <summary>
+        /// 密钥值
+        /// </summary>
+        public string sKeyValue
+        {
+            get { return sKey; }
+            set { sKey = value; }
+        }
+
+        /// <summary>
+        /// 生成密钥
+        /// </summary>
+        public string GenerateKey()
+        {
+            // 生成密钥
+            DESCryptoServiceProvider noEfficient = (DESCryptoServiceProvider)DES.Create();
+            return System.Text.Encoding.ASCII.GetString(noEfficient.Key);
+        }
+        /// <summary>
+        /// 加密文件方法
+        /// </summary>
+        /// <param name="strInput">要加密的字符串</param>
+        /// <param name="sOutputFilename">要写入的文件</param>
+        public void EncryptFile(string strInput, string sOutputFilename)
+        {
+            try
+            {
+                if (File.Exists(sOutputFilename))
+                {
+                    File.Delete(sOutputFilename);
+                }
+                FileStream fsOut = new FileStream(sOutputFilename, FileMode.Create, FileAccess.Write);
+                DESCryptoServiceProvider cryDES = new DESCryptoServiceProvider();
+                cryDES.Key = ASCIIEncoding.ASCII.GetBytes(sKey);
+                cryDES.IV = ASCIIEncoding.ASCII.GetBytes(sKey);
+                ICryptoTransform desencrypt = cryDES.CreateEncryptor();
+                CryptoStream cryStream = new CryptoStream(fsOut, desencrypt, CryptoStreamMode.Write);
+                byte[] bytes = new ASCIIEncoding().GetBytes(strInput);
+                cryStream.Write(bytes, 0, bytes.Length);
+                cryStream.Close();
+                fsOut.Close();
+            }
+            catch
+            {
+                //对可能发生的异常进行处理
+            }
+        }
+
+        /// <summary>
+        /// 解密文件方法
+        /// </summary>
+        /// <param name="sInputFilename">要解密的文件名称</param>
+        public string DecryptFile(string sInputFilename)
+        {
+            try
+            {
+                DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+                //默认密钥向量
+                System.IO.FileStream fsin = new FileStream(sInputFilename,
+                        System.IO.FileMode.Open,
+                        System.IO.FileAccess.Read);
+                des.Key = ASCIIEncoding.ASCII.GetBytes(sKey);
+                des.IV = ASCIIEncoding.ASCII.GetBytes(sKey);
+                ICryptoTransform desdecrypt = des.CreateDecryptor();
+                CryptoStream cryStreamDecypt = new CryptoStream(fsin, desdecrypt, CryptoStreamMode.Read);
+                StreamReader reader = new StreamReader(cryStreamDecypt);
+                string strResult = reader.ReadToEnd();
+                cryStreamDecypt.Dispose();
+                return strResult;
+            }
+            catch
+            {
+                return "";
+                //对可能发生的异常进行处理
+            }
+        }
+
+
+        private static RijndaelManaged GetRM()
+        {
+            RijndaelManaged rDel = new RijndaelManaged();
+            //64个16进制数,32字节,256位
+            rDel.Key = new byte[]{
+                0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00,
+                0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00,
+                0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00,
+                0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00
+            };
+            //32个16进制数，16字节，128位
+            rDel.IV = new byte[]{
+                0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00,
+                0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00
+            };
+
+            return rDel;
+        }
+        /// <summary>
+        /// 加密
+        /// </summary>
+        /// <param name="data"></param>
+        /// <returns></returns>
+        public string ReGEnc(string data)
+        {
+            RijndaelManaged rDel = GetRM();
+            try
+            {
+                //返回密文
+                byte[] orgdata = System.Text.Encoding.UTF8.GetBytes(data);
+                ICryptoTransform ict = rDel.CreateEncryptor();
+                byte[] encrydata = ict.TransformFinalBlock(orgdata, 0, orgdata.Length);
+                return Convert.ToBase64String(encrydata);
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 解密
+        /// </summary>
+        /// <param name="data"></param>
+        /// <returns></returns>
+        public string RegDec(string data)
+        {
+            RijndaelManaged rDel = GetRM();
+            try
+            {
+                // 返回明文
+                byte[] encrydata = Convert.FromBase64String(data);
+                ICryptoTransform ict = rDel.CreateDecryptor();
+                byte[] orgdata = ict.TransformFinalBlock(encrydata, 0, encrydata.Length);
+                return System.Text.Encoding.UTF8.GetString(orgdata);
+
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        private byte[] Iv64 = { (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0 };
+        private byte[] byKey64 =
+    	{
+    		(byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0
+    	};
+        /// <summary>
+        /// DES解密
+        /// </summary>
+        /// <param name="strText"></param>
+        /// <returns></returns>
+        public string DESDecrypt(string strText)
+        {
+            byte[] byEnc = new byte[strText.Length];
+            try
+            {
+                DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
+                byEnc = Convert.FromBase64String(strText);
+                MemoryStream ms = new MemoryStream();
+                CryptoStream cs = new CryptoStream(ms, cryptoProvider.CreateDecryptor(byKey64, Iv64), CryptoStreamMode.Write);
+                cs.Write(byEnc, 0, byEnc.Length);
+                cs.FlushFinalBlock();
+                Encoding encoding = Encoding.UTF8;
+                return encoding.GetString(ms.ToArray());
+
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+
+        }
+
+        public string DESEncrypt(string strText)
+        {
+            try
+            {
+                DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
+                byte[] byEnc = Encoding.UTF8.GetBytes(strText);
+                MemoryStream ms = new MemoryStream();
+                CryptoStream cs = new CryptoStream(ms, cryptoProvider.CreateEncryptor(byKey64, Iv64), CryptoStreamMode.Write);
+                cs.Write(byEnc, 0, byEnc.Length);
+                cs.FlushFinalBlock();
+                return Convert.ToBase64String(ms.ToArray());
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+
+    }
+}
