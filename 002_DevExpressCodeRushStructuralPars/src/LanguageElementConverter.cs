@@ -444,6 +444,8 @@ namespace DevExpress.CodeRush.StructuralParser
                     leExpression = Convert(expression as ICheckedExpression); break;
                 case LanguageElementType.ThisReferenceExpression:
                     leExpression = Convert(expression as IThisReferenceExpression); break;
+                case LanguageElementType.MyClassExpression:
+                    leExpression = Convert(expression as IMyClassExpression); break;
                 case LanguageElementType.Unchecked:
                 case LanguageElementType.UncheckedExpression:
                     leExpression = Convert(expression as IUncheckedExpression); break;
@@ -2180,7 +2182,7 @@ namespace DevExpress.CodeRush.StructuralParser
         /// <summary>
         /// The method is created with a void placeholder return type which SetTypeReference
         /// replaces when the lite element has a type. A constructor flag takes precedence over
-        /// everything; a method with no type and no constructor flag keeps MethodTypeEnum.Unknown.
+        /// everything; a method with no type and neither flag keeps MethodTypeEnum.Unknown.
         /// </summary>
         private static LanguageElement BuildMethod(IMethodElement element)
         {
@@ -2194,7 +2196,7 @@ namespace DevExpress.CodeRush.StructuralParser
             if (element.IsConstructor)
                 method.MethodType = MethodTypeEnum.Constructor;
             else
-                if (method.IsDestructor)
+                if (element.IsDestructor)
                     method.MethodType = MethodTypeEnum.Destructor;
                 else
                     if (element.Type != null)
@@ -2236,7 +2238,6 @@ namespace DevExpress.CodeRush.StructuralParser
 
             if (element.SetMethod != null)
             {
-                SetAccessModifiers(property, element.SetMethod);
                 Set set = new Set();
                 SetAccessModifiers(set, element.SetMethod);
                 property.AddNode(set);

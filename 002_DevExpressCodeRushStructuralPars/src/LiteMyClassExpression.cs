@@ -15,13 +15,13 @@ namespace DevExpress.CodeRush.StructuralParser
 		{
 		}
 		/// <summary>
-		/// Overrides the parent copy so that no name is taken; a cloned MyClass expression always
-		/// has a null name.
+		/// Copies through the parent, so a cloned MyClass expression keeps its range and name.
 		/// </summary>
 		protected override void CloneDataFrom(LiteElement source, ElementCloneOptions options)
 		{
 			if (source == null)
 				return;
+			base.CloneDataFrom(source, options);
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public override LiteElement Clone(ElementCloneOptions options)

@@ -90,7 +90,7 @@ namespace DevExpress.CodeRush.StructuralParser
 				SetExpression(value);
 			}
 		}
-		public override LanguageElementType ElementType { get { return LanguageElementType.ParenthesizedExpression; } }
+		public override LanguageElementType ElementType { get { return LanguageElementType.ParenthesizedTypeReferenceExpression; } }
 
 		#region IParenthesizedExpression Members
 

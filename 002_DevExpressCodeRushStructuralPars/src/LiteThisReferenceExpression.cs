@@ -34,14 +34,14 @@ namespace DevExpress.CodeRush.StructuralParser
 			yield break;
 		}
 		/// <summary>
-		/// Base data is not copied here; only the name is taken, and only from another
-		/// this-reference.
+		/// Copies the base data, then the name, which is taken only from another this-reference.
 		/// </summary>
 		protected override void CloneDataFrom(LiteElement source, ElementCloneOptions options)
 		{
 			if (source == null)
 				return;
 
+			base.CloneDataFrom(source, options);
 			if (source is LiteThisReferenceExpression)
 				_Name = source.Name;
 		}
