@@ -581,7 +581,7 @@ namespace ValveSql
                 if (gpltdata.Controls[i].GetType().ToString() == "DevExpress.XtraEditors.TextEdit")
                 {
                     TextEdit tet = (TextEdit)gpltdata.Controls[i];
-                    if (tet.Properties.ReadOnly == false || gpltdata.Name == "txtECv")
+                    if (tet.Properties.ReadOnly == false || tet.Name == "txtECv")
                     {
                         if (StaticData.ClearType == StaticData.SqlClearType.All || StaticData.ClearType == StaticData.SqlClearType.Md && (tet.Name.ToLower().Contains("jzmd") || tet.Name.ToLower().Contains("ydnd")))
                         {
@@ -645,6 +645,37 @@ namespace ValveSql
         public static void getQtCs()
         {
             StaticData.dtQtCs = Comm.ExecuteDataTable("Select * From Gas order by xh,FluidName");
+        }
+        /// <summary>
+        /// 加载全部基础数据
+        /// </summary>
+        public static void getStaticData()
+        {
+            StaticData.dtSysBase = Comm.ExecuteDataTable("Select * From SysBaseData order by xh,ID");
+            StaticData.dtTemp = Comm.ExecuteDataTable("Select * From Temp order by Temp");
+            StaticData.dtViscosity = Comm.ExecuteDataTable("Select * From Viscosity order by Temperature");
+            StaticData.dtReynoldsCorrectionFactor = Comm.ExecuteDataTable("Select * From ReynoldsCorrectionFactor order by ReynoldsNumber");
+            StaticData.dtRatedCv = Comm.ExecuteDataTable("Select * From RatedCv order by Type,ECv");
+            StaticData.dtFLXT = Comm.ExecuteDataTable("Select * From FlXt");
+            StaticData.dtYxXl = Comm.ExecuteDataTable("Select * From YxXl order by [p1/p2]");
+            StaticData.dtPipeSch = Comm.ExecuteDataTable("Select * From PipeSch order by ID");
+            StaticData.dtLiquid = Comm.ExecuteDataTable("Select ID,FluidName From Liquid order by xh,FluidName");
+            StaticData.dtGas = Comm.ExecuteDataTable("Select ID,FluidName From Gas order by xh,FluidName");
+            StaticData.dtQdZxq = Comm.ExecuteDataTable("Select * From QdZxq");
+            StaticData.dtQdJxcZxq = Comm.ExecuteDataTable("Select * From QdJxcZxq");
+            StaticData.dtDdZxq = Comm.ExecuteDataTable("Select * From DdZxq");
+            StaticData.dtDwq = Comm.ExecuteDataTable("Select * From Dwq");
+            StaticData.dtDcf = Comm.ExecuteDataTable("Select * From Dcf");
+            StaticData.dtCqg = Comm.ExecuteDataTable("Select * From Cqg");
+            StaticData.dtFwbsq = Comm.ExecuteDataTable("Select * From Fwbsq");
+            StaticData.dtJyf = Comm.ExecuteDataTable("Select * From Jyf");
+            StaticData.dtKpf = Comm.ExecuteDataTable("Select * From Kpf");
+            StaticData.dtQkf = Comm.ExecuteDataTable("Select * From Qkf");
+            StaticData.dtXwKg = Comm.ExecuteDataTable("Select * From XwKg");
+            StaticData.dtFdq = Comm.ExecuteDataTable("Select * From Fdq");
+            StaticData.dtSlXh = Comm.ExecuteDataTable("Select * From SlXh");
+            StaticData.dtBwf = Comm.ExecuteDataTable("Select * From Bwf");
+            StaticData.dtZlsZxq = Comm.ExecuteDataTable("Select * From ZlsZxq");
         }
         /// <summary>
         /// 删除指定的JSON
