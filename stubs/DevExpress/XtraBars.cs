@@ -75,6 +75,17 @@ namespace DevExpress.XtraBars
         internal ToolStripMenuItem MenuItem { get; } = new ToolStripMenuItem();
     }
 
+    /// <summary>A tool bar of the form: each item added shows as one of its buttons.</summary>
+    public class Bar : ToolStrip
+    {
+        public BarItemLink AddItem(BarItem item)
+        {
+            var link = item.CreateLink();
+            Items.Add(link.MenuItem);
+            return link;
+        }
+    }
+
     public class PopupMenu : ContextMenuStrip
     {
         public List<BarItemLink> ItemLinks { get; } = new List<BarItemLink>();

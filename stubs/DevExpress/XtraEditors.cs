@@ -154,12 +154,23 @@ namespace DevExpress.XtraEditors
             DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
-        public object EditValue { get { return editValue; } set { editValue = value; ShowValue(); } }
+        /// <summary>EditValue changed, by code or by a choice in the list.</summary>
+        public event EventHandler EditValueChanged;
+
+        public object EditValue { get { return editValue; } set { SetValue(value); } }
 
         public int ItemIndex
         {
             get { return SelectedIndex; }
-            set { editValue = value >= 0 && value < values.Count ? values[value] : null; ShowValue(); }
+            set { SetValue(value >= 0 && value < values.Count ? values[value] : null); }
+        }
+
+        void SetValue(object value)
+        {
+            object old = editValue;
+            editValue = value;
+            ShowValue();
+            if (!Same(old, value)) EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
 
         internal void Rebind()
@@ -210,8 +221,10 @@ namespace DevExpress.XtraEditors
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
+            object old = editValue;
             if (!syncing) editValue = SelectedIndex >= 0 ? values[SelectedIndex] : null;
             base.OnSelectedIndexChanged(e);
+            if (!syncing && !Same(old, editValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

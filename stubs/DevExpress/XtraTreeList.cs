@@ -137,6 +137,12 @@ namespace DevExpress.XtraTreeList
 {
     public delegate void NodeEventHandler(object sender, NodeEventArgs e);
     public delegate void CheckNodeEventHandler(object sender, CheckNodeEventArgs e);
+    public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
+
+    public class FocusedNodeChangedEventArgs : NodeEventArgs
+    {
+        public FocusedNodeChangedEventArgs(TreeListNode node) : base(node) { }
+    }
 
     public class NodeEventArgs : EventArgs
     {
@@ -193,6 +199,8 @@ namespace DevExpress.XtraTreeList
 
         public event NodeEventHandler AfterCheckNode;
         public event CheckNodeEventHandler BeforeCheckNode;
+        /// <summary>Another node was selected (on screen or through FocusedNode).</summary>
+        public event FocusedNodeChangedEventHandler FocusedNodeChanged;
 
         public object DataSource { get { return dataSource; } set { dataSource = value; Build(); } }
         public string KeyFieldName { get { return keyFieldName; } set { keyFieldName = value; Build(); } }
@@ -280,6 +288,12 @@ namespace DevExpress.XtraTreeList
             showing = true;
             node.Item.Checked = node.CheckState != CheckState.Unchecked;
             showing = false;
+        }
+
+        protected override void OnAfterSelect(TreeViewEventArgs e)
+        {
+            base.OnAfterSelect(e);
+            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(e.Node?.Tag as TreeListNode));
         }
 
         /// <summary>A check box clicked on screen: BeforeCheckNode picks the new state, AfterCheckNode follows.</summary>

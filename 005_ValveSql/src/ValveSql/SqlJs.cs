@@ -1715,7 +1715,7 @@ namespace ValveSql
                 {
                     // Uses the model's Fl here, unlike the branch above, which uses the current
                     // StaticData.Fl.
-                    return GetDFL(dr["FmXh"].ToString()).ToString();
+                    return GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name).ToString();
                 }
             }
             else
@@ -2762,7 +2762,7 @@ namespace ValveSql
                         }
                         #endregion
                         //流量转换
-                        ZqLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text.Trim()));
+                        double dbLl = ZqLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text.Trim()));
                         if (!zsl)
                         {
                             //非阻塞流动
@@ -2771,6 +2771,7 @@ namespace ValveSql
                           
                             lblMessTs.Text = "正常流动";
                             lblMessTs.ForeColor = System.Drawing.Color.Black;
+                            StaticData.Kv = (dbLl / (3.16 * StaticData.yp * StaticData.Fp)) * Math.Pow(1 / (StaticData.X * StaticData.P1 * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text)), 0.5);
                         }
                          else
                         {
@@ -2778,6 +2779,7 @@ namespace ValveSql
                             lblMessTs.Visible = true;
                             lblMessTs.Text = "阻塞流动";
                             lblMessTs.ForeColor = Color.Red;
+                            StaticData.Kv = (dbLl / (1.78 * StaticData.Fp)) * Math.Pow(1 / ((StaticData.K * dbXt) * StaticData.P1 * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text)), 0.5);
                         }
                         StaticData.Kvs[(int)LlType] = StaticData.Kv.ToString();
                     }
@@ -3225,7 +3227,9 @@ namespace ValveSql
                 wh.ZzYh = dt.Rows[0]["ZzYh"].ToString();
                 wh.FmMc = dt.Rows[0]["FmMc"].ToString();
                 wh.GdBh = dt.Rows[0]["GdBh"].ToString();
-                wh.Weihao = dt.Rows[0]["xh"].ToString();
+                wh.Weihao = dt.Rows[0]["Weihao"].ToString();
+                wh.xh = dt.Rows[0]["xh"].ToString();
+                wh.Ljyl = dt.Rows[0]["Ljyl"].ToString();
                 wh.yongtu = dt.Rows[0]["yongtu"].ToString();
                 wh.amount = dt.Rows[0]["amount"].ToString();
                 wh.Country = dt.Rows[0]["Country"].ToString();

@@ -322,12 +322,11 @@ namespace ValveSql
                 {
                     value = cell.ToString().Trim().ToString();
                 }
-                // An empty ID blanks this cell and returns, so records after it in the same column
-                // are not visited.
+                // An empty ID blanks this cell and moves on to the next record.
                 if (dtxh.Rows[i][ColumnName].ToString() == "")
                 {
                     cell.SetCellValue("");
-                    return;
+                    continue;
                 }
                 // ColumnName is compared in lower case, so callers may pass "ZxqXh" or "zxqxh".
                 switch (ColumnName.ToLower())
@@ -1065,10 +1064,6 @@ namespace ValveSql
                                         break;
                                     case "设计温度":
                                         getValue(dtxh, newsheet, i, j, value, "SjTemp", m_Chinesestring[k].ToString());
-                                        // After getValue has filled the rows, this writes the text
-                                        // read before the call back into the cell at row i, column
-                                        // j.
-                                        cell.SetCellValue(value);
                                         break;
                                     case "自增序号":
                                         getValue(dtxh, newsheet, i, j, value, "ZzXh", m_Chinesestring[k].ToString());
@@ -2421,7 +2416,7 @@ namespace ValveSql
                                                 {
                                                     sjsj._SyJz = XlData.SyJz.Water;
                                                 }
-                                                // XlDJ codes 712 to 715 map to classes Ⅱ to Ⅴ. Other
+                                                // XlDJ codes 712 to 716 map to classes Ⅱ to Ⅵ. Other
                                                 // codes leave _XlDJ at its default.
                                                 if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 712)
                                                 {
@@ -2438,6 +2433,10 @@ namespace ValveSql
                                                 else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 715)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅴ;
+                                                }
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 716)
+                                                {
+                                                    sjsj._XlDJ = XlData.XlDJ.Ⅵ;
                                                 }
 
                                                 SqlJs.JsXlz(sjsj);
@@ -2972,6 +2971,12 @@ namespace ValveSql
                                                 PFjth(m_Chinesestring[k].ToString() + ":" + Ys[1].ToString(), newstr, cell, "JyF", dr, Ys[1].ToString());
                                             }
                                             break;
+                                        case "阀位变送器":
+                                            if (Ys.Length == 2)
+                                            {
+                                                PFjth(m_Chinesestring[k].ToString() + ":" + Ys[1].ToString(), newstr, cell, "FwBsq", dr, Ys[1].ToString());
+                                            }
+                                            break;
                                         case "电磁阀":
                                             if (Ys.Length == 2)
                                             {
@@ -3299,9 +3304,9 @@ namespace ValveSql
                                             cell.SetCellValue(newstr);
                                             break;
                                         case "FL":
-                                            // FL is calculated from the valve model with
+                                            // FL is looked up by the valve model's name with
                                             // SqlJs.GetDFL rather than read from the row.
-                                            newstr = newstr.Replace("#" + m_Chinesestring[k] + "#", SqlJs.GetDFL(dr["FmXh"].ToString()).ToString());
+                                            newstr = newstr.Replace("#" + m_Chinesestring[k] + "#", SqlJs.GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name).ToString());
                                             cell.SetCellValue(newstr);
                                             break;
                                         case "最大FLP":

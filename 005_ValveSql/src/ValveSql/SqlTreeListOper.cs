@@ -78,7 +78,7 @@ namespace ValveSql
             string KeyFiledCheckValue = "";
             for (int i = 0; i < tl.Nodes.Count; i++)
             {
-                if (tl.Nodes[i].CheckState != CheckState.Unchecked && !tl.HasChildren)
+                if (tl.Nodes[i].CheckState != CheckState.Unchecked && !tl.Nodes[i].HasChildren)
                 {
                     if (KeyFiledCheckValue == "")
                     {
@@ -121,7 +121,7 @@ namespace ValveSql
             string KeyFiledCheckValue = "";
             for (int i = 0; i < tl.Nodes.Count; i++)
             {
-                if (tl.Nodes[i].Selected && !tl.HasChildren)
+                if (tl.Nodes[i].Selected && !tl.Nodes[i].HasChildren)
                 {
                     if (KeyFiledCheckValue == "")
                     {
