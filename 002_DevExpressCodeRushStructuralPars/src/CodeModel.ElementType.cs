@@ -43,6 +43,8 @@ namespace DevExpress.CodeRush.StructuralParser {
 		ValueStruct, Variable, VariableDeclarationStatement, VectorExpression, WhereExpression, WhileStatement,
 		With, XmlAttributeReferenceExpression, XmlElementReferenceExpression, XmlExpression, YieldBreak,
 		YieldReturn,
+		ConstructorInitializer, ElementList, GenericModifier, MethodPrototype, SnippetCodeElement, SnippetExpression,
+		XmlAttribute, XmlDocComment, XmlDocElement, XmlText,
 		ClassElement = Class, StructElement = Struct, InterfaceElement = Interface, EnumerationElement = Enum,
 		ModuleElement = Module, ConstVariable = Const
 	}

@@ -5,7 +5,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// Root of the code model classes: an element that can be cloned.
 	/// </summary>
-	public abstract class BaseElement {
+	public abstract partial class BaseElement {
 		/// <summary>
 		/// The default clone is a member-wise copy whose element data CloneDataFrom then rebuilds;
 		/// classes that keep their type through a fresh instance override this.
@@ -22,7 +22,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// A node of the parsed (fat) code model: name, ranges, parent, child nodes and detail nodes
 	/// (parts such as parameters or type references that are not code children).
 	/// </summary>
-	public abstract class LanguageElement : BaseElement, IElement {
+	public abstract partial class LanguageElement : BaseElement, IElement {
 		string _Name;
 		SourceRange _NameRange;
 		SourceRange _Range;
@@ -143,12 +143,12 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// A source file node; its name is the file path.
 	/// </summary>
-	public class SourceFile : LanguageElement {
+	public partial class SourceFile : LanguageElement {
 		public SourceFile(string filePath) : base(filePath) {
 		}
 		public override LanguageElementType ElementType { get { return LanguageElementType.SourceFile; } }
 	}
-	public class Namespace : LanguageElement {
+	public partial class Namespace : LanguageElement {
 		public Namespace(string name) : base(name) {
 		}
 		public override LanguageElementType ElementType { get { return LanguageElementType.Namespace; } }
@@ -158,7 +158,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// An element with a visibility, modifiers, an optional generic modifier and a name qualifier.
 	/// </summary>
-	public abstract class AccessSpecifiedElement : LanguageElement {
+	public abstract partial class AccessSpecifiedElement : LanguageElement {
 		AccessSpecifiers _AccessSpecifiers = new AccessSpecifiers();
 		protected AccessSpecifiedElement() {
 		}
@@ -173,7 +173,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public void SetGenericModifier(GenericModifier genericModifier) {
 			GenericModifier = genericModifier;
 		}
-		public AccessSpecifiers AccessSpecifiers { get { return _AccessSpecifiers; } }
+		public AccessSpecifiers AccessSpecifiers { get { return _AccessSpecifiers; } set { _AccessSpecifiers = value; } }
 		public MemberVisibility Visibility { get; set; }
 		public GenericModifier GenericModifier { get; private set; }
 		public Expression NameQualifier { get; set; }
@@ -187,7 +187,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public bool IsExtern { get { return _AccessSpecifiers.IsExtern; } set { _AccessSpecifiers.IsExtern = value; } }
 		public bool IsReadOnly { get { return _AccessSpecifiers.IsReadOnly; } set { _AccessSpecifiers.IsReadOnly = value; } }
 	}
-	public abstract class Member : AccessSpecifiedElement {
+	public abstract partial class Member : AccessSpecifiedElement {
 		LanguageElementCollection _Attributes = new LanguageElementCollection();
 		protected Member() {
 		}
@@ -213,7 +213,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		TypeReferenceExpression _MemberTypeReference;
 	}
-	public abstract class MemberWithParameters : Member {
+	public abstract partial class MemberWithParameters : Member {
 		LanguageElementCollection _Parameters = new LanguageElementCollection();
 		protected MemberWithParameters(string typeName, string name) : base(typeName, name) {
 		}
@@ -222,7 +222,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		public LanguageElementCollection Parameters { get { return _Parameters; } }
 	}
-	public class Method : MemberWithParameters {
+	public partial class Method : MemberWithParameters {
 		public Method(string returnType, string name) : base(returnType, name) {
 		}
 		public MethodTypeEnum MethodType { get; set; }
@@ -230,12 +230,12 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public bool IsAsynchronous { get; set; }
 		public override LanguageElementType ElementType { get { return LanguageElementType.Method; } }
 	}
-	public class Property : MemberWithParameters {
+	public partial class Property : MemberWithParameters {
 		public Property(string typeName, string name) : base(typeName, name) {
 		}
 		public override LanguageElementType ElementType { get { return LanguageElementType.Property; } }
 	}
-	public class Event : Member {
+	public partial class Event : Member {
 		public Event(string name) : base(name) {
 		}
 		public override LanguageElementType ElementType { get { return LanguageElementType.Event; } }
@@ -245,7 +245,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		public override LanguageElementType ElementType { get { return LanguageElementType.EnumElement; } }
 	}
-	public class Param : Member {
+	public partial class Param : Member {
 		protected Param() {
 		}
 		public Param(string name) : base(name) {
@@ -344,7 +344,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	public class Get : Accessor {
 		public override LanguageElementType ElementType { get { return LanguageElementType.PropertyGet; } }
 	}
-	public class Set : Accessor {
+	public partial class Set : Accessor {
 		public override LanguageElementType ElementType { get { return LanguageElementType.PropertySet; } }
 	}
 	/// <summary>
@@ -356,7 +356,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	#endregion
 
 	#region Types
-	public abstract class TypeDeclaration : AccessSpecifiedElement {
+	public abstract partial class TypeDeclaration : AccessSpecifiedElement {
 		TypeReferenceExpressionCollection _SecondaryAncestorTypes = new TypeReferenceExpressionCollection();
 		protected TypeDeclaration(string name) : base(name) {
 		}
@@ -399,14 +399,14 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		public override LanguageElementType ElementType { get { return LanguageElementType.Enum; } }
 	}
-	public class TypeParameter : LanguageElement {
+	public partial class TypeParameter : LanguageElement {
 		public TypeParameter(string name) : base(name) {
 		}
 		public TypeParameterDirection Direction { get; set; }
 		public TypeParameterConstraintCollection Constraints { get; set; }
 		public override LanguageElementType ElementType { get { return LanguageElementType.TypeParameter; } }
 	}
-	public abstract class TypeParameterConstraint : LanguageElement {
+	public abstract partial class TypeParameterConstraint : LanguageElement {
 		protected TypeParameterConstraint(string name, SourceRange range) : base(name) {
 			SetRange(range);
 		}
@@ -438,7 +438,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public TypeReferenceExpression TypeReference { get; private set; }
 		public override LanguageElementType ElementType { get { return LanguageElementType.NamedTypeParameterConstraint; } }
 	}
-	public class Attribute : LanguageElement {
+	public partial class Attribute : LanguageElement {
 		public Expression Qualifier { get; set; }
 		public ExpressionCollection Arguments { get; set; }
 		public override LanguageElementType ElementType { get { return LanguageElementType.Attribute; } }

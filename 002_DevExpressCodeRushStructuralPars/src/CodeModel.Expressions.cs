@@ -53,7 +53,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// An expression that takes an argument list.
 	/// </summary>
-	public abstract class ExpressionWithArguments : Expression {
+	public abstract partial class ExpressionWithArguments : Expression {
 		ExpressionCollection _Arguments = new ExpressionCollection();
 		public void AddArguments(ExpressionCollection arguments) {
 			AddRange(_Arguments, arguments);
@@ -65,7 +65,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// A named reference with an optional qualifier and type arguments.
 	/// </summary>
-	public abstract class ReferenceExpressionBase : Expression {
+	public abstract partial class ReferenceExpressionBase : Expression {
 		protected ReferenceExpressionBase() {
 		}
 		protected ReferenceExpressionBase(string name) : base(name) {
@@ -74,6 +74,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			if (TypeArguments == null)
 				TypeArguments = new TypeReferenceExpressionCollection();
 			TypeArguments.Add(typeArgument);
+			AddDetailNode(typeArgument);
 		}
 		public Expression NameQualifier { get; set; }
 		public TypeReferenceExpressionCollection TypeArguments { get; set; }
@@ -144,7 +145,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public bool IsGlobal { get; set; }
 		public override LanguageElementType ElementType { get { return LanguageElementType.QualifiedAliasExpression; } }
 	}
-	public class MethodReferenceExpression : ReferenceExpressionBase {
+	public partial class MethodReferenceExpression : ReferenceExpressionBase {
 		public MethodReferenceExpression(Expression source, string name) : base(name) {
 			Source = source;
 		}
@@ -154,7 +155,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// A reference to a type. An array type wraps its element type (the base type) with a rank.
 	/// </summary>
-	public class TypeReferenceExpression : ReferenceExpressionBase, ITypeReferenceExpression {
+	public partial class TypeReferenceExpression : ReferenceExpressionBase, ITypeReferenceExpression {
 		protected TypeReferenceExpression() {
 		}
 		public TypeReferenceExpression(string name) : base(name) {

@@ -59,11 +59,12 @@ namespace DevExpress.CodeRush.StructuralParser {
 		IElement Resolve(IEmptyArgumentExpression expression);
 		IElement Resolve(IParenthesizedExpression expression);
 		IElement Resolve(IThisReferenceExpression expression);
+		IElement Resolve(ITypeReferenceExpression expression);
 	}
 	#endregion
 	#region Collections
 	public interface IExpressionCollection { int Count { get; } IExpression this[int index] { get; } }
-	public interface IParameterElementCollection { int Count { get; } IParameterElement this[int index] { get; } }
+	public interface IParameterElementCollection : System.Collections.IEnumerable { int Count { get; } IParameterElement this[int index] { get; } }
 	public interface IAttributeElementCollection { int Count { get; } IAttributeElement this[int index] { get; } }
 	public interface ITypeParameterCollection { int Count { get; } ITypeParameter this[int index] { get; } }
 	public interface ITypeParameterConstraintCollection { int Count { get; } ITypeParameterConstraint this[int index] { get; } }
@@ -73,6 +74,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	#endregion
 	#region Declarations
 	public interface INamespaceElement : IElement {
+		string FullName { get; }
 		INamespaceElementCollection Namespaces { get; }
 		ITypeElementCollection Types { get; }
 	}
@@ -87,10 +89,12 @@ namespace DevExpress.CodeRush.StructuralParser {
 		bool IsVirtual { get; }
 		bool IsExtern { get; }
 		bool IsReadOnly { get; }
+		ITypeElement ParentType { get; }
 	}
 	public interface ITypeElement : IMemberElement, IHasAttributes, IGenericElement {
 		ITypeReferenceExpression PrimaryAncestor { get; }
 		ITypeReferenceExpressionCollection SecondaryAncestors { get; }
+		INamespaceElement ParentNamespace { get; }
 	}
 	public interface IClassElement : ITypeElement { }
 	public interface IStructElement : ITypeElement { }
@@ -106,10 +110,13 @@ namespace DevExpress.CodeRush.StructuralParser {
 		bool IsConstructor { get; }
 		bool IsDestructor { get; }
 		bool IsAsynchronous { get; }
+		MethodTypeEnum MethodType { get; }
+		bool InReferencedAssembly { get; }
 	}
 	public interface IPropertyElement : IMemberElement, IHasType, IWithParameters {
 		IMethodElement GetMethod { get; }
 		IMethodElement SetMethod { get; }
+		bool IsIndexed { get; }
 	}
 	public interface IEventElement : IMemberElement, IHasType { }
 	public interface IFieldElement : IMemberElement, IHasType {

@@ -208,12 +208,12 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public void SetExpression(Expression expression) {
 			Expression = expression;
 		}
-		public Expression LeftSide { get; private set; }
-		public Expression Expression { get; private set; }
+		public Expression LeftSide { get; set; }
+		public Expression Expression { get; set; }
 		public AssignmentOperatorType AssignmentOperator { get; set; }
 		public override LanguageElementType ElementType { get { return LanguageElementType.Assignment; } }
 	}
-	public class MethodCall : Statement {
+	public partial class MethodCall : Statement {
 		ExpressionCollection _Arguments = new ExpressionCollection();
 		public MethodCall(Expression source) {
 			Source = source;

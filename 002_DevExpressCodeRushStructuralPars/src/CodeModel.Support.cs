@@ -56,17 +56,19 @@ namespace DevExpress.CodeRush.StructuralParser {
 	public class ElementCloneOptions {
 	}
 
-	public class LanguageElementCollection : List<LanguageElement> {
+	public class NodeList : List<LanguageElement> {
+	}
+	public class LanguageElementCollection : NodeList {
 	}
 	public class ExpressionCollection : List<Expression>, IExpressionCollection {
 		IExpression IExpressionCollection.this[int index] { get { return this[index]; } }
 	}
-	public class TypeReferenceExpressionCollection : List<TypeReferenceExpression>, ITypeReferenceExpressionCollection {
+	public partial class TypeReferenceExpressionCollection : List<TypeReferenceExpression>, ITypeReferenceExpressionCollection {
 		ITypeReferenceExpression ITypeReferenceExpressionCollection.this[int index] { get { return this[index]; } }
 	}
 	public class TypeParameterCollection : List<TypeParameter> {
 	}
-	public class TypeParameterConstraintCollection : List<TypeParameterConstraint> {
+	public partial class TypeParameterConstraintCollection : List<TypeParameterConstraint> {
 	}
 	/// <summary>
 	/// A collection of elements read through the element interfaces.
@@ -82,7 +84,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// Modifier flags of a member or type; the visibility is kept on the element itself.
 	/// </summary>
-	public class AccessSpecifiers {
+	public partial class AccessSpecifiers {
 		public bool IsDefaultVisibility { get; set; }
 		public bool IsAbstract { get; set; }
 		public bool IsNew { get; set; }
@@ -96,22 +98,25 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// The type parameter list of a generic type or method.
 	/// </summary>
-	public class GenericModifier {
+	public partial class GenericModifier {
 		TypeParameterCollection _TypeParameters;
 		public GenericModifier(TypeParameterCollection typeParameters) {
 			_TypeParameters = typeParameters;
+			if (typeParameters != null)
+				foreach (TypeParameter typeParameter in typeParameters)
+					AddNode(typeParameter);
 		}
 		public TypeParameterCollection TypeParameters { get { return _TypeParameters; } }
 	}
 
-	public interface ILanguageService {
+	public partial interface ILanguageService {
 		bool IsBuiltInType(string typeName);
 		string GetSimpleTypeName(string typeName);
 	}
 	/// <summary>
 	/// Services the host registers for the parser; none is registered until the host sets one.
 	/// </summary>
-	public static class ParserServices {
+	public static partial class ParserServices {
 		public static ILanguageService LanguageService { get; set; }
 		public static bool HasLanguageService { get { return LanguageService != null; } }
 	}

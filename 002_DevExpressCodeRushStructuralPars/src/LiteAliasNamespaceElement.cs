@@ -176,6 +176,17 @@ namespace DevExpress.CodeRush.StructuralParser
 				_Name = value;
 			}
 		}
+		/// <summary>
+		/// The name under the enclosing namespace's full name; a top-level namespace gives its own name.
+		/// </summary>
+		public string FullName
+		{
+			get
+			{
+				INamespaceElement parent = GetParent(LanguageElementType.AliasNamespace) as INamespaceElement;
+				return parent != null && !string.IsNullOrEmpty(parent.FullName) ? parent.FullName + "." + Name : Name;
+			}
+		}
 		public override LanguageElementType ElementType { get { return LanguageElementType.AliasNamespace; } }
 		public override int ImageIndex { get { return (int)ImageListOneIndexes.Namespace; } }
 	}

@@ -446,6 +446,8 @@ namespace DevExpress.CodeRush.StructuralParser {
 		IAttributeElementCollection IHasAttributes.Attributes { get { return null; } }
 		ITypeReferenceExpression ITypeElement.PrimaryAncestor { get { return null; } }
 		ITypeReferenceExpressionCollection ITypeElement.SecondaryAncestors { get { return null; } }
+		ITypeElement IMemberElement.ParentType { get { return (GetParent(LanguageElementType.Class) ?? GetParent(LanguageElementType.Struct)) as ITypeElement; } }
+		INamespaceElement ITypeElement.ParentNamespace { get { return GetParent(LanguageElementType.AliasNamespace) as INamespaceElement; } }
 		#endregion
 	}
 	[Serializable]

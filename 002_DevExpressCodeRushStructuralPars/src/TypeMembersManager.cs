@@ -83,15 +83,16 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 
 		/// <summary>
-		/// Loads from the file cache outside the lock and counts the type as holding members;
-		/// returns null when no cache provider was given.
+		/// Loads from the file cache outside the lock and counts the type as holding members unless it
+		/// held them already; returns null when no cache provider was given.
 		/// </summary>
 		public IElementCollection LoadMembers(ICachedMemberType memberType) {
 			if (_FileCacheProvider == null)
 				return null;
 			IElementCollection members = _FileCacheProvider.LoadMembers(memberType);
+			if (memberType.MembersAreReleasedWithoutLock)
+				_TypeWithMembersCount++;
 			memberType.SetMembers(members);
-			_TypeWithMembersCount++;
 			return members;
 		}
 

@@ -21,6 +21,7 @@ namespace CodeModel.Tests {
 	class TNamespace : TNode, INamespaceElement {
 		public INamespaceElementCollection Namespaces => null;
 		public ITypeElementCollection Types => null;
+		public string FullName => Name;
 	}
 	class TMember : TNode, IMemberElement, IWithParameters {
 		public MemberVisibility Visibility { get; set; }
@@ -33,6 +34,7 @@ namespace CodeModel.Tests {
 		public bool IsVirtual { get; set; }
 		public bool IsExtern { get; set; }
 		public bool IsReadOnly { get; set; }
+		public ITypeElement ParentType { get; set; }
 		public ITypeReferenceExpression Type { get; set; }
 		public TParameters Parameters { get; } = new TParameters();
 		IParameterElementCollection IWithParameters.Parameters => Parameters;
@@ -41,12 +43,15 @@ namespace CodeModel.Tests {
 		public bool IsConstructor { get; set; }
 		public bool IsDestructor { get; set; }
 		public bool IsAsynchronous { get; set; }
+		public MethodTypeEnum MethodType { get; set; }
+		public bool InReferencedAssembly { get; set; }
 		public ITypeParameterCollection TypeParameters { get; set; }
 		public IAttributeElementCollection Attributes => null;
 	}
 	class TProperty : TMember, IPropertyElement {
 		public IMethodElement GetMethod { get; set; }
 		public IMethodElement SetMethod { get; set; }
+		public bool IsIndexed { get; set; }
 	}
 	class TParameter : TNode, IParameterElement {
 		public ArgumentDirection Direction { get; set; }

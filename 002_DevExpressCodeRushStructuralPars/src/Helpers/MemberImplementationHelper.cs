@@ -167,14 +167,14 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 		#endregion
 		#region AddBaseMemberCallNode
 		/// <summary>
-		/// Replaces an override's body with a pass-through to the base member. Finalizers get a
-		/// plain call, every other method returns the base result.
+		/// Replaces an override's body with a pass-through to the base member. Finalizers and void
+		/// methods get a plain call, every other method returns the base result.
 		/// </summary>
 		private static void AddBaseMemberCallNode(Member clone) {
 			if (clone == null)
 				return;
 			if (clone is Method) {
-				bool needReturn = (clone as Method).MethodType != MethodTypeEnum.Finalizer;
+				bool needReturn = (clone as Method).MethodType != MethodTypeEnum.Finalizer && !string.IsNullOrEmpty(clone.MemberType) && clone.MemberType != "void" && clone.MemberType != "System.Void";
 				LanguageElement statement = BuildBaseMethodCallReference((clone as Method), needReturn);
 				if (needReturn)
 					statement = new Return(statement as Expression);
@@ -234,13 +234,14 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 			if (clone == null)
 				return null;
 			clone.IsNew = false;
-			// A prototype is rebuilt as a fresh method, dropping anything the clone carried over.
+			// A prototype is rebuilt as a fresh method with its name, type, parameters and modifiers.
 			if (member is MethodPrototype) {
 				clone = new Method();
 				clone.Name = member.Name;
 				clone.MemberTypeReference = (member as MethodPrototype).MemberTypeReference;
 				(clone as Method).MethodType = (member as MethodPrototype).MethodType;
 				clone.AccessSpecifiers = (member as MethodPrototype).AccessSpecifiers.Clone();
+				(clone as Method).AddParameters(CreateNewParameters((member as IMethodElement).Parameters));
 			}
 			if (memberElement != null && memberElement.DocComment != null)
 				clone.SetDocComment(memberElement.DocComment.Clone() as XmlDocComment);

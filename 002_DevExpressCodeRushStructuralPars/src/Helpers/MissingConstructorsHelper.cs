@@ -153,7 +153,7 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 					if (arg != null) {
 						if (typeRef.IsGeneric) {
 							arg = arg.Clone() as TypeReferenceExpression;
-							arg.IsNullable = isNullable;
+							arg.IsNullable = typeRef.TypeArguments[result.TypeArguments.Count].IsNullable;
 							result.TypeArguments.Add(arg);
 						}
 						else
@@ -166,9 +166,8 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 		#endregion
 		#region GetGenericTypeParameters
 		/// <summary>
-		/// Returns the type parameter itself, or one entry per generic argument; nullable arguments
-		/// are unwrapped to their base type and reported through isNullable. Null when nothing was
-		/// found.
+		/// Returns the type parameter itself, or one entry per generic argument (a nullable argument
+		/// is looked up by its base type but kept as written). Null when nothing was found.
 		/// </summary>
 		static IEnumerable<IElement> GetGenericTypeParameters(TypeReferenceExpression typeRef, out bool isNullable) {
 			isNullable = false;
@@ -190,7 +189,7 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 						if (elementDeclaration != null)
 							result.Add(elementDeclaration);
 						else
-							result.Add(typeParameterRef);
+							result.Add(typeRef.TypeArguments[i]);
 					}
 				}
 			}
