@@ -23,7 +23,7 @@ using System.Windows.Forms;
 using EnvDTE;
 using DevExpress.CodeRush.Common.Paths;
 using DevExpress.ZenmeRix.Text;
-using CREnumDeclaration = DevExpress.CodeRush.StructuralParser.EnumDeclaration;
+using CREnumDeclaration = DevExpress.CodeRush.StructuralParser.Enumeration;
 using ConfigurationChangedEventArgs = DevExpress.ZenmeRix.Documents.ConfigurationChangedEventArgs;
 using DebuggerBreakState = DevExpress.CodeRush.Common.EventsArgs.DebuggerBreakState;
 using EnvDTE80;

@@ -79,10 +79,10 @@ namespace DevExpress.CodeRush.Core
 		public string Category { get { return _Category; } }
 		public string PageName { get { return _PageName; } }
 		/// <summary>
-		/// Path.Combine joins with the directory separator, e.g. "Editor" and "Fonts" give
+		/// Category and page name joined with a backslash, e.g. "Editor" and "Fonts" give
 		/// "Editor\Fonts"; this is the registry key and UniqueID.
 		/// </summary>
-		public string FullName { get { return Path.Combine(Category, PageName); } }
+		public string FullName { get { return Category + "\\" + PageName; } }
 		public UserLevel Level { get { return _Level; } }
 		public bool SupportsQuickSettings { get { return _SupportsQuickSettings; } }
 

@@ -500,7 +500,7 @@ namespace DevExpress.CodeRush.Core
 			if(CodeRush.StrUtil.IsNullOrEmpty(category))
 				fullName = pageName;
 			else
-				fullName = Path.Combine(category, pageName);
+				fullName = category + "\\" + pageName;
 			Show(fullName);
 		}
 
@@ -561,10 +561,10 @@ namespace DevExpress.CodeRush.Core
    }
   }
   /// <summary>
-  /// The two parts are joined with Path.Combine, the same way OptionsPageType.FullName is built, so
+  /// The two parts are joined with a backslash, the same way OptionsPageType.FullName is built, so
   /// both produce the same key.
   /// </summary>
-  public OptionsPageType this[string category, string pageName] { get { return this[Path.Combine(category, pageName)]; } }
+  public OptionsPageType this[string category, string pageName] { get { return this[category + "\\" + pageName]; } }
 		/// <summary>
 		/// Returns the name of the options plug-in.
 		/// </summary>
