@@ -582,7 +582,7 @@ namespace DevExpress.CodeRush.StructuralParser
         /// with the given rank, for example int[,] becomes a reference to int with rank 2; a
         /// non-array type with a base keeps its own name and links the base afterwards.
         /// </summary>
-        private static TypeReferenceExpression BuildTypeReference(ITypeReferenceExpression type)
+        internal static TypeReferenceExpression BuildTypeReference(ITypeReferenceExpression type)
         {
             if (type == null)
                 return null;

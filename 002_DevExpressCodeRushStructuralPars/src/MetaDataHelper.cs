@@ -55,7 +55,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			{
 				element = new LiteMetaDataPointerTypeReferenceExpression(element as LiteMetaDataTypeReferenceExpression);
 			}
-			return ElementConverter.BuildTypeReference(element);
+			return LanguageElementConverter.BuildTypeReference(element);
 		}
 		/// <summary>
 		/// Handles only methods, fields, properties and events. Null or any other kind of metadata,

@@ -581,9 +581,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public override void BuildDisplayText(StringBuilder builder, DisplayTextOptions options) {
 		}
 		public override string Name {
-			// Uses the field, not the Method property, so the name is available only after
-			// something has already resolved the method.
-			get { return m_Method.Name; }
+			get { return Method.Name; }
 		}
 		#endregion
 		#region IMethodInfo Members
