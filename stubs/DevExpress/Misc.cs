@@ -28,17 +28,17 @@ namespace DevExpress.Data
 
 namespace DevExpress.XtraPrinting
 {
-    public enum TextExportMode { Value, Text }
+    public enum TextExportMode { Text }
 
     public class XlsExportOptions
     {
         public TextExportMode TextExportMode { get; set; }
     }
 
-    /// <summary>Writes a header row and the data rows to one sheet of a new .xls file.</summary>
+    /// <summary>Writes a header row and the data rows, as text, to one sheet of a new .xls file.</summary>
     static class XlsFile
     {
-        internal static void Write(string filePath, XlsExportOptions options, IEnumerable<string> headers, IEnumerable<IEnumerable<object>> rows)
+        internal static void Write(string filePath, IEnumerable<string> headers, IEnumerable<IEnumerable<object>> rows)
         {
             var book = new HSSFWorkbook();
             ISheet sheet = book.CreateSheet("Sheet1");
@@ -49,14 +49,7 @@ namespace DevExpress.XtraPrinting
             {
                 row = sheet.CreateRow(r++);
                 c = 0;
-                foreach (var value in values)
-                {
-                    ICell cell = row.CreateCell(c++);
-                    if (options.TextExportMode == TextExportMode.Value && (value is double || value is float || value is decimal || value is int || value is long || value is short || value is byte))
-                        cell.SetCellValue(Convert.ToDouble(value));
-                    else
-                        cell.SetCellValue(Convert.ToString(value));
-                }
+                foreach (var value in values) row.CreateCell(c++).SetCellValue(Convert.ToString(value));
             }
             using (var file = File.Create(filePath)) book.Write(file);
         }

@@ -13,12 +13,7 @@ namespace DevExpress.XtraBars
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
-    public class ItemClickEventArgs : EventArgs
-    {
-        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
-        public BarItem Item { get; }
-        public BarItemLink Link { get; }
-    }
+    public class ItemClickEventArgs : EventArgs { }
 
     /// <summary>Holds the bar items of a form and the image collections their indexes point into.</summary>
     public class BarManager : Component
@@ -48,7 +43,7 @@ namespace DevExpress.XtraBars
         internal BarItemLink CreateLink()
         {
             var link = new BarItemLink(this);
-            link.MenuItem.Click += (s, e) => ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
+            link.MenuItem.Click += (s, e) => ItemClick?.Invoke(this, new ItemClickEventArgs());
             links.Add(link);
             Show();
             return link;

@@ -104,7 +104,6 @@ namespace DevExpress.XtraEditors
     {
         public SpinEdit() { Properties.OnReadOnly = v => ReadOnly = v; }
         public RepositoryItem Properties { get; } = new RepositoryItem();
-        public object EditValue { get { return Value; } set { Value = Convert.ToDecimal(value); } }
     }
 
     public class CheckEdit : CheckBox

@@ -248,7 +248,7 @@ namespace DevExpress.XtraGrid
         public void ExportToXls(string filePath, DevExpress.XtraPrinting.XlsExportOptions options)
         {
             var columns = Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
-            DevExpress.XtraPrinting.XlsFile.Write(filePath, options, columns.Select(c => c.HeaderText),
+            DevExpress.XtraPrinting.XlsFile.Write(filePath, columns.Select(c => c.HeaderText),
                 Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => columns.Select(c => r.Cells[c.Index].Value)));
         }
     }

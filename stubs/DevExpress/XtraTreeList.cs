@@ -69,11 +69,7 @@ namespace DevExpress.XtraTreeList.Nodes
             set { if (value) Item.Expand(); else Item.Collapse(); }
         }
 
-        public bool Selected
-        {
-            get { return TreeList.SelectedNode == Item; }
-            set { if (value) TreeList.SelectedNode = Item; else if (Selected) TreeList.SelectedNode = null; }
-        }
+        public bool Selected { get { return TreeList.SelectedNode == Item; } }
 
         /// <summary>Setting it from code shows the state without raising the check events.</summary>
         public CheckState CheckState
@@ -82,16 +78,16 @@ namespace DevExpress.XtraTreeList.Nodes
             set { checkState = value; TreeList.ShowChecked(this); }
         }
 
-        /// <summary>The value of a field, given by name, column or column index.</summary>
-        public object GetValue(object column)
+        /// <summary>The value of a field, given by name.</summary>
+        public object GetValue(string fieldName)
         {
             object value;
-            return Values.TryGetValue(TreeList.FieldOf(column), out value) ? value : null;
+            return Values.TryGetValue(fieldName, out value) ? value : null;
         }
 
-        public void SetValue(object column, object value)
+        public void SetValue(string fieldName, object value)
         {
-            Values[TreeList.FieldOf(column)] = value;
+            Values[fieldName] = value;
             TreeList.ShowText(this);
         }
     }
@@ -159,7 +155,6 @@ namespace DevExpress.XtraTreeList
         }
         public CheckState PrevState { get; }
         public CheckState State { get; set; }
-        public bool CanCheck { get; set; } = true;
     }
 
     public class TreeListOptionsBehavior
@@ -266,12 +261,6 @@ namespace DevExpress.XtraTreeList
             foreach (var child in children[node]) Attach(child, children);
         }
 
-        internal string FieldOf(object column)
-        {
-            var c = column as TreeListColumn ?? (column is int ? Columns[(int)column] : null);
-            return c != null ? c.FieldName : Convert.ToString(column);
-        }
-
         internal void ShowText(TreeListNode node)
         {
             var column = Columns.FirstOrDefault(c => c.Visible);
@@ -304,14 +293,14 @@ namespace DevExpress.XtraTreeList
             if (showing || node == null) return;
             var args = new CheckNodeEventArgs(node, node.CheckState, e.Node.Checked ? CheckState.Checked : CheckState.Unchecked);
             BeforeCheckNode?.Invoke(this, args);
-            node.CheckState = args.CanCheck ? args.State : node.CheckState;
-            if (args.CanCheck) AfterCheckNode?.Invoke(this, new NodeEventArgs(node));
+            node.CheckState = args.State;
+            AfterCheckNode?.Invoke(this, new NodeEventArgs(node));
         }
 
         public void ExportToXls(string filePath, DevExpress.XtraPrinting.XlsExportOptions options)
         {
             var columns = Columns.Where(c => c.Visible).ToList();
-            DevExpress.XtraPrinting.XlsFile.Write(filePath, options, columns.Select(c => c.Caption ?? c.FieldName),
+            DevExpress.XtraPrinting.XlsFile.Write(filePath, columns.Select(c => c.Caption ?? c.FieldName),
                 AllNodes().Select(n => columns.Select(c => n.GetValue(c.FieldName))));
         }
     }

@@ -17,10 +17,10 @@ namespace System.Data.OleDb
 
     public class OleDbParameter
     {
-        public OleDbParameter(string name, object value) { ParameterName = name; Value = value; }
-        public OleDbParameter(string name, OleDbType dataType) { ParameterName = name; }
-        public OleDbParameter(string name, OleDbType dataType, int size) { ParameterName = name; }
-        public string ParameterName { get; set; }
+        // Bound by position, so the name is not kept.
+        public OleDbParameter(string name, object value) { Value = value; }
+        public OleDbParameter(string name, OleDbType dataType) { }
+        public OleDbParameter(string name, OleDbType dataType, int size) { }
         public object Value { get; set; }
     }
 

@@ -21,10 +21,6 @@ namespace ValveSql
         public PopupMenu popupMenu = new PopupMenu();
         public SqlPopupMenuOper popupOper;
         public SplitContainer splitMain = new SplitContainer();
-        /// <summary>
-        /// 右边选型界面的位置
-        /// </summary>
-        public Panel pnlRight = new Panel();
         public UcJs ucJs;
         public ProgressBarControl progressBar = new ProgressBarControl();
 
@@ -75,11 +71,9 @@ namespace ValveSql
             splitMain.FixedPanel = FixedPanel.Panel1;
             Load += (s, e) => splitMain.SplitterDistance = 260;
             splitMain.Panel1.Controls.Add(tl);
-            pnlRight.Dock = DockStyle.Fill;
-            splitMain.Panel2.Controls.Add(pnlRight);
-            //选型界面:计算、保存,树上选中位号时读入
+            //右边选型界面:计算、保存,树上选中位号时读入
             ucJs = new UcJs();
-            pnlRight.Controls.Add(ucJs);
+            splitMain.Panel2.Controls.Add(ucJs);
             BarJsXx.ItemClick += (s, e) => ucJs.BarJsXx();
             BarSave.ItemClick += (s, e) => ucJs.BarSave();
             tl.FocusedNodeChanged += ucJs.tl_FocusedNodeChanged;

@@ -15,7 +15,7 @@ namespace ValveSql
         /// <summary>
         /// 流量工况后缀,与StaticData.LlType及位号的…Max/…Zc/…Min/…Ry属性一致
         /// </summary>
-        public static readonly string[] LlTypeName = { "Max", "Zc", "Min", "Ry" };
+        static readonly string[] LlTypeName = { "Max", "Zc", "Min", "Ry" };
         static readonly string[] LlTypeText = { "最大", "正常", "最小", "任意" };
 
         public GroupControl gpJz, gpFm, gpFj, gpJg, gpTs, gpXl;
