@@ -78,6 +78,13 @@ namespace DevExpress.CodeRush.StructuralParser {
 				foreach (LanguageElement node in nodes)
 					AddDetailNode(node);
 		}
+		/// <summary>
+		/// Appends the given items; a null collection adds nothing.
+		/// </summary>
+		protected static void AddRange<T>(List<T> target, IEnumerable<T> items) {
+			if (items != null)
+				target.AddRange(items);
+		}
 		public void SetRange(SourceRange range) {
 			_Range = range;
 		}
@@ -261,16 +268,13 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// Base of fields, locals and query identifiers.
 	/// </summary>
 	public abstract class BaseVariable : Member {
-		LanguageElementCollection _ArrayNameModifiers = new LanguageElementCollection();
 		protected BaseVariable(string name) : base(name) {
 		}
 		protected BaseVariable(string typeName, string name) : base(typeName, name) {
 		}
 		public void AddArrayNameModifier(ArrayNameModifier modifier) {
-			_ArrayNameModifiers.Add(modifier);
 			AddDetailNode(modifier);
 		}
-		public LanguageElementCollection ArrayNameModifiers { get { return _ArrayNameModifiers; } }
 		public bool IsImplicit { get; set; }
 		public bool IsReturnedValue { get; set; }
 	}

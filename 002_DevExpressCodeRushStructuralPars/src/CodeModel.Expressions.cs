@@ -8,13 +8,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 		protected Expression(string name) : base(name) {
 		}
 		/// <summary>
-		/// Appends the given items; a null collection adds nothing.
-		/// </summary>
-		protected static void AddRange<T>(List<T> target, IEnumerable<T> items) {
-			if (items != null)
-				target.AddRange(items);
-		}
-		/// <summary>
 		/// True when the expression stands alone as a statement.
 		/// </summary>
 		public bool IsStatement { get; set; }
@@ -191,7 +184,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 		ITypeReferenceExpression ITypeReferenceExpression.BaseType { get { return BaseType; } }
 		bool ITypeReferenceExpression.IsPointerType { get { return TypeReferenceType == TypeReferenceType.PointerType; } }
 		bool ITypeReferenceExpression.IsReferenceType { get { return TypeReferenceType == TypeReferenceType.ReferenceType; } }
-		bool ITypeReferenceExpression.IsGeneric { get { return TypeArguments != null && TypeArguments.Count > 0; } }
 		ITypeReferenceExpressionCollection ITypeReferenceExpression.TypeArguments { get { return TypeArguments; } }
 		#endregion
 	}
@@ -551,9 +543,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// A query clause made of lists of parts; each Add* method appends to one list.
 	/// </summary>
 	public abstract class QueryExpressionBase : Expression {
-		protected static void AddRange(LanguageElementCollection target, LanguageElementCollection items) {
-			AddRange<LanguageElement>(target, items);
-		}
 	}
 	public class AggregateExpression : QueryExpressionBase {
 		ExpressionCollection _InExpressions = new ExpressionCollection();

@@ -175,14 +175,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 				return baseType + "[" + new string(',', type.Rank - 1) + "]";
 			if (type.TypeReferenceType == TypeReferenceType.PointerType)
 				return baseType + "*";
-			string result = type.Name;
-			if (type.IsGeneric) {
-				List<Expression> arguments = new List<Expression>();
-				foreach (TypeReferenceExpression argument in type.TypeArguments)
-					arguments.Add(argument);
-				result += "<" + GetList(arguments) + ">";
-			}
-			return result;
+			return type.IsGeneric ? type.Name + "<" + GetList(type.TypeArguments) + ">" : type.Name;
 		}
 		string GetMemberType(Member member) {
 			if (member.MemberTypeReference != null)

@@ -123,6 +123,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			if (element != null)
 				_AccessSpecifiers = element._AccessSpecifiers.Clone();
 		}
+		public ITypeElement ParentType { get { return GetParentTypeDeclaration(); } }
 		public ITypeParameterCollection TypeParameters {
 			get {
 				TypeParameterElementCollection result = new TypeParameterElementCollection();
@@ -176,7 +177,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public int AttributeSectionsCount { get { return _AttributeSections.Count; } }
 		public List<string> Implements { get { return _Implements; } }
 		public ExpressionCollection ImplementsExpressions { get { return _ImplementsExpressions; } }
-		public ITypeElement ParentType { get { return GetParentTypeDeclaration(); } }
 		/// <summary>
 		/// Attributes given one by one and those of the attribute sections.
 		/// </summary>
@@ -281,7 +281,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 	#region Types
 	public abstract partial class TypeDeclaration : ITypeElement {
 		public SourceFile FileNode { get { return GetParent(LanguageElementType.SourceFile) as SourceFile; } }
-		public ITypeElement ParentType { get { return GetParentTypeDeclaration(); } }
 		public INamespaceElement ParentNamespace { get { return GetParent(LanguageElementType.Namespace) as Namespace; } }
 		ITypeReferenceExpression ITypeElement.PrimaryAncestor { get { return PrimaryAncestorType; } }
 		ITypeReferenceExpressionCollection ITypeElement.SecondaryAncestors { get { return SecondaryAncestorTypes; } }

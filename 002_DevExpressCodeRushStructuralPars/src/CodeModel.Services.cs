@@ -238,11 +238,3 @@ namespace DevExpress.CodeRush.StructuralParser.CodeAnalysis.Duplication {
 	public class DuplicateCodeVectorSpace {
 	}
 }
-
-namespace DevExpress.CodeRush.Core {
-	/// <summary>
-	/// Marks this namespace, which the code model files import; its types belong to the plug-in.
-	/// </summary>
-	internal static class NamespaceMarker {
-	}
-}

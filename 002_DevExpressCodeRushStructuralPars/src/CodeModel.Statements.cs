@@ -34,10 +34,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// A statement with a block of child statements.
 	/// </summary>
 	public abstract class ParentingStatement : Statement {
-		protected static void AddRange(LanguageElementCollection target, LanguageElementCollection items) {
-			if (items != null)
-				target.AddRange(items);
-		}
 	}
 	/// <summary>
 	/// Base of if, else-if and else; each opens a branch.

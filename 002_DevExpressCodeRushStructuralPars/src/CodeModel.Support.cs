@@ -74,8 +74,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// A collection of elements read through the element interfaces.
 	/// </summary>
 	public class IElementCollection : List<IElement> {
-		public IElementCollection() {
-		}
 	}
 	internal static class EmptyLiteElements {
 		public static readonly IElementCollection EmptyIElementCollection = new IElementCollection();
@@ -132,8 +130,8 @@ namespace DevExpress.CodeRush.StructuralParser {
 	public enum RelationalOperator { }
 	public enum ContinueKind { None, Do, For, While }
 	public enum ArgumentDirection { In, Out, Ref, ParamArray }
-	public enum TypeParameterDirection { None, In, Out }
-	public enum OrderingDirection { Ascending, Descending }
+	public enum TypeParameterDirection { }
+	public enum OrderingDirection { }
 	public enum CollectionType { Lite }
 	public enum ImageListOneIndexes { GenericNull, Namespace }
 	public enum ImageListTwoIndexes { This }

@@ -143,22 +143,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 	}
 }
 
-namespace DevExpress.CodeRush.Common {
-	/// <summary>
-	/// Marks this namespace, which the code model files import; its types belong to the host.
-	/// </summary>
-	internal static class NamespaceMarker {
-	}
-}
-
-namespace DevExpress.CodeRush.VSCore {
-	/// <summary>
-	/// Marks this namespace, which the code model files import; its types belong to the host.
-	/// </summary>
-	internal static class NamespaceMarker {
-	}
-}
-
 namespace DevExpress.CodeRush.SyntaxParser {
 	/// <summary>
 	/// Marks this namespace, which the code model files import; its types belong to the parser.
