@@ -36,11 +36,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		/// Only the member's own attributes are read; inherited is not looked at.
 		/// </summary>
 		public ICustomAttributeInfo[] GetCustomAttributes(bool inherited) {
-			List<uint> tokens = GetCustomAttributes();
-			ICustomAttributeInfo[] result = new ICustomAttributeInfo[tokens.Count];
-			for(int i = 0; i < result.Length; i++)
-				result[i] = Module.GetCustomAttribute(tokens[i]);
-			return result;
+			return Module.GetCustomAttributes(GetCustomAttributes());
 		}
 		public bool IsDefined(string attribute, bool inherited) {
 			foreach(ICustomAttributeInfo info in GetCustomAttributes(inherited))
@@ -56,6 +52,10 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			get { return IsDefined(STR_SystemRuntimeCompilerServicesDynamicAttribute, false); }
 		}
 		internal abstract MemberInfo Clone(TypeInfo type);
+		/// <summary>The info of a property or event accessor; null for a nil handle.</summary>
+		protected IMethodInfo GetAccessor(MethodDefinitionHandle handle) {
+			return handle.IsNil ? null : ParentType.GetMethod((uint)MetadataTokens.GetToken(handle));
+		}
 	}
 	/// <summary>
 	/// Something read by token that belongs to the module rather than to a type.
@@ -88,6 +88,12 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 				m_CustomAttributes.Add(token, info);
 			}
 			return info;
+		}
+		public ICustomAttributeInfo[] GetCustomAttributes(List<uint> tokens) {
+			ICustomAttributeInfo[] result = new ICustomAttributeInfo[tokens.Count];
+			for(int i = 0; i < result.Length; i++)
+				result[i] = GetCustomAttribute(tokens[i]);
+			return result;
 		}
 	}
 	/// <summary>
@@ -177,7 +183,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		private FieldInfo[] m_Fields;
 		private PropertyInfo[] m_Properties;
 		private EventInfo[] m_Events;
-		public TypeInfo(MetaDataScope scope, uint token, ModuleInfo module) {
+		public TypeInfo(MetaDataScope scope, uint token) {
 			m_Scope = scope;
 			m_Definition = scope.Reader.GetTypeDefinition(MetadataTokens.TypeDefinitionHandle((int)(token & 0x00FFFFFF)));
 		}
@@ -204,11 +210,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			BuildArguments(builder, GenericArguments, options);
 		}
 		public override ICustomAttributeInfo[] GetCustomAttributes(bool inherited) {
-			List<uint> tokens = MetaDataScope.GetTokens(m_Definition.GetCustomAttributes());
-			ICustomAttributeInfo[] result = new ICustomAttributeInfo[tokens.Count];
-			for(int i = 0; i < result.Length; i++)
-				result[i] = m_Scope.Module.GetCustomAttribute(tokens[i]);
-			return result;
+			return m_Scope.Module.GetCustomAttributes(MetaDataScope.GetTokens(m_Definition.GetCustomAttributes()));
 		}
 		public override ITypeInfo[] GenericArguments {
 			get {
@@ -466,11 +468,8 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 				return m_Type;
 			}
 		}
-		public IMethodInfo GetMethod { get { return Accessor(m_Definition.GetAccessors().Getter); } }
-		public IMethodInfo SetMethod { get { return Accessor(m_Definition.GetAccessors().Setter); } }
-		private IMethodInfo Accessor(MethodDefinitionHandle handle) {
-			return handle.IsNil ? null : ParentType.GetMethod((uint)MetadataTokens.GetToken(handle));
-		}
+		public IMethodInfo GetMethod { get { return GetAccessor(m_Definition.GetAccessors().Getter); } }
+		public IMethodInfo SetMethod { get { return GetAccessor(m_Definition.GetAccessors().Setter); } }
 	}
 	internal class EventInfo : MemberInfo, IEventInfo {
 		private EventDefinition m_Definition;
@@ -486,10 +485,6 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		}
 		public override string Name { get { return Scope.Reader.GetString(m_Definition.Name); } }
 		public ITypeInfo Type { get { return Scope.TypeProvider.GetType(m_Definition.Type, this); } }
-		public IMethodInfo AddMethod { get { return Accessor(m_Definition.GetAccessors().Adder); } }
-		public IMethodInfo RemoveMethod { get { return Accessor(m_Definition.GetAccessors().Remover); } }
-		private IMethodInfo Accessor(MethodDefinitionHandle handle) {
-			return handle.IsNil ? null : ParentType.GetMethod((uint)MetadataTokens.GetToken(handle));
-		}
+		public IMethodInfo AddMethod { get { return GetAccessor(m_Definition.GetAccessors().Adder); } }
 	}
 }

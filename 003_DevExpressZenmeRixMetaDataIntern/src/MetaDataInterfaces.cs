@@ -101,7 +101,6 @@ namespace DevExpress.ZenmeRix.MetaData {
 	public interface IEventInfo : IMemberInfo {
 		ITypeInfo Type { get; }
 		IMethodInfo AddMethod { get; }
-		IMethodInfo RemoveMethod { get; }
 	}
 	public interface IParameterInfo {
 		string Name { get; }

@@ -56,7 +56,7 @@ namespace DevExpress.ZenmeRix.MetaData {
 		internal TypeInfo GetType(uint token) {
 			TypeInfo type;
 			if(!m_Types.TryGetValue(token, out type)) {
-				type = new TypeInfo(this, token, m_Module);
+				type = new TypeInfo(this, token);
 				m_Types.Add(token, type);
 			}
 			return type;
@@ -151,7 +151,6 @@ namespace DevExpress.ZenmeRix.MetaData.Interop {
 		public const uint FieldDef = 0x04000000;
 		public const uint MethodDef = 0x06000000;
 		public const uint ParamDef = 0x08000000;
-		public const uint MemberRef = 0x0a000000;
 		public const uint Signature = 0x11000000;
 		public const uint Event = 0x14000000;
 		public const uint Property = 0x17000000;
@@ -202,7 +201,6 @@ namespace DevExpress.ZenmeRix.MetaData.Interop {
 	internal static class CorMethodSemanticsAttr {
 		public const uint msSetter = 0x0001;
 		public const uint msGetter = 0x0002;
-		public const uint msOther = 0x0004;
 		public const uint msAddOn = 0x0008;
 		public const uint msRemoveOn = 0x0010;
 		public const uint msFire = 0x0020;

@@ -72,10 +72,7 @@ namespace DevExpress.CodeRush.Core {
       return count;
     }
     bool Request(string name, string scope) {
-      string key = scope + "\\" + name;
-      int count;
-      _Requests.TryGetValue(key, out count);
-      _Requests[key] = count + 1;
+      _Requests[scope + "\\" + name] = GetRequestCount(name, scope) + 1;
       return GetFeatureState(name) != FeatureState.Disabled;
     }
 

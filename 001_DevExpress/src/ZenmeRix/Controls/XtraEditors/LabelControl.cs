@@ -4,8 +4,8 @@ using System.Windows.Forms;
 
 namespace DevExpress.ZenmeRix.Controls.XtraEditors {
   /// <summary>
-  /// Where a label's image goes: None places it in the label by Appearance.ImageAlign, LeftTop
-  /// puts it before the text, both starting at the top.
+  /// Where a label's image goes: LeftTop puts it before the text, both starting at the top; with
+  /// None the image is not drawn.
   /// </summary>
   public enum ImageAlignToText {
     None,
@@ -69,12 +69,6 @@ namespace DevExpress.ZenmeRix.Controls.XtraEditors {
         if (image != null && ImageAlignToText == ImageAlignToText.LeftTop) {
           imageRect = new Rectangle(textLocation, image.Size);
           textLocation.X = imageRect.Right;
-        } else if (image != null) {
-          // ContentAlignment has one bit per cell of a 3x3 grid, four bits per row.
-          int align = (int)Appearance.ImageAlign;
-          int column = (align & 0x111) != 0 ? 0 : (align & 0x222) != 0 ? 1 : 2;
-          int row = align < 0x10 ? 0 : align < 0x100 ? 1 : 2;
-          imageRect = new Rectangle((Width - image.Width) * column / 2, (Height - image.Height) * row / 2, image.Width, image.Height);
         }
         _ViewInfo.ImageRect = imageRect;
         _ViewInfo.TextRect = new Rectangle(textLocation, TextRenderer.MeasureText(Text, Font, Size.Empty, TextFlags));
