@@ -42,13 +42,9 @@ namespace CodeModel.Tests {
 		public IElementCollection LoadMembers(ICachedMemberType type) => new IElementCollection { new Method("M") };
 	}
 
+	[Collection("PlugIn")]
 	public class CodeGenTests {
-		public CodeGenTests() {
-			ParserServices.LanguageService = new CSharpLanguageService();
-			ParserServices.StringService = new StringService();
-			ParserServices.SourceModelService = new SourceModelService();
-			ParserServices.SourceTreeResolver = new SourceTreeResolver();
-		}
+		public CodeGenTests() { new DevExpress.CodeRush.Core.PlugIn().Start(new Host.HostDTE()); }
 		static string Gen(LanguageElement element) => ParserServices.LanguageService.GenerateElement(element);
 		static T In<T>(LanguageElement parent, T child) where T : LanguageElement {
 			parent.AddNode(child);

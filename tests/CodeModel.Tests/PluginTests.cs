@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using DevExpress.CodeRush.Core;
+using DevExpress.CodeRush.StructuralParser;
+using DevExpress.CodeRush.StructuralParser.Helpers;
 using EnvDTE;
 using Host;
 using Xunit;
@@ -14,6 +18,7 @@ namespace CodeModel.Tests {
 	}
 
 	// Each test runs on a started plug-in with the host stand-in; Dispose shuts it down.
+	[Collection("PlugIn")]
 	public class PluginTests : IDisposable {
 		readonly HostDTE host = new HostDTE();
 		readonly PlugIn plugIn = new PlugIn();
@@ -73,6 +78,48 @@ namespace CodeModel.Tests {
 			Assert.False(features.CanExecuteTemplate("forEach", "foreach (...)", "", @"Editor\Templates"));
 			Assert.Equal(FeatureState.Disabled, features.GetFeatureState("forEach"));
 			Assert.Equal(2, features.GetRequestCount("forEach", "Template"));
+		}
+
+		[Fact]
+		public void StartedPlugInImplementsAnInterfaceMethod() {
+			Interface shape = new Interface("IShape");
+			new SourceFile("IShape.cs").AddNode(shape);
+			Method area = new Method("double", "Area");
+			shape.AddNode(area);
+			Member impl = MemberImplementationHelper.ImplementMember(new Class("Circle"), area, true, false);
+			Assert.EndsWith("double Area()\r\n{\r\n}\r\n", ParserServices.LanguageService.GenerateElement(impl));
+		}
+
+		[Fact]
+		public void FirstFeatureRequestLogsNoError() {
+			var log = new StringWriter();
+			var listener = new TextWriterTraceListener(log);
+			Trace.Listeners.Add(listener);
+			plugIn.Features.GetFeatureState("forEach");
+			Trace.Listeners.Remove(listener);
+			Assert.DoesNotContain("FeatureServices", log.ToString());
+		}
+
+		static OptionsPage ShownPage() => Application.OpenForms.OfType<OptionsWindow>().Last().Controls.OfType<OptionsPage>().SingleOrDefault();
+
+		[Fact]
+		public void ReloadGivesTheOpenOptionsWindowANewPage() {
+			plugIn.Options.Register(typeof(TestPage));
+			plugIn.Options.Show(typeof(TestPage));
+			OptionsPage first = ShownPage();
+			plugIn.Options.Reload(typeof(TestPage));
+			Assert.IsType<TestPage>(ShownPage());
+			Assert.NotSame(first, ShownPage());
+			Application.OpenForms.OfType<OptionsWindow>().Last().Close();
+		}
+
+		[Fact]
+		public void PageRegisteredByNameThenByClassOpens() {
+			plugIn.Options.Register(@"Tests\Plugin", "Page", UserLevel.NewUser, false);
+			plugIn.Options.Register(typeof(TestPage));
+			plugIn.Options.Show(typeof(TestPage));
+			Assert.IsType<TestPage>(ShownPage());
+			Application.OpenForms.OfType<OptionsWindow>().Last().Close();
 		}
 
 		class ClickableLink : ActionLink {

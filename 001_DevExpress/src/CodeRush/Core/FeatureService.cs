@@ -27,7 +27,7 @@ namespace DevExpress.CodeRush.Core {
         if (_Engine == null) {
           // The error is logged when the demand result carries the Demanded flag and _Engine is
           // still unset.
-          if ((CodeRush.LoaderEngine.DemandService("FeatureUI") & DemandResult.Demanded) == DemandResult.Demanded)
+          if ((CodeRush.LoaderEngine.DemandService("FeatureUI") & DemandResult.Demanded) == DemandResult.Demanded && _Engine == null)
             Log.SendErrorWithStackTrace("Attempt to demand FeatureServices has failed.");
         }
         return _Engine;

@@ -301,6 +301,7 @@ namespace DevExpress.CodeRush.Core
 			} else if (obj.IsProxy())
 			{
 				obj.SetRealType(pageType);
+				CodeRush.LoaderEngine.RegisterOptionsPage(obj);
 			} else
 			{
 				DevExpress.CodeRush.Diagnostics.Core.Log.SendWarning("OptionsPage \"{0}\" already registered.", GetFullName(pageType));

@@ -15,6 +15,10 @@ namespace DevExpress.CodeRush.Core {
     public void Start(EnvDTE.DTE applicationObject) {
       CodeRush.ApplicationObject = applicationObject;
       CodeRush.StrUtil = new StringService();
+      ParserServices.LanguageService = new CSharpLanguageService();
+      ParserServices.StringService = CodeRush.StrUtil;
+      ParserServices.SourceModelService = new SourceModelService();
+      ParserServices.SourceTreeResolver = new SourceTreeResolver();
       CodeRush.VSSettings = new VSSettingsService(applicationObject);
       CodeRush.Command = new CommandServices();
       CodeRush.LoaderEngine = new LoaderEngine();
