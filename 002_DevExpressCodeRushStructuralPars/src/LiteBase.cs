@@ -355,12 +355,14 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// Base of the lite type declarations: name, visibility, type parameters and members. Members
 	/// may be any IElement; only lite members are cloned deeply and only lite members can be
-	/// written. Lite types here keep no ancestors and no attributes.
+	/// written. Ancestors and attributes are cloned but not written.
 	/// </summary>
 	[Serializable]
 	internal abstract class LiteTypeElement : LiteSolidElement, ITypeElement {
 		LiteTypeParameterCollection _TypeParameters = new LiteTypeParameterCollection();
 		IElementCollection _Members = new IElementCollection();
+		LiteTypeReferenceExpressionCollection _SecondaryAncestors = new LiteTypeReferenceExpressionCollection();
+		AttributeElementCollection _Attributes = new AttributeElementCollection();
 		public LiteTypeElement() {
 		}
 		public LiteTypeElement(string name) : base(name) {
@@ -373,6 +375,16 @@ namespace DevExpress.CodeRush.StructuralParser {
 			_Members.Add(member);
 			if (member is LiteElement)
 				((LiteElement)member).SetParent(this);
+		}
+		public void AddSecondaryAncestor(ITypeReferenceExpression ancestor) {
+			_SecondaryAncestors.Add(ancestor);
+			if (ancestor is LiteElement)
+				((LiteElement)ancestor).SetParent(this);
+		}
+		public void AddAttribute(IAttributeElement attribute) {
+			_Attributes.Add(attribute);
+			if (attribute is LiteElement)
+				((LiteElement)attribute).SetParent(this);
 		}
 		protected override IEnumerable<IElement> GetAllChildren() {
 			foreach (LiteTypeParameterElement typeParameter in _TypeParameters)
@@ -399,6 +411,11 @@ namespace DevExpress.CodeRush.StructuralParser {
 			IsAbstract = typedSource.IsAbstract;
 			IsSealed = typedSource.IsSealed;
 			IsStatic = typedSource.IsStatic;
+			PrimaryAncestor = typedSource.PrimaryAncestor is LiteElement ? ((LiteElement)typedSource.PrimaryAncestor).Clone(options) as ITypeReferenceExpression : typedSource.PrimaryAncestor;
+			foreach (ITypeReferenceExpression ancestor in typedSource._SecondaryAncestors)
+				AddSecondaryAncestor(ancestor is LiteElement ? ((LiteElement)ancestor).Clone(options) as ITypeReferenceExpression : ancestor);
+			foreach (IAttributeElement attribute in typedSource._Attributes)
+				AddAttribute(attribute is LiteElement ? ((LiteElement)attribute).Clone(options) as IAttributeElement : attribute);
 			foreach (LiteTypeParameterElement typeParameter in typedSource._TypeParameters)
 				AddTypeParameter((LiteTypeParameterElement)typeParameter.Clone(options));
 			foreach (IElement member in typedSource._Members)
@@ -435,6 +452,15 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public bool IsSealed { get; set; }
 		public bool IsStatic { get; set; }
 		public ITypeParameterCollection TypeParameters { get { return _TypeParameters; } }
+		public ITypeReferenceExpression PrimaryAncestor {
+			get { return _PrimaryAncestor; }
+			set {
+				_PrimaryAncestor = value;
+				if (value is LiteElement)
+					((LiteElement)value).SetParent(this);
+			}
+		}
+		ITypeReferenceExpression _PrimaryAncestor;
 
 		#region ITypeElement Members
 		bool IMemberElement.IsDefaultVisibility { get { return false; } }
@@ -443,9 +469,8 @@ namespace DevExpress.CodeRush.StructuralParser {
 		bool IMemberElement.IsVirtual { get { return false; } }
 		bool IMemberElement.IsExtern { get { return false; } }
 		bool IMemberElement.IsReadOnly { get { return false; } }
-		IAttributeElementCollection IHasAttributes.Attributes { get { return null; } }
-		ITypeReferenceExpression ITypeElement.PrimaryAncestor { get { return null; } }
-		ITypeReferenceExpressionCollection ITypeElement.SecondaryAncestors { get { return null; } }
+		IAttributeElementCollection IHasAttributes.Attributes { get { return _Attributes; } }
+		ITypeReferenceExpressionCollection ITypeElement.SecondaryAncestors { get { return _SecondaryAncestors; } }
 		ITypeElement IMemberElement.ParentType { get { return (GetParent(LanguageElementType.Class) ?? GetParent(LanguageElementType.Struct)) as ITypeElement; } }
 		INamespaceElement ITypeElement.ParentNamespace { get { return GetParent(LanguageElementType.AliasNamespace) as INamespaceElement; } }
 		#endregion

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using DevExpress.ZenmeRix.MetaData;
 
 namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// Builds lite elements from metadata read out of a compiled assembly. Type references use
 	/// full names with '.' between nested types ("System.Int32", "Outer.Inner"); generic
-	/// definitions lose their arity suffix and get type arguments or type parameters.
+	/// definitions lose their arity suffixes ("List`1+Enumerator" gives "List.Enumerator") and get
+	/// type arguments or type parameters. Attributes are named by their full type name.
 	/// </summary>
 	internal class LiteMetaDataConverter {
 		const string STR_AsyncStateMachineAttribute = "System.Runtime.CompilerServices.AsyncStateMachineAttribute";
@@ -15,7 +17,9 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		/// <summary>
 		/// Classes, structs, interfaces and enumerations with their members; property and event
-		/// accessors appear only inside their property or event. Delegates give null.
+		/// accessors appear only inside their property or event. Delegates give null. A class keeps
+		/// its base class unless that is System.Object; the declared interfaces are secondary
+		/// ancestors. A static class (abstract and sealed in metadata) is static only.
 		/// </summary>
 		public ITypeElement BuildType(ITypeInfo typeInfo) {
 			string baseName = (typeInfo.BaseType != null) ? typeInfo.BaseType.FullName : null;
@@ -32,6 +36,17 @@ namespace DevExpress.CodeRush.StructuralParser {
 			else
 				type = new LiteClassElement(name);
 			type.Visibility = GetVisibility(typeInfo.Visibility);
+			if(type is LiteClassElement) {
+				type.IsStatic = typeInfo.IsAbstract && typeInfo.IsSealed;
+				type.IsAbstract = typeInfo.IsAbstract && !type.IsStatic;
+				type.IsSealed = typeInfo.IsSealed && !type.IsStatic;
+				if(baseName != "System.Object")
+					type.PrimaryAncestor = NewTypeReference(typeInfo.BaseType);
+			}
+			foreach(ITypeInfo interfaceInfo in typeInfo.GetInterfaces())
+				type.AddSecondaryAncestor(NewTypeReference(interfaceInfo));
+			foreach(IAttributeElement attribute in NewAttributes(typeInfo))
+				type.AddAttribute(attribute);
 			if(typeInfo.IsGenericDefinition)
 				foreach(ITypeInfo parameter in typeInfo.GenericArguments)
 					type.AddTypeParameter(new LiteTypeParameterElement(parameter.Name));
@@ -62,6 +77,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			SetModifiers(method, methodInfo);
 			method.IsConstructor = isConstructor;
 			method.IsAsynchronous = methodInfo.IsDefined(STR_AsyncStateMachineAttribute, false);
+			method.Attributes = NewAttributes(methodInfo);
 			if(!isConstructor)
 				method.Type = NewTypeReference(methodInfo.ReturnType);
 			foreach(IParameterInfo parameterInfo in methodInfo.Parameters)
@@ -78,7 +94,19 @@ namespace DevExpress.CodeRush.StructuralParser {
 				direction = parameterInfo.IsOut ? ArgumentDirection.Out : ArgumentDirection.Ref;
 				parameterType = parameterType.ElementType;
 			}
-			return new LiteMetaDataParameterElement(parameterInfo.Name, NewTypeReference(parameterType), direction);
+			if(parameterInfo.IsParamArray)
+				direction = ArgumentDirection.ParamArray;
+			LiteMetaDataParameterElement parameter = new LiteMetaDataParameterElement(parameterInfo.Name, NewTypeReference(parameterType), direction);
+			parameter.IsOptional = parameterInfo.IsOptional;
+			if(parameterInfo.DefaultValue != DBNull.Value)
+				parameter.DefaultValue = new LiteMetaDataPrimitiveExpression(parameterInfo.DefaultValue);
+			return parameter;
+		}
+		static AttributeElementCollection NewAttributes(IMetaDataInfo info) {
+			AttributeElementCollection result = new AttributeElementCollection();
+			foreach(ICustomAttributeInfo attribute in info.GetCustomAttributes(false))
+				result.Add(new LiteMetaDataAttributeElement(attribute.Name));
+			return result;
 		}
 		public IFieldElement NewField(IFieldInfo fieldInfo) {
 			LiteMetaDataFieldElement field = new LiteMetaDataFieldElement(fieldInfo.Name);
@@ -168,8 +196,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			}
 		}
 		static string StripArity(string name) {
-			int lastIndexOf = name.LastIndexOf('`');
-			return (lastIndexOf > 0) ? name.Substring(0, lastIndexOf) : name;
+			return Regex.Replace(name, "`[0-9]+", string.Empty);
 		}
 	}
 	/// <summary>
@@ -245,7 +272,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public bool InReferencedAssembly { get { return true; } }
 		public IParameterElementCollection Parameters { get { return _Parameters; } }
 		public ITypeParameterCollection TypeParameters { get { return _TypeParameters; } }
-		public IAttributeElementCollection Attributes { get { return null; } }
+		public IAttributeElementCollection Attributes { get; set; }
 		public override LanguageElementType ElementType { get { return LanguageElementType.Method; } }
 	}
 	internal class LiteMetaDataPropertyElement : LiteMetaDataMemberElement, IPropertyElement {
@@ -291,9 +318,31 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		public ITypeReferenceExpression Type { get; private set; }
 		public ArgumentDirection Direction { get; private set; }
-		public bool IsOptional { get { return false; } }
-		public IExpression DefaultValue { get { return null; } }
+		public bool IsOptional { get; set; }
+		public IExpression DefaultValue { get; set; }
 		public override LanguageElementType ElementType { get { return LanguageElementType.Parameter; } }
+	}
+	/// <summary>
+	/// A parameter's default value read from metadata; a string is not verbatim.
+	/// </summary>
+	internal class LiteMetaDataPrimitiveExpression : LiteExpression, IPrimitiveExpression {
+		public LiteMetaDataPrimitiveExpression(object value) {
+			Value = value;
+		}
+		public object Value { get; private set; }
+		public PrimitiveType PrimitiveType { get { return (Value is string) ? PrimitiveType.String : PrimitiveType.Unknown; } }
+		public bool IsVerbatimString { get { return false; } }
+		public override LanguageElementType ElementType { get { return LanguageElementType.PrimitiveExpression; } }
+	}
+	/// <summary>
+	/// An attribute read from metadata, named by its type; its arguments are not read.
+	/// </summary>
+	internal class LiteMetaDataAttributeElement : LiteSolidElement, IAttributeElement {
+		public LiteMetaDataAttributeElement(string name) : base(name) {
+		}
+		public IElement Qualifier { get { return null; } }
+		public IExpressionCollection Arguments { get { return null; } }
+		public override LanguageElementType ElementType { get { return LanguageElementType.Attribute; } }
 	}
 	internal class LiteMetaDataInterfaceElement : LiteTypeElement, IInterfaceElement {
 		public LiteMetaDataInterfaceElement(string name) : base(name) {

@@ -148,7 +148,10 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public virtual ITypeInfo ElementType { get { return null; } }
 		public virtual bool IsGenericParameter { get { return false; } }
 		public virtual bool IsInterface { get { return false; } }
+		public virtual bool IsAbstract { get { return false; } }
+		public virtual bool IsSealed { get { return false; } }
 		public virtual ITypeInfo BaseType { get { return null; } }
+		public virtual ITypeInfo[] GetInterfaces() { return MemoryHelper.EmptyTypeArray; }
 		public virtual Visibility Visibility { get { return Visibility.Public; } }
 		public virtual IMethodInfo[] GetMethods() { return new IMethodInfo[0]; }
 		public virtual IFieldInfo[] GetFields() { return new IFieldInfo[0]; }
@@ -230,8 +233,21 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public override bool IsInterface {
 			get { return (m_Definition.Attributes & TypeAttributes.Interface) != 0; }
 		}
+		public override bool IsAbstract {
+			get { return (m_Definition.Attributes & TypeAttributes.Abstract) != 0; }
+		}
+		public override bool IsSealed {
+			get { return (m_Definition.Attributes & TypeAttributes.Sealed) != 0; }
+		}
 		public override ITypeInfo BaseType {
 			get { return m_Definition.BaseType.IsNil ? null : m_Scope.TypeProvider.GetType(m_Definition.BaseType, this); }
+		}
+		/// <summary>The interfaces the type declares it implements (InterfaceImpl rows).</summary>
+		public override ITypeInfo[] GetInterfaces() {
+			List<ITypeInfo> interfaces = new List<ITypeInfo>();
+			foreach(InterfaceImplementationHandle handle in m_Definition.GetInterfaceImplementations())
+				interfaces.Add(m_Scope.TypeProvider.GetType(m_Scope.Reader.GetInterfaceImplementation(handle).Interface, this));
+			return interfaces.ToArray();
 		}
 		public override Visibility Visibility {
 			get { return s_Visibilities[(int)(m_Definition.Attributes & TypeAttributes.VisibilityMask)]; }
@@ -413,6 +429,23 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public ITypeInfo Type { get { return m_Signature.Type; } }
 		public bool IsOut {
 			get { return (m_Token != 0) && ((((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).Flags & ParameterAttributes.Out) != 0); }
+		}
+		public bool IsOptional {
+			get { return (m_Token != 0) && ((((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).Flags & ParameterAttributes.Optional) != 0); }
+		}
+		public object DefaultValue {
+			get { return (m_Token == 0) ? DBNull.Value : ((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).DefaultValue; }
+		}
+		/// <summary>A params array: its Param row has the ParamArray attribute.</summary>
+		public bool IsParamArray {
+			get {
+				if(m_Token == 0)
+					return false;
+				foreach(ICustomAttributeInfo attribute in m_Scope.Module.GetCustomAttributes(((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).CustomAttributes))
+					if(attribute.Name == "System.ParamArrayAttribute")
+						return true;
+				return false;
+			}
 		}
 	}
 	internal class FieldInfo : MemberInfo, IFieldInfo {

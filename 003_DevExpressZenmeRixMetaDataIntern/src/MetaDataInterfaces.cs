@@ -50,7 +50,10 @@ namespace DevExpress.ZenmeRix.MetaData {
 		ITypeInfo ElementType { get; }
 		bool IsGenericParameter { get; }
 		bool IsInterface { get; }
+		bool IsAbstract { get; }
+		bool IsSealed { get; }
 		ITypeInfo BaseType { get; }
+		ITypeInfo[] GetInterfaces();
 		Visibility Visibility { get; }
 		IMethodInfo[] GetMethods();
 		IFieldInfo[] GetFields();
@@ -106,6 +109,10 @@ namespace DevExpress.ZenmeRix.MetaData {
 		string Name { get; }
 		ITypeInfo Type { get; }
 		bool IsOut { get; }
+		bool IsOptional { get; }
+		/// <summary>The constant the parameter defaults to; DBNull.Value when it has none.</summary>
+		object DefaultValue { get; }
+		bool IsParamArray { get; }
 	}
 	public interface ICustomAttributeInfo {
 		/// <summary>Full name of the attribute type, e.g. "System.ObsoleteAttribute".</summary>

@@ -48,6 +48,8 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Rows {
 		public readonly string Name;
 		public readonly ParameterAttributes Flags;
 		public readonly List<uint> CustomAttributes;
+		/// <summary>The value of the row's Constant; DBNull.Value when it has none.</summary>
+		public readonly object DefaultValue = DBNull.Value;
 		public MetaDataParamRow(MetaDataScope scope, uint token)
 			: base(token) {
 			Parameter param = scope.Reader.GetParameter(MetadataTokens.ParameterHandle(RowNumber(token)));
@@ -55,6 +57,10 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Rows {
 			Name = scope.Reader.GetString(param.Name);
 			Flags = param.Attributes;
 			CustomAttributes = MetaDataScope.GetTokens(param.GetCustomAttributes());
+			if(!param.GetDefaultValue().IsNil) {
+				Constant constant = scope.Reader.GetConstant(param.GetDefaultValue());
+				DefaultValue = scope.Reader.GetBlobReader(constant.Value).ReadConstant(constant.TypeCode);
+			}
 		}
 	}
 	internal class MetaDataMethodSpecRow : MetaDataTableRow {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection.Emit;
 using DevExpress.CodeRush.StructuralParser;
@@ -18,6 +19,16 @@ namespace CodeModel.Tests {
 		public int UseEcho() {
 			int hits = 0;
 			return Echo<int>(5, ref hits);
+		}
+	}
+	public abstract class MetaDataBase {
+	}
+	public sealed class MetaDataSealed : MetaDataBase, IDisposable {
+		public void Dispose() {
+		}
+		[Obsolete]
+		public List<int>.Enumerator Walk(int digits = 2, params string[] names) {
+			return default(List<int>.Enumerator);
 		}
 	}
 
@@ -90,6 +101,24 @@ namespace CodeModel.Tests {
 				TypeDeclaration declaration = MetaDataHelper.GetTypeDeclaration(type);
 				Assert.Equal("MetaDataSample", declaration.Name);
 				Assert.Contains(declaration.Nodes.OfType<Method>(), m => m.Name == "UseEcho");
+			}
+		}
+
+		[Fact]
+		public void TypeDeclarationKeepsAncestorsModifiersAttributesAndDefaults() {
+			using(MetaDataScope scope = OpenScope()) {
+				Assert.True(MetaDataHelper.GetTypeDeclaration(scope.FindType(typeof(MetaDataBase).FullName)).IsAbstract);
+				TypeDeclaration type = MetaDataHelper.GetTypeDeclaration(scope.FindType(typeof(MetaDataSealed).FullName));
+				Assert.True(type.IsSealed);
+				Assert.Equal(typeof(MetaDataBase).FullName, type.PrimaryAncestorType.Name);
+				Assert.Equal("System.IDisposable", type.SecondaryAncestorTypes.Single().Name);
+				Method walk = type.Nodes.OfType<Method>().Single(m => m.Name == "Walk");
+				Assert.Equal("System.Collections.Generic.List.Enumerator", walk.MemberTypeReference.Name);
+				Assert.Contains(walk.Attributes.SelectMany(section => section.Nodes), a => a.Name == "System.ObsoleteAttribute");
+				Param digits = (Param)walk.Parameters[0];
+				Assert.True(digits.IsOptional);
+				Assert.Equal(2, ((PrimitiveExpression)digits.DefaultValueExpression).PrimitiveValue);
+				Assert.Equal(ArgumentDirection.ParamArray, ((Param)walk.Parameters[1]).Direction);
 			}
 		}
 	}
