@@ -135,7 +135,8 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A drop-down list over the rows of Properties.DataSource (DataTable or DataView, followed as
     /// its rows or filter change). Text is the display member of the chosen row, EditValue its value
-    /// member; a value that no row holds leaves no row chosen and an empty Text.
+    /// member; a value that no row holds leaves no row chosen and an empty Text. A SearchLookUpEdit
+    /// list starts with an empty choice (value null), so a user can clear it as in the real editor.
     /// </summary>
     public class LookUpEditBase : ComboBox
     {
@@ -193,6 +194,11 @@ namespace DevExpress.XtraEditors
             BeginUpdate();
             Items.Clear();
             values.Clear();
+            if (view != null && props is RepositoryItemSearchLookUpEdit)
+            {
+                values.Add(null);
+                Items.Add("");
+            }
             if (view != null)
                 foreach (DataRowView row in view)
                 {

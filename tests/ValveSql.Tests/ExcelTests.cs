@@ -16,7 +16,7 @@ namespace ValveSql.Tests
     {
         readonly List<string> messages = new List<string>();
         readonly Func<string, MessageBoxIcon, MessageBoxButtons, DialogResult> show = SqlMessageBox.Show;
-        readonly string output = AppDomain.CurrentDomain.BaseDirectory + "Template";
+        static readonly string output = AppDomain.CurrentDomain.BaseDirectory + "Template";
         readonly string ids;
 
         public ExcelTests()
@@ -55,7 +55,7 @@ namespace ValveSql.Tests
             var wh = new WeiHao
             {
                 WhID = (int)Comm.ExecuteDataTable("Select top 1 * From weihao ORDER BY WHid desc").Rows[0]["WhID"],
-                ItemName = "装置E", KhName = "客户甲", Weihao = name, amount = "1", RdCcDw = "mm", RdFhYc = "P2", RdYlDw = "Gage",
+                ItemName = "装置E", KhName = "客户甲", Weihao = name, amount = "1", RdCcDw = "mm", RdFhYc = "PressIn", RdYlDw = "Gage",
                 GdCc = "DN50", GdGg = "SCH40", Wj = "60.3", Bh = "3.91", GcTj = "137", FxNj = "138", ECv = "40",
                 FqYlDw = "5", FqYlMax = "6", FqYlZc = "6", FqYlMin = "6", FhYlDw = "5", FhYlMax = "3", FhYlZc = "4", FhYlMin = "5",
                 JzWdDw = "11", JzWdMax = "40", JzWdZc = "40", JzWdMin = "40", JzMdMax = "0.992", JzMdZc = "0.992", JzMdMin = "0.992",
@@ -74,14 +74,14 @@ namespace ValveSql.Tests
         }
 
         /// <summary>The workbook ZjSave wrote into Template/ (its opening of the file fails harmlessly here).</summary>
-        IWorkbook Written()
+        internal static IWorkbook Written()
         {
             var ne = new NPOIExcelHelper();
             ne.ReadExeclFile(Directory.GetFiles(output, "*.xls").Single());
             return ne.hssfworkbook;
         }
 
-        static IEnumerable<ICell> Cells(ISheet s)
+        internal static IEnumerable<ICell> Cells(ISheet s)
         {
             return Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow).Where(r => r != null).SelectMany(r => r.Cells);
         }

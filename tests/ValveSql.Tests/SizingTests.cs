@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -12,26 +14,34 @@ namespace ValveSql.Tests
     {
         readonly List<string> messages = new List<string>();
         readonly Func<string, MessageBoxIcon, MessageBoxButtons, DialogResult> show = SqlMessageBox.Show;
+        readonly FrmMain frm;
         readonly UcJs uc;
 
         public SizingTests()
         {
             TestDb.Fresh();
             SqlMessageBox.Show = (text, icon, buttons) => { messages.Add(text); return DialogResult.Yes; };
-            uc = new UcJs();
+            frm = new FrmMain();
+            uc = frm.ucJs;
             uc.LoadWh("1:1");
         }
 
         public void Dispose()
         {
             SqlMessageBox.Show = show;
-            uc.Dispose();
+            frm.Dispose();
         }
 
-        /// <summary>Fills the editors of one flow case (0 = max) and of the valve: model ZJHP (FL 0.9, Kc 0.65, xT 0.72, R 50), pressures in Bar(A).</summary>
+        /// <summary>Fills the editors of one flow case (0 = max) and of the valve: model ZJHP (FL 0.9, Kc 0.65, xT 0.72, R 50), pressures in Bar(A), deg.C, cSt, opening 10..90.</summary>
         void Case(int jzLx, string p1, string p2, string temp, string flow, string pipe, string sch)
         {
             uc.LupJzLx.EditValue = jzLx;
+            uc.LupFmLx.EditValue = 101;
+            uc.LupJzWdDw.EditValue = 11;
+            uc.LupYdNdDW.EditValue = 510;
+            uc.LupQtMdType.EditValue = 50;
+            uc.lupKdMin.EditValue = 32;
+            uc.lupKdMax.EditValue = 35;
             uc.LupFqYlDw.EditValue = uc.LupFhYlDw.EditValue = 6;
             uc.LupGdCc.EditValue = pipe;
             uc.LupGdSch.EditValue = sch;
@@ -74,16 +84,26 @@ namespace ValveSql.Tests
             Assert.Equal(spl.ToString(), uc.txtZs[0].Text);
             Assert.Equal("正常流动", uc.lblZsMess[0].Text);
 
+            uc.SLupDwq.EditValue = 1;
+            Comm.ExecuteNonQuery("Update Weihao set Weihao='FV-101', KhName='客户甲' where WhID=1", null);
             uc.BarSave();
             Assert.Equal(new[] { "保存成功" }, messages);
+            Assert.Equal("FV-101|客户甲", string.Join("|", Comm.ExecuteDataTable("Select Weihao, KhName from Weihao where WhID=1").Rows[0].ItemArray));
+            // the datasheet prints the entered outlet pressure
+            if (Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "Template")) Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "Template", true);
+            SqlPrint.P("1");
+            var cells = ExcelTests.Cells(ExcelTests.Written().GetSheetAt(0)).ToList();
+            Assert.DoesNotContain(cells, c => c.ToString().Contains("#"));
+            Assert.Equal("6", cells.First(c => c.ColumnIndex == 0 && c.ToString() == "阀后压力").Row.GetCell(1).ToString());
+            // a tag never saved shows no choice of its own, not this tag's
             uc.LoadWh("1:2");
-            Assert.Equal("", uc.txtJsCv[0].Text);
+            Assert.Equal("||||请选择|请选择|", string.Join("|", uc.txtJsCv[0].Text, uc.LupGdCc.Text, uc.LupGdSch.Text, uc.txtBh.Text, uc.LupFtTJ.Text, uc.LupFtNj.Text, uc.SLupDwq.Text));
             uc.LoadWh("1:1");
             Assert.Equal(cv.ToString(), uc.txtJsCv[0].Text);
             Assert.Equal("10|6|20|1|1.002|0.023|83.55|5.66|73.81|11", string.Join("|", uc.txtJzLl[0].Text, uc.txtFhYlC[0].Text, uc.txtTemp[0].Text,
                 uc.txtJzMd[0].Text, uc.txtYdNd[0].Text, uc.txtBhzqy[0].Text, uc.txtK[0].Text, uc.txtLs[0].Text, uc.txtZs[0].Text, uc.txtECv.Text));
-            Assert.Equal("水|Bar(A)|ZJHP|DN25|25|DN25|SCH40|3.38|正常流动", string.Join("|", uc.LupJzMc.Text, uc.LupFqYlDw.Text, uc.LupFmXh.Text,
-                uc.LupFtTJ.Text, uc.LupFtNj.Text, uc.LupGdCc.Text, uc.LupGdSch.Text, uc.txtBh.Text, uc.lblZsMess[0].Text));
+            Assert.Equal("水|Bar(A)|ZJHP|DN25|25|DN25|SCH40|3.38|正常流动|DWQ-01", string.Join("|", uc.LupJzMc.Text, uc.LupFqYlDw.Text, uc.LupFmXh.Text,
+                uc.LupFtTJ.Text, uc.LupFtNj.Text, uc.LupGdCc.Text, uc.LupGdSch.Text, uc.txtBh.Text, uc.lblZsMess[0].Text, uc.SLupDwq.Text));
             Assert.True(System.IO.File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/json/示例项目/FV-101.cv"));
         }
 
@@ -106,6 +126,9 @@ namespace ValveSql.Tests
             Assert.Equal(Round(132 * 1000 * 293.15 / (50 * 50 * 400) / 340, 2).ToString(), uc.txtLs[0].Text); // 0.11
             // p1/p2 = 1.25 → row 1.4, column FL=9: 4.76E-05; wall 3.91 mm
             double spl = Round(10 * Log10(30 * Round(kv, 2) * 0.9 * 500 * 400 * 50 * 50 * 4.76E-05 * 293.15 / Pow(3.91, 3)), 2); // 77.65
+            Assert.Equal(spl.ToString(), uc.txtZs[0].Text);
+            // again with DN50 now chosen (no reducer): the same noise from the chosen body size
+            uc.BarJsXx();
             Assert.Equal(spl.ToString(), uc.txtZs[0].Text);
         }
 
@@ -137,6 +160,28 @@ namespace ValveSql.Tests
             double yp = 1 - 0.2 / (3 * fk * xtp);
             Assert.Equal(Round(1000 / (3.16 * yp * fp) * Sqrt(1 / (0.2 * 1000 * 4.86)), 2).ToString(), StaticData.Kvs[0]); // 11.44
             Assert.Equal(xtp.ToString(), StaticData.Xtps[0]);
+        }
+
+        [Fact]
+        public void FlashingNoiseOfTheMaxCaseUsesItsOwnOutletPressure()
+        {
+            Case(184, "10", "1", "20", "10", "DN25", "SCH40"); // ΔP 900 > FL²(P1 - FF·Pv) = 808: flashing
+            uc.LupFtTJ.EditValue = 114; // DN25, seat 25: no reducer
+            uc.LupFtNj.EditValue = 115;
+            uc.txtJzMd[0].Text = uc.txtJzMd[1].Text = "1";
+            uc.txtYdNd[0].Text = uc.txtYdNd[1].Text = "1.002";
+            uc.txtBhzqy[0].Text = uc.txtBhzqy[1].Text = "0.023";
+            uc.BarJsXx();
+            string alone = uc.txtZs[0].Text;
+            Assert.Equal("闪蒸空化", uc.lblZsMess[0].Text);
+            // a normal case at P2 5 Bar(A), sized after it, leaves the max case's noise as it was
+            uc.txtFqYlC[1].Text = "10";
+            uc.txtFhYlC[1].Text = "5";
+            uc.txtTemp[1].Text = "20";
+            uc.txtJzLl[1].Text = "10";
+            uc.BarJsXx();
+            Assert.Equal("正常流动", uc.lblZsMess[1].Text);
+            Assert.Equal(alone, uc.txtZs[0].Text);
         }
 
         [Fact]

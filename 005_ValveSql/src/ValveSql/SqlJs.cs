@@ -1835,6 +1835,7 @@ namespace ValveSql
                 // globals, because a different flow case may have changed the globals after this
                 // one was sized.
                 StaticData.P1 = Comm.IsNullOrEmptyReturnDZero(StaticData.P1s[(int)LlType]);
+                StaticData.P2 = Comm.IsNullOrEmptyReturnDZero(StaticData.P2s[(int)LlType]);
                 StaticData.Dp = Comm.IsNullOrEmptyReturnDZero(StaticData.Dps[(int)LlType]);
                 StaticData.Pvc = Comm.IsNullOrEmptyReturnDZero(StaticData.Pvcs[(int)LlType]);
                 StaticData.Pv = Comm.IsNullOrEmptyReturnDZero(StaticData.Pvs[(int)LlType]);

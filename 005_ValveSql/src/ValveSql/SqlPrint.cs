@@ -1405,10 +1405,10 @@ namespace ValveSql
             DataRow[] nf = StaticData.dtSysBase.Select("ID=" + dr["FhYlDw"].ToString());
             if (nf.Length > 0)
             {
-                // In P2 mode the stored unit belongs to downstream pressure, so 阀后压力单位 shows it as
+                // In PressIn mode the stored unit belongs to downstream pressure, so 阀后压力单位 shows it as
                 // it is. 压差单位 shows it with "(A)" and "(G)" removed, because a difference has no
                 // gauge or absolute reference.
-                if (dr["RdFhYc"].ToString() == StaticData.SqlFhycType.P2.ToString())
+                if (dr["RdFhYc"].ToString() == StaticData.SqlFhycType.PressIn.ToString())
                 {
                     if (Thstr == "阀后压力单位")
                     {
@@ -2616,13 +2616,13 @@ namespace ValveSql
                                         case "最大阀后压力":
 
                                             // Downstream pressure is printed only when that flow
-                                            // case has a flow value. In P2 mode FhYl is printed as
+                                            // case has a flow value. In PressIn mode FhYl is printed as
                                             // it is. Otherwise FhYl holds the drop and P2 = FqYl -
                                             // FhYl, rounded to 2 places. For example, 10 - 3.456
                                             // gives 6.54.
                                             if (!Comm.IsNullOrEmpty(dr["JzLlMax"]))
                                             {
-                                                if (dr["RdFhYc"].ToString() == StaticData.SqlFhycType.P2.ToString())
+                                                if (dr["RdFhYc"].ToString() == StaticData.SqlFhycType.PressIn.ToString())
                                                 {
 
                                                     newstr = newstr.Replace("#" + m_Chinesestring[k] + "#", dr["FhYlMax"].ToString());
@@ -2644,7 +2644,7 @@ namespace ValveSql
                                         case "正常阀后压力":
                                             if (!Comm.IsNullOrEmpty(dr["JzLlZc"]))
                                             {
-                                                if (dr["RdFhYc"].ToString() == StaticData.SqlFhycType.P2.ToString())
+                                                if (dr["RdFhYc"].ToString() == StaticData.SqlFhycType.PressIn.ToString())
                                                 {
                                                     newstr = newstr.Replace("#" + m_Chinesestring[k] + "#", dr["FhYlZc"].ToString());
 
@@ -2664,7 +2664,7 @@ namespace ValveSql
 
                                             if (!Comm.IsNullOrEmpty(dr["JzLlMin"]))
                                             {
-                                                if (dr["RdFhYc"].ToString() == StaticData.SqlFhycType.P2.ToString())
+                                                if (dr["RdFhYc"].ToString() == StaticData.SqlFhycType.PressIn.ToString())
                                                 {
                                                     newstr = newstr.Replace("#" + m_Chinesestring[k] + "#", dr["FhYlMin"].ToString());
 

@@ -14,7 +14,7 @@ namespace ValveSql
         public enum LlType { Max = 0, Zc = 1, Min = 2, Ry = 3 }
         public enum SqlCcDwType { mm = 0, inch = 1 }
         public enum SqlClearType { All, Md }
-        public enum SqlFhycType { PressIn, DeltaP, P2 }
+        public enum SqlFhycType { PressIn, DeltaP }
         public enum SqlImageType { Small, Larger }
         /// <summary>
         /// 流量特性:Db 等百分比,Xx 线性

@@ -509,6 +509,13 @@ namespace ValveSql
                     }
                 }
             }
+            else
+            {
+                //选定口径时,噪音按选定的公称通径
+                SysBaseData tj = SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(LupFtTJ.EditValue));
+                StaticData.FtTj = tj == null ? "" : tj.Name;
+                StaticData.FtTjInch = tj == null ? "" : tj.Inch;
+            }
 
             double Kj = Comm.IsNullOrEmptyReturnDZeroKj(LupFtTJ.Text);
             double bh = Comm.IsNullOrEmptyReturnDZero(txtBh.Text);
@@ -654,16 +661,16 @@ namespace ValveSql
             wh.K = Join(StaticData.K);
             wh.ZsMess = Join(lblZsMess);
             wh.LsMess = Join(lblLsMess);
-            SqlJs.SaveWeiHaoDr(wh);
+            SqlJs.SaveWeiHao(wh);
             Comm.SaveJson(wh.WhID);
         }
 
+        /// <summary>
+        /// 位号未保存的选择显示为未选,不留上一位号的选择
+        /// </summary>
         static void SetValue(LookUpEditBase lup, string value)
         {
-            if (!Comm.IsNullOrEmpty(value))
-            {
-                lup.EditValue = Comm.IsNullOrEmptyReturnZero(value);
-            }
+            lup.EditValue = Comm.IsNullOrEmpty(value) && lup is SearchLookUpEdit ? null : (object)Comm.IsNullOrEmptyReturnZero(value);
         }
 
         /// <summary>
@@ -708,11 +715,8 @@ namespace ValveSql
             SetValue(LupFtNj, wh.FxNj);
             SetValue(lupKdMin, wh.KdSetMin);
             SetValue(lupKdMax, wh.KdSetMax);
-            if (!Comm.IsNullOrEmpty(wh.GdCc))
-            {
-                LupGdCc.EditValue = wh.GdCc;
-                LupGdSch.EditValue = wh.GdGg;
-            }
+            LupGdCc.EditValue = wh.GdCc;
+            LupGdSch.EditValue = wh.GdGg;
             txtBh.Text = wh.Bh;
             txtECv.Text = wh.ECv;
             SetValue(LupZxqLx, wh.ZxqLx);
