@@ -249,7 +249,7 @@ namespace DevExpress.XtraGrid
         {
             var columns = Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
             DevExpress.XtraPrinting.XlsFile.Write(filePath, columns.Select(c => c.HeaderText),
-                Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => columns.Select(c => r.Cells[c.Index].Value)));
+                Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => columns.Select(c => r.Cells[c.Index].FormattedValue)));
         }
     }
 }

@@ -126,17 +126,7 @@ namespace ValveSql.Tests
             Assert.Equal(new object[] { "FV-101", "液体", "水", "直通调节阀", "ZJHS", "DN50", "50", "m3/h", "Ⅵ" },
                 new[] { "位号名称", "介质类型", "介质名称", "阀门类型", "阀门型号", "公称通径", "阀座直径", "介质流量单位", "泄漏等级" }.Select(c => expected.Rows[0][c]));
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
-            // answers the save dialog of DataToExcel from a timer of its own message loop
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
-                if (f == null) return;
-                timer.Dispose();
-                All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                ((Button)f.AcceptButton).PerformClick();
-            };
-            timer.Start();
+            Answer(file);
             new NPOIExcelHelper().DataToExcel(dt, "导出Excel");
 
             ISheet sheet = new NPOIExcelHelper().ReadExeclFile(file);
@@ -147,6 +137,49 @@ namespace ValveSql.Tests
             {
                 Assert.Equal(expected.Rows[i].ItemArray.Select(v => v.ToString()), expected.Columns.Cast<DataColumn>().Select(c => sheet.GetRow(i + 1).GetCell(c.Ordinal).ToString()));
             }
+        }
+
+        [Fact]
+        public void ImportPutsTheRowsOnTheProjectsTags()
+        {
+            var wb = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            ISheet sheet = wb.CreateSheet("位号");
+            string[][] rows = { new[] { "位号名称", "客户", "数量", "阀门型号", "不是字段" }, new[] { "FV-101", "客户乙", "3", "ZJHM", "x" }, new[] { "FV-102", "客户丙", "2", "ZJHS", "x" } };
+            for (int r = 0; r < rows.Length; r++)
+            {
+                IRow row = sheet.CreateRow(r);
+                for (int c = 0; c < rows[r].Length; c++) row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            using (var f = File.Create(file)) wb.Write(f);
+            using (var frm = new FrmMain())
+            {
+                frm.Show();
+                frm.tl.FocusedNode = frm.tl.FindNodeByFieldValue("ItemName", "FV-101");
+                Answer(file);
+                frm.bar.Items["BarDrExcel"].PerformClick();
+                Assert.NotNull(frm.tl.FindNodeByFieldValue("ItemName", "FV-102"));
+            }
+            File.Delete(file);
+            DataTable dt = Comm.ExecuteDataTable("Select w.* From Weihao w, Item i where w.ItemID=i.ItemID and i.ItemName='装置E' order by WhID");
+            Assert.Equal(new[] { "FV-101", "PV-201", "FV-102" }, dt.Rows.Cast<DataRow>().Select(r => r["WhName"].ToString()));
+            Assert.Equal(new[] { "客户乙", "3", "151", "FV-101", "184", "30", "装置E" }, new[] { "KhName", "amount", "FmXh", "Weihao", "JzLx", "JzLlMax", "ItemName" }.Select(c => dt.Rows[0][c].ToString()));
+            Assert.Equal(new[] { "客户丙", "2", "131" }, new[] { "KhName", "amount", "FmXh" }.Select(c => dt.Rows[2][c].ToString()));
+        }
+
+        /// <summary>Answers the next file dialog with the file, from a timer of its own message loop.</summary>
+        static void Answer(string file)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                if (f == null) return;
+                timer.Dispose();
+                All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                ((Button)f.AcceptButton).PerformClick();
+            };
+            timer.Start();
         }
 
         static IEnumerable<Control> All(Control c)

@@ -2,10 +2,15 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using NPOI.SS.UserModel;
+using ValveEnt;
 
 namespace ValveSql
 {
@@ -145,6 +150,12 @@ namespace ValveSql
         }
 
         /// <summary>
+        /// 存基础数据ID的列:导出时换成名称(尺寸列按尺寸单位),导入时换回ID
+        /// </summary>
+        static readonly string[] SysBaseColumns = { TsData.PJzLx, TsData.PFmLx, TsData.PFmXh, TsData.PLlTx, TsData.PJzLlDw, TsData.PXlDj };
+        static readonly string[] SysBaseKjColumns = { TsData.PGcTj, TsData.PFxNj };
+
+        /// <summary>
         /// 勾选位号的数据表,ID换成名称,列名同Excel表头
         /// </summary>
         public static DataTable GetDcData(string ids)
@@ -160,30 +171,83 @@ namespace ValveSql
                 + "JsCvMax as 最大计算CV,XlDj as 泄漏等级 from Weihao where WhID in (" + string.Join(",", Array.ConvertAll(id, x => "?")) + ") order by WhID", parms);
             SqlPrint.UpdateJzMcData(dt, TsData.PJzMc);
             dt.Columns.Remove("JzLx");
-            foreach (string c in new[] { TsData.PJzLx, TsData.PFmLx, TsData.PFmXh, TsData.PLlTx, TsData.PJzLlDw, TsData.PXlDj })
+            foreach (string c in SysBaseColumns)
             {
                 SqlPrint.UpdateSysBaseData(dt, c);
             }
-            SqlPrint.UpdateSysBaseKjData(dt, TsData.PGcTj);
-            SqlPrint.UpdateSysBaseKjData(dt, TsData.PFxNj);
+            foreach (string c in SysBaseKjColumns)
+            {
+                SqlPrint.UpdateSysBaseKjData(dt, c);
+            }
             return dt;
         }
 
         /// <summary>
-        /// 导入Excel:读入所选文件的第一个工作表
+        /// 导入Excel:所选文件第一个工作表的首行为位号字段的标题,其后每行为焦点项目的一个位号,
+        /// 按位号名称找到(没有则新增),读出原值,盖上该行的值(名称换回ID),导入保存,最后重新绑定树
         /// </summary>
         void BarDrExcel_ItemClick(object sender, ItemClickEventArgs e)
         {
+            TreeListNode item = tl.FocusedNode != null && tl.FocusedNode.Level == 2 ? tl.FocusedNode.ParentNode : tl.FocusedNode;
+            if (item == null || item.Level != 1)
+            {
+                SqlMessageBox.MsgBox("请选择项目!");
+                return;
+            }
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "excel文件|*.xls;*.xlsx";
-            if (ofd.ShowDialog() == DialogResult.OK)
+            if (ofd.ShowDialog() != DialogResult.OK)
             {
-                NPOI.SS.UserModel.ISheet sheet = new NPOIExcelHelper().ReadExeclFile(ofd.FileName);
-                if (sheet != null)
-                {
-                    SqlMessageBox.MsgBox(sheet.SheetName + ":" + sheet.LastRowNum + "行");
-                }
+                return;
             }
+            ISheet sheet = new NPOIExcelHelper().ReadExeclFile(ofd.FileName);
+            if (sheet == null || sheet.GetRow(0) == null)
+            {
+                return;
+            }
+            var fields = sheet.GetRow(0).Cells.Select(c => new { c.ColumnIndex, Caption = c.ToString().Trim(), Field = Field(c.ToString().Trim()) }).Where(f => f.Field != null).ToList();
+            //GetWeiHao读StaticData.WhID,它也存着剪切/复制的位号:导入后还原
+            int cutWhID = StaticData.WhID;
+            for (int r = 1; r <= sheet.LastRowNum; r++)
+            {
+                IRow row = sheet.GetRow(r);
+                Func<int, string> cell = i => row == null ? "" : Convert.ToString(row.GetCell(i)).Trim();
+                string name = fields.Where(f => f.Field.Name == "WhName").Select(f => cell(f.ColumnIndex)).FirstOrDefault();
+                if (Comm.IsNullOrEmpty(name))
+                {
+                    continue;
+                }
+                DataTable dt = Comm.ExecuteDataTable("Select WhID from Weihao where ItemID=? and WhName=?",
+                    new[] { new OleDbParameter("@ItemID", Comm.IsNullOrEmptyReturnZero(item.GetValue("ID").ToString())), new OleDbParameter("@WhName", name) });
+                StaticData.WhID = dt.Rows.Count > 0 ? Comm.IsNullOrEmptyReturnZero(dt.Rows[0]["WhID"].ToString()) : SqlPopupMenuOper.NewFile(item, name);
+                WeiHao wh = SqlJs.GetWeiHao();
+                wh.WhID = StaticData.WhID;
+                foreach (var f in fields)
+                {
+                    string v = cell(f.ColumnIndex);
+                    DataTable ids = f.Caption == TsData.PJzMc ? (Comm.IsNullOrEmptyReturnZero(wh.JzLx) == 184 ? StaticData.dtLiquid : StaticData.dtGas)
+                        : SysBaseColumns.Concat(SysBaseKjColumns).Contains(f.Caption) ? StaticData.dtSysBase : null;
+                    if (ids != null)
+                    {
+                        DataRow[] dr = ids.Select((ids == StaticData.dtSysBase ? "Name" : "FluidName") + "='" + v.Replace("'", "''") + "'");
+                        v = dr.Length > 0 ? dr[0]["ID"].ToString() : "";
+                    }
+                    f.Field.SetValue(wh, f.Field.PropertyType == typeof(double) ? (object)Comm.IsNullOrEmptyReturnDZero(v) : v);
+                }
+                SqlJs.SaveWeiHaoDr(wh);
+            }
+            StaticData.WhID = cutWhID;
+            Comm.BindTree(tl);
+        }
+
+        /// <summary>
+        /// 标题对应的位号字段:TsData中该标题的常量名为"P"+字段名;没有为null
+        /// </summary>
+        static PropertyInfo Field(string caption)
+        {
+            return typeof(TsData).GetFields().Where(f => f.Name.StartsWith("P") && caption.Equals(f.GetValue(null)))
+                .Select(f => typeof(WeiHao).GetProperty(f.Name.Substring(1), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase))
+                .FirstOrDefault(p => p != null);
         }
     }
 }

@@ -120,20 +120,32 @@ namespace ValveSql
                 frmReName.ShowDialog();
                 if (!Comm.IsNullOrEmpty(frmReName._Name))
                 {
-                    if (Comm.ExecuteNonQuery("Insert into weihao(ItemID,WhName) Values(" + tl.FocusedNode.GetValue("ID") + ",'" + frmReName._Name.Replace("'", "''") + "')", null) > 0)
+                    int whid = NewFile(tl.FocusedNode, frmReName._Name);
+                    if (whid > 0)
                     {
-                        DataTable dt = Comm.ExecuteDataTable("Select top 1 * From weihao ORDER BY WHid desc");
-                        if (dt.Rows.Count > 0)
-                        {
-                            tl.FocusedNode.Nodes.Add(dt.Rows[0]["ItemID"].ToString() + ":" + dt.Rows[0]["WHID"].ToString(), dt.Rows[0]["WHName"].ToString());
-                            TreeListNode nd = tl.FindNodeByKeyID(dt.Rows[0]["ItemID"].ToString() + ":" + dt.Rows[0]["WHID"].ToString());
-                            tl.FocusedNode = nd;
-                        }
+                        tl.FocusedNode = tl.FindNodeByKeyID(tl.FocusedNode.GetValue("ID") + ":" + whid);
                         SqlMessageBox.MsgBox("位号新增成功！");
                     }
                 }
 
             }
+        }
+
+        /// <summary>
+        /// 项目节点下新增位号,返回新位号ID(失败为0)
+        /// </summary>
+        public static int NewFile(TreeListNode item, string name)
+        {
+            if (Comm.ExecuteNonQuery("Insert into weihao(ItemID,WhName) Values(" + item.GetValue("ID") + ",'" + name.Replace("'", "''") + "')", null) > 0)
+            {
+                DataTable dt = Comm.ExecuteDataTable("Select top 1 * From weihao ORDER BY WHid desc");
+                if (dt.Rows.Count > 0)
+                {
+                    item.Nodes.Add(dt.Rows[0]["ItemID"].ToString() + ":" + dt.Rows[0]["WHID"].ToString(), dt.Rows[0]["WHName"].ToString());
+                    return Comm.IsNullOrEmptyReturnZero(dt.Rows[0]["WHID"].ToString());
+                }
+            }
+            return 0;
         }
         /// <summary>
         /// 新增项目
