@@ -195,7 +195,6 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public bool IsReadOnly { get { return _AccessSpecifiers.IsReadOnly; } set { _AccessSpecifiers.IsReadOnly = value; } }
 	}
 	public abstract partial class Member : AccessSpecifiedElement {
-		LanguageElementCollection _Attributes = new LanguageElementCollection();
 		protected Member() {
 		}
 		protected Member(string name) : base(name) {
@@ -206,10 +205,23 @@ namespace DevExpress.CodeRush.StructuralParser {
 		protected Member(string typeName, string name) : base(name) {
 			MemberType = typeName;
 		}
+		/// <summary>
+		/// The given attribute sections replace the member's; a bare attribute gets a section of its own.
+		/// </summary>
 		public void SetAttributes(LanguageElementCollection attributes) {
-			_Attributes = attributes;
+			foreach (LanguageElement section in _AttributeSections)
+				DetailNodes.Remove(section);
+			_AttributeSections.Clear();
+			foreach (LanguageElement attribute in attributes) {
+				AttributeSection section = attribute as AttributeSection;
+				if (section == null) {
+					section = new AttributeSection();
+					section.AddAttribute((Attribute)attribute);
+				}
+				AddAttributeSection(section);
+			}
 		}
-		public LanguageElementCollection Attributes { get { return _Attributes; } }
+		public LanguageElementCollection Attributes { get { return _AttributeSections; } }
 		public string MemberType { get; private set; }
 		public TypeReferenceExpression MemberTypeReference {
 			get { return _MemberTypeReference; }
@@ -267,7 +279,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// Base of fields, locals and query identifiers.
 	/// </summary>
-	public abstract class BaseVariable : Member {
+	public abstract partial class BaseVariable : Member {
 		protected BaseVariable(string name) : base(name) {
 		}
 		protected BaseVariable(string typeName, string name) : base(typeName, name) {

@@ -582,6 +582,15 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public void SetInExpression(InExpression inExpression) { InExpression = inExpression; }
 		public void AddJoinExpressions(ExpressionCollection expressions) { AddRange(_JoinExpressions, expressions); }
 		public void AddEqualsExpressions(ExpressionCollection expressions) { AddRange(_EqualsExpressions, expressions); }
+		public override void CloneDataFrom(BaseElement source, ElementCloneOptions options) {
+			base.CloneDataFrom(source, options);
+			JoinExpressionBase join = source as JoinExpressionBase;
+			if (join == null)
+				return;
+			InExpression = ElementExtensions.CloneOf(join, this, join.InExpression);
+			_JoinExpressions = ElementExtensions.CloneAllOf(join, this, join._JoinExpressions, new ExpressionCollection());
+			_EqualsExpressions = ElementExtensions.CloneAllOf(join, this, join._EqualsExpressions, new ExpressionCollection());
+		}
 		public InExpression InExpression { get; private set; }
 		public ExpressionCollection JoinExpressions { get { return _JoinExpressions; } }
 		public ExpressionCollection EqualsExpressions { get { return _EqualsExpressions; } }

@@ -163,24 +163,26 @@ namespace DevExpress.CodeRush.StructuralParser {
 			return string.Join(", ", items);
 		}
 		/// <summary>
-		/// A nullable, array or pointer type is written after its element type ("int?", "int[,]", "int*").
+		/// A nullable, array or pointer type is written after its element type ("int?", "int[,]", "int*");
+		/// a built-in type is written as its keyword.
 		/// </summary>
 		string GetTypeCode(TypeReferenceExpression type) {
 			if (type == null)
 				return string.Empty;
-			string baseType = type.BaseType != null ? GetTypeCode(type.BaseType) : type.Name;
+			string name = GetSimpleTypeName(type.Name);
+			string baseType = type.BaseType != null ? GetTypeCode(type.BaseType) : name;
 			if (type.IsNullable)
 				return baseType + "?";
 			if (type.IsArrayType)
 				return baseType + "[" + new string(',', type.Rank - 1) + "]";
 			if (type.TypeReferenceType == TypeReferenceType.PointerType)
 				return baseType + "*";
-			return type.IsGeneric ? type.Name + "<" + GetList(type.TypeArguments) + ">" : type.Name;
+			return type.IsGeneric ? type.Name + "<" + GetList(type.TypeArguments) + ">" : name;
 		}
 		string GetMemberType(Member member) {
 			if (member.MemberTypeReference != null)
 				return GetTypeCode(member.MemberTypeReference);
-			return string.IsNullOrEmpty(member.MemberType) ? "void" : member.MemberType;
+			return string.IsNullOrEmpty(member.MemberType) ? "void" : GetSimpleTypeName(member.MemberType);
 		}
 		#endregion
 
@@ -312,6 +314,11 @@ namespace DevExpress.CodeRush.StructuralParser {
 					case MemberVisibility.Protected: result.Append("protected "); break;
 					case MemberVisibility.Internal: result.Append("internal "); break;
 					case MemberVisibility.ProtectedFriend: result.Append("protected internal "); break;
+					case MemberVisibility.None:
+						// An implicit interface implementation is public in C#.
+						if (element is Member && ((Member)element).ImplementsExpressions.Count > 0)
+							result.Append("public ");
+						break;
 				}
 			if (element.IsNew) result.Append("new ");
 			if (element.IsStatic) result.Append("static ");

@@ -40,6 +40,15 @@ namespace DevExpress.CodeRush.StructuralParser {
 				return clone.Nodes[index] as T;
 			return node.Clone() as T;
 		}
+		/// <summary>
+		/// The given list filled with the clones (see CloneOf) of the nodes; null nodes give an empty list.
+		/// </summary>
+		internal static TList CloneAllOf<TList, T>(LanguageElement source, LanguageElement clone, IEnumerable<T> nodes, TList target) where TList : List<T> where T : LanguageElement {
+			if (nodes != null)
+				foreach (T node in nodes)
+					target.Add(CloneOf(source, clone, node));
+			return target;
+		}
 	}
 
 	#region Collections
@@ -69,6 +78,12 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 	}
 	public partial class GenericModifier : LanguageElement {
+		public override void CloneDataFrom(BaseElement source, ElementCloneOptions options) {
+			base.CloneDataFrom(source, options);
+			GenericModifier modifier = source as GenericModifier;
+			if (modifier != null)
+				_TypeParameters = ElementExtensions.CloneAllOf(modifier, this, modifier._TypeParameters, new TypeParameterCollection());
+		}
 		public override LanguageElementType ElementType { get { return LanguageElementType.GenericModifier; } }
 	}
 	public abstract partial class BaseElement {
@@ -115,13 +130,16 @@ namespace DevExpress.CodeRush.StructuralParser {
 	#region Members
 	public abstract partial class AccessSpecifiedElement {
 		/// <summary>
-		/// The clone gets modifiers of its own, so changing them leaves the source as it was.
+		/// The clone gets modifiers and a generic modifier of its own, so changing them leaves the
+		/// source as it was.
 		/// </summary>
 		public override void CloneDataFrom(BaseElement source, ElementCloneOptions options) {
 			base.CloneDataFrom(source, options);
 			AccessSpecifiedElement element = source as AccessSpecifiedElement;
-			if (element != null)
-				_AccessSpecifiers = element._AccessSpecifiers.Clone();
+			if (element == null)
+				return;
+			_AccessSpecifiers = element._AccessSpecifiers.Clone();
+			GenericModifier = ElementExtensions.CloneOf(element, this, element.GenericModifier);
 		}
 		public ITypeElement ParentType { get { return GetParentTypeDeclaration(); } }
 		public ITypeParameterCollection TypeParameters {
@@ -178,13 +196,10 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public List<string> Implements { get { return _Implements; } }
 		public ExpressionCollection ImplementsExpressions { get { return _ImplementsExpressions; } }
 		/// <summary>
-		/// Attributes given one by one and those of the attribute sections.
+		/// The attributes of the attribute sections.
 		/// </summary>
 		protected IAttributeElementCollection GetAttributeElements() {
 			AttributeElementCollection result = new AttributeElementCollection();
-			foreach (LanguageElement attribute in Attributes)
-				if (attribute is Attribute)
-					result.Add((Attribute)attribute);
 			foreach (LanguageElement section in _AttributeSections)
 				foreach (LanguageElement attribute in section.Nodes)
 					if (attribute is Attribute)
@@ -264,6 +279,9 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		ITypeReferenceExpression IHasType.Type { get { return MemberTypeReference; } }
 	}
+	public abstract partial class BaseVariable : IHasType {
+		ITypeReferenceExpression IHasType.Type { get { return MemberTypeReference; } }
+	}
 	public partial class Param : IParameterElement {
 		ITypeReferenceExpression IHasType.Type { get { return MemberTypeReference; } }
 		IExpression IParameterElement.DefaultValue { get { return DefaultValueExpression; } }
@@ -280,6 +298,14 @@ namespace DevExpress.CodeRush.StructuralParser {
 
 	#region Types
 	public abstract partial class TypeDeclaration : ITypeElement {
+		public override void CloneDataFrom(BaseElement source, ElementCloneOptions options) {
+			base.CloneDataFrom(source, options);
+			TypeDeclaration type = source as TypeDeclaration;
+			if (type == null)
+				return;
+			_PrimaryAncestorType = ElementExtensions.CloneOf(type, this, type._PrimaryAncestorType);
+			_SecondaryAncestorTypes = ElementExtensions.CloneAllOf(type, this, type._SecondaryAncestorTypes, new TypeReferenceExpressionCollection());
+		}
 		public SourceFile FileNode { get { return GetParent(LanguageElementType.SourceFile) as SourceFile; } }
 		public INamespaceElement ParentNamespace { get { return GetParent(LanguageElementType.Namespace) as Namespace; } }
 		ITypeReferenceExpression ITypeElement.PrimaryAncestor { get { return PrimaryAncestorType; } }
@@ -376,6 +402,12 @@ namespace DevExpress.CodeRush.StructuralParser {
 
 	#region Expressions and statements
 	public abstract partial class ExpressionWithArguments {
+		public override void CloneDataFrom(BaseElement source, ElementCloneOptions options) {
+			base.CloneDataFrom(source, options);
+			ExpressionWithArguments expression = source as ExpressionWithArguments;
+			if (expression != null)
+				_Arguments = ElementExtensions.CloneAllOf(expression, this, expression._Arguments, new ExpressionCollection());
+		}
 		public void AddArgument(Expression argument) {
 			_Arguments.Add(argument);
 			AddDetailNode(argument);

@@ -96,6 +96,15 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public void AddInitializers(LanguageElementCollection initializers) { AddRange(_Initializers, initializers); }
 		public void AddNextExpressions(LanguageElementCollection expressions) { AddRange(_NextExpressions, expressions); }
 		public void AddIncrementors(LanguageElementCollection incrementors) { AddRange(_Incrementors, incrementors); }
+		public override void CloneDataFrom(BaseElement source, ElementCloneOptions options) {
+			base.CloneDataFrom(source, options);
+			For loop = source as For;
+			if (loop == null)
+				return;
+			_Initializers = ElementExtensions.CloneAllOf(loop, this, loop._Initializers, new LanguageElementCollection());
+			_NextExpressions = ElementExtensions.CloneAllOf(loop, this, loop._NextExpressions, new LanguageElementCollection());
+			_Incrementors = ElementExtensions.CloneAllOf(loop, this, loop._Incrementors, new LanguageElementCollection());
+		}
 		public LanguageElementCollection Initializers { get { return _Initializers; } }
 		public LanguageElementCollection NextExpressions { get { return _NextExpressions; } }
 		public LanguageElementCollection Incrementors { get { return _Incrementors; } }

@@ -619,7 +619,8 @@ namespace DevExpress.CodeRush.StructuralParser
                 return result;
 
             if (result != null)
-                result.TypeArguments = BuildTypeReferences(type.TypeArguments);
+                foreach (TypeReferenceExpression argument in BuildTypeReferences(type.TypeArguments))
+                    result.AddTypeArgument(argument);
 
             return result;
         }
@@ -3234,13 +3235,14 @@ namespace DevExpress.CodeRush.StructuralParser
         }
         /// <summary>
         /// Modules pass false because they take no base types; all other type kinds set base types
-        /// first, then access modifiers, location and members.
+        /// first, then access modifiers, type parameters, location and members.
         /// </summary>
         private static void ConvertTypeElements(TypeDeclaration typeDecl, ITypeElement element, bool setBaseTypes)
         {
             if (setBaseTypes)
                 SetBaseTypes(typeDecl, element);
             SetAccessModifiers(typeDecl, element);
+            SetTypeParameters(typeDecl, GetTypeParameters(element.TypeParameters));
             ConvertLocation(typeDecl, element);
             ConvertTypeMembers(typeDecl, element);
         }

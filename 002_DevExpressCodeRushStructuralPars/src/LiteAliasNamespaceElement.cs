@@ -5,6 +5,7 @@ using DevExpress.CodeRush.Common;
 using DevExpress.CodeRush.SyntaxParser;
 using DevExpress.CodeRush.StructuralParser;
 using System.ComponentModel;
+using System.IO;
 
 namespace DevExpress.CodeRush.StructuralParser
 {
@@ -129,6 +130,30 @@ namespace DevExpress.CodeRush.StructuralParser
 				_Types = sourceAliasNamespace.Types.DeepClone(options) as LiteTypeElementCollection;
 			if (sourceAliasNamespace._Namespaces != null)
 				_Namespaces = sourceAliasNamespace._Namespaces.DeepClone(options) as LiteNamespaceElementCollection;
+		}
+		/// <summary>
+		/// The merged types and namespaces are written after the name; like a type's members, they
+		/// must be lite elements.
+		/// </summary>
+		public override void WriteData(BinaryWriter writer)
+		{
+			base.WriteData(writer);
+			writer.Write(Types.Count);
+			foreach (ITypeElement type in Types)
+				Write(writer, (LiteElement)type);
+			writer.Write(Namespaces.Count);
+			foreach (INamespaceElement ns in Namespaces)
+				Write(writer, (LiteElement)ns);
+		}
+		public override void ReadData(BinaryReader reader)
+		{
+			base.ReadData(reader);
+			int count = reader.ReadInt32();
+			for (int i = 0; i < count; i++)
+				Types.Add((ITypeElement)Read(reader, FirstSourceFile));
+			count = reader.ReadInt32();
+			for (int i = 0; i < count; i++)
+				Namespaces.Add((INamespaceElement)Read(reader, FirstSourceFile));
 		}
 		/// <summary>
 		/// Only the contents are merged; the name and identity of the given namespace are not kept.

@@ -189,11 +189,11 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		public override void WriteData(BinaryWriter writer) {
 			base.WriteData(writer);
-			WriteString(writer, _Name);
+			WriteString(writer, Name);
 		}
 		public override void ReadData(BinaryReader reader) {
 			base.ReadData(reader);
-			_Name = ReadString(reader);
+			Name = ReadString(reader);
 		}
 		public override string Name { get { return _Name; } set { _Name = value; } }
 	}

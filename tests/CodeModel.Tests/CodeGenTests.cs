@@ -1,11 +1,15 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using DevExpress.CodeRush.StructuralParser;
 using DevExpress.CodeRush.StructuralParser.Helpers;
+using DevExpress.ZenmeRix.MetaData;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace CodeModel.Tests {
@@ -76,6 +80,11 @@ namespace CodeModel.Tests {
 			return member;
 		}
 		static Method Ctor(MemberVisibility visibility) => new Method("Base") { MethodType = MethodTypeEnum.Constructor, Visibility = visibility };
+		static void AssertCompiles(string code) {
+			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(), code);
+			Assert.Empty(results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.ErrorText));
+		}
+		static IElement FrameworkType(MetaDataScope scope, Type type) => (IElement)new LiteMetaDataConverter().BuildType(scope.FindType(type.FullName));
 		static Throw NotImplemented() => new Throw { Expression = new ObjectCreationExpression(new TypeReferenceExpression("NotImplementedException")) };
 
 		// namespace Lib { class Base<T> { public Base(Dictionary<int?, T> map, T value); /// <summary>...</summary> [Obsolete("old")]
@@ -142,6 +151,46 @@ namespace CodeModel.Tests {
 			Assert.Equal("int IStore.Count\r\n{\r\n\tget\r\n\t{\r\n\t\tthrow new NotImplementedException();\r\n\t}\r\n}\r\n", Gen(countImpl));
 			Assert.Equal("event EventHandler IStore.Changed\r\n{\r\n\tadd\r\n\t{\r\n\t}\r\n\tremove\r\n\t{\r\n\t}\r\n}\r\n",
 				Gen(MemberImplementationHelper.ImplementMember(impl, changed, true, true)));
+		}
+
+		[Fact]
+		public void AttributedLiteMethodConvertsWithItsAttributeVisibleToTheGenerator() {
+			Method method = (Method)LanguageElementConverter.ConvertElement(new TMethod { Name = "Sum", ElementType = LanguageElementType.Method,
+				Visibility = MemberVisibility.Public, Type = new LiteTypeReferenceExpression("void"),
+				Attributes = new AttributeElementCollection { new TAttribute { Name = "Obsolete", ElementType = LanguageElementType.Attribute } } });
+			Assert.Equal("[Obsolete]\r\npublic void Sum()\r\n{\r\n}\r\n", Gen(method));
+			Assert.Equal("Obsolete", ((IHasAttributes)method).Attributes[0].Name);
+		}
+
+		// class Resource : IDisposable, IShape { void IDisposable.Dispose() { } public void Draw(int scale) { } }, IDisposable read from
+		// metadata as a lite and as a fat element
+		[Fact]
+		public void ImplementMemberOfAMetadataAndOfAnImplicitInterfaceMemberCompiles() {
+			Interface shape = In(new SourceFile("IShape.cs"), new Interface("IShape"));
+			Method draw = In(shape, With(new Method("void", "Draw"), ("scale", Type("System.Int32"))));
+			Class resource = new Class("Resource");
+			string code = Gen(MemberImplementationHelper.ImplementMember(resource, draw, true, false));
+			Assert.Equal("public void Draw(int scale)\r\n{\r\n}\r\n", code);
+			using (MetaDataScope scope = new MetaDataScope(typeof(IDisposable).Assembly.Location)) {
+				IElement disposable = FrameworkType(scope, typeof(IDisposable));
+				foreach (IElement dispose in new[] { disposable.AllChildren.Single(), disposable.ToLanguageElement().Nodes[0] })
+					Assert.Equal("void IDisposable.Dispose()\r\n{\r\n}\r\n", Gen(MemberImplementationHelper.ImplementMember(resource, (IMemberElement)dispose, true, true)));
+			}
+			AssertCompiles("using System; interface IShape { void Draw(int scale); } class Resource : IDisposable, IShape {\n"
+				+ "void IDisposable.Dispose()\r\n{\r\n}\r\n" + code + "}");
+		}
+
+		// class Names : Collection<string> { }, Collection<T> read from metadata
+		[Fact]
+		public void MissingConstructorsOfAGenericBaseFromMetadataCompile() {
+			Class names = new Class("Names") { PrimaryAncestorType = Type("Collection", Type("string")) };
+			IElementCollection constructors = new IElementCollection();
+			using (MetaDataScope scope = new MetaDataScope(typeof(IDisposable).Assembly.Location))
+				constructors.AddRange(FrameworkType(scope, typeof(Collection<>)).AllChildren.Where(c => (c as IMethodElement)?.IsConstructor == true));
+			string code = MissingConstructorsHelper.GetConstructorsCode(constructors, names, true);
+			Assert.Contains("public Names(IList<string> list) : base(list)", code);
+			AssertCompiles("using System.Collections.Generic; using System.Collections.ObjectModel; class Names : Collection<string> {\n"
+				+ code.Replace(MissingConstructorsHelper.STR_Caret, "").Replace(MissingConstructorsHelper.STR_Marker, "") + "}");
 		}
 
 		[Fact]

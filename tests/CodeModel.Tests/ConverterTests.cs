@@ -20,7 +20,7 @@ namespace CodeModel.Tests {
 	}
 	class TNamespace : TNode, INamespaceElement {
 		public INamespaceElementCollection Namespaces => null;
-		public ITypeElementCollection Types => null;
+		public ITypeElementCollection Types { get; set; }
 		public string FullName => Name;
 	}
 	class TMember : TNode, IMemberElement, IWithParameters {
@@ -46,7 +46,11 @@ namespace CodeModel.Tests {
 		public MethodTypeEnum MethodType { get; set; }
 		public bool InReferencedAssembly { get; set; }
 		public ITypeParameterCollection TypeParameters { get; set; }
-		public IAttributeElementCollection Attributes => null;
+		public IAttributeElementCollection Attributes { get; set; }
+	}
+	class TAttribute : TNode, IAttributeElement {
+		public IElement Qualifier => null;
+		public IExpressionCollection Arguments => null;
 	}
 	class TProperty : TMember, IPropertyElement {
 		public IMethodElement GetMethod { get; set; }
@@ -169,6 +173,44 @@ namespace CodeModel.Tests {
 				Assert.NotSame(statement.Nodes[0], child);
 				Assert.Same(clone, child.Parent);
 			}
+		}
+
+		[Fact]
+		public void ClassWithFieldConvertsLighter() {
+			Class cls = new Class("C");
+			cls.AddNode(new Variable("count") { Visibility = MemberVisibility.Private, MemberTypeReference = new TypeReferenceExpression("int") });
+			CommonField field = Assert.IsType<CommonField>(Assert.Single(new LighterElementConverter().Convert(cls).Children));
+			Assert.Equal(new object[] { "count", MemberVisibility.Private, "int" }, new object[] { field.Name, field.Visibility, field.Type.Name });
+		}
+
+		[Fact]
+		public void LiteNamespaceReadsBackWithItsNameAndTypes() {
+			LiteAliasNamespaceElement ns = new LiteAliasNamespaceElement("N");
+			ns.AddNamespace(new TNamespace { Name = "N", Types = new LiteTypeElementCollection { new LiteClassElement("A"), new LiteClassElement("B") } });
+			MemoryStream stream = new MemoryStream();
+			LiteElement.Write(new BinaryWriter(stream), ns);
+			stream.Position = 0;
+			INamespaceElement read = Assert.IsType<LiteAliasNamespaceElement>(LiteElement.Read(new BinaryReader(stream), null));
+			Assert.Equal("N", read.Name);
+			Assert.Equal(new[] { "A", "B" }, read.Types.Select(t => t.Name));
+		}
+
+		[Fact]
+		public void AddingToAClonesListsLeavesTheSourcesAlone() {
+			JoinExpression join = new JoinExpression();
+			join.SetInExpression(new InExpression(null, new ElementReferenceExpression("orders")));
+			join.AddJoinExpressions(new ExpressionCollection { new ElementReferenceExpression("a") });
+			JoinExpression clone = (JoinExpression)join.Clone();
+			clone.JoinExpressions.Add(new ElementReferenceExpression("b"));
+			clone.EqualsExpressions.Add(new ElementReferenceExpression("c"));
+			Assert.True(join.JoinExpressions.Count == 1 && join.EqualsExpressions.Count == 0);
+			Assert.NotSame(join.JoinExpressions[0], clone.JoinExpressions[0]);
+			Assert.NotSame(join.InExpression, clone.InExpression);
+
+			Method method = new Method("void", "M");
+			method.SetGenericModifier(new GenericModifier(new TypeParameterCollection { new TypeParameter("T") }));
+			((Method)method.Clone()).GenericModifier.TypeParameters.Add(new TypeParameter("U"));
+			Assert.Single(method.GenericModifier.TypeParameters);
 		}
 
 		[Fact]

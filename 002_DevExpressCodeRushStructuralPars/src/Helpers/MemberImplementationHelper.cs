@@ -264,6 +264,8 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 				}
 			}
 			if (isInterfaceMember) {
+				// Interface members read from metadata are abstract; their implementation is not.
+				clone.IsAbstract = false;
 				TypeDeclaration parentType = member.ParentType.ToLanguageElement() as TypeDeclaration;
 				string parentItfName = parentType == null ? member.ParentType.Name : parentType.Name;
 				// The generic suffix comes from the interface's own declaration, falling back to

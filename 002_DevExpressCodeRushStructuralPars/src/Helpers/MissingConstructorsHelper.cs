@@ -55,6 +55,13 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 			Method sourceConstructor = constructor.ToLanguageElement() as Method;
 			if (sourceConstructor == null)
 				return string.Empty;
+			// A constructor converted alone is put in its converted type, whose type parameters
+			// then map to the type arguments as for a base type in source.
+			if (sourceConstructor.Parent == null && constructor.ParentType != null) {
+				TypeDeclaration baseType = constructor.ParentType.ToLanguageElement() as TypeDeclaration;
+				if (baseType != null)
+					baseType.AddNode(sourceConstructor);
+			}
 			// Private base constructors cannot be chained to, so they are skipped.
 			if (sourceConstructor.Visibility == MemberVisibility.Private)
 				return string.Empty;
