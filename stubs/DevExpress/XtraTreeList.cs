@@ -285,6 +285,14 @@ namespace DevExpress.XtraTreeList
             FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(e.Node?.Tag as TreeListNode));
         }
 
+        /// <summary>A right-button press focuses the node under the mouse before MouseDown is raised.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            TreeNode item = e.Button == MouseButtons.Right ? GetNodeAt(e.X, e.Y) : null;
+            if (item != null) SelectedNode = item;
+            base.OnMouseDown(e);
+        }
+
         /// <summary>A check box clicked on screen: BeforeCheckNode picks the new state, AfterCheckNode follows.</summary>
         protected override void OnAfterCheck(TreeViewEventArgs e)
         {

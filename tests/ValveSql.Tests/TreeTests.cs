@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using ValveSql;
@@ -54,6 +55,16 @@ namespace ValveSql.Tests
         TreeListNode Node(string name) { return frm.tl.FindNodeByFieldValue("ItemName", name); }
 
         static DataTable Rows(string sql) { return Comm.ExecuteDataTable(sql); }
+
+        /// <summary>A right-button press on the project or tag shown under that name, as the mouse gives it to the tree.</summary>
+        void RightClick(string name)
+        {
+            TreeNode item = ((TreeView)frm.tl).Nodes[0].Nodes.Cast<TreeNode>().SelectMany(p => p.Nodes.Cast<TreeNode>().Prepend(p)).First(n => n.Text == name);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(frm.tl, new object[] { new MouseEventArgs(MouseButtons.Right, 1, item.Bounds.X + 5, item.Bounds.Y + 5, 0) });
+        }
+
+        ToolStripItem MenuItem(string caption) { return frm.popupMenu.Items.Cast<ToolStripItem>().First(i => i.Text == caption); }
 
         [Fact]
         public void TreeHoldsProjectsAndTagsAndGivesCheckedOrSelectedTags()
@@ -168,6 +179,49 @@ namespace ValveSql.Tests
             Assert.Equal(0, Rows("Select * From Item where ItemID=" + itemId).Rows.Count);
             Assert.Null(Node("项目二"));
             Assert.False(Directory.Exists(json + "项目二"));
+        }
+
+        [Fact]
+        public void MenuActsOnTheRightClickedTag()
+        {
+            frm.tl.FocusedNode = Node("FV-101");
+            RightClick("FV-102");
+            Answer(f => f.DialogResult = DialogResult.Yes);
+            MenuItem("删除位号").PerformClick();
+            Assert.Equal("FV-101", Rows("Select WhName From Weihao").Rows.Cast<DataRow>().Single()[0]);
+            Assert.Null(Node("FV-102"));
+        }
+
+        [Fact]
+        public void PastePastesTheCopiedTagNotTheOneShown()
+        {
+            frm.tl.FocusedNode = Node("FV-101");
+            RightClick("示例项目");
+            Assert.False(MenuItem("粘贴位号").Enabled);
+            RightClick("FV-102");
+            MenuItem("复制位号").PerformClick();
+            frm.tl.FocusedNode = Node("FV-101");
+            RightClick("示例项目");
+            MenuItem("粘贴位号").PerformClick();
+            Assert.NotNull(Node("FV-102[复制]"));
+            Assert.Null(Node("FV-101[复制]"));
+        }
+
+        [Fact]
+        public void CvOfANeverCalculatedTagOpens()
+        {
+            Comm.SaveJson(2);
+            var wh = Comm.GetWeiHao(Comm.read(json + "示例项目/FV-102.cv"));
+            Assert.Equal("1:2", wh.ItemID + ":" + wh.WhID);
+        }
+
+        [Fact]
+        public void TickedEmptyProjectIsPassedOver()
+        {
+            Comm.ExecuteNonQuery("Insert into Item(ItemName) Values('空项目')", null);
+            Comm.BindTree(frm.tl);
+            ((TreeView)frm.tl).Nodes[0].Checked = true;
+            Assert.Equal("1,2", SqlTreeListOper.GetCheckedNiodes(frm.tl));
         }
     }
 }

@@ -772,7 +772,8 @@ namespace ValveSql
                     jsonBuilder.Append("\"");
                     jsonBuilder.Append(dt.Columns[j].ColumnName);
                     jsonBuilder.Append("\":\"");
-                    jsonBuilder.Append(dt.Rows[i][j].ToString());
+                    //空的数值列写成该类型的默认值,读回位号的数值属性时不出错
+                    jsonBuilder.Append(dt.Rows[i].IsNull(j) && dt.Columns[j].DataType.IsValueType ? Activator.CreateInstance(dt.Columns[j].DataType) : dt.Rows[i][j]);
                     jsonBuilder.Append("\",");
                 }
                 jsonBuilder.Remove(jsonBuilder.Length - 1, 1);

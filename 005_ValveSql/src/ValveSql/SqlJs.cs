@@ -3059,7 +3059,12 @@ namespace ValveSql
         //获取维护记录
         public static ValveEnt.WeiHao GetWeiHao()
         {
-            DataTable dt = Comm.ExecuteDataTable("Select * from Weihao where  WhID=" + StaticData.WhID);
+            return GetWeiHao(StaticData.WhID);
+        }
+        //获取指定位号的维护记录
+        public static ValveEnt.WeiHao GetWeiHao(int WhID)
+        {
+            DataTable dt = Comm.ExecuteDataTable("Select * from Weihao where  WhID=" + WhID);
             ValveEnt.WeiHao wh = new ValveEnt.WeiHao();
             if (dt.Rows.Count > 0)
             {

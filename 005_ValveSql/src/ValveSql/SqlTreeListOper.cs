@@ -97,7 +97,7 @@ namespace ValveSql
         {
             for (int i = 0; i < node.Nodes.Count; i++)
             {
-                if (node.Nodes[i].CheckState != CheckState.Unchecked && !node.Nodes[i].HasChildren)
+                if (node.Nodes[i].CheckState != CheckState.Unchecked && node.Nodes[i].Level == 2)
                 {
                     if (KeyFiledCheckValue == "")
                     {

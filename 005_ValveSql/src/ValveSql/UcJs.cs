@@ -17,6 +17,8 @@ namespace ValveSql
         /// </summary>
         static readonly string[] LlTypeName = { "Max", "Zc", "Min", "Ry" };
         static readonly string[] LlTypeText = { "最大", "正常", "最小", "任意" };
+        //界面显示的位号;复制/剪切的位号在StaticData.WhID
+        public int WhID;
 
         public GroupControl gpJz, gpFm, gpFj, gpJg, gpTs, gpXl;
         //介质
@@ -578,7 +580,7 @@ namespace ValveSql
         /// </summary>
         public void BarSave()
         {
-            if (StaticData.WhID == 0)
+            if (WhID == 0)
             {
                 SqlMessageBox.MsgBoxWarning(TsData.PleaseSelectNode);
                 return;
@@ -588,8 +590,8 @@ namespace ValveSql
                 SqlMessageBox.MsgBoxWarning(TsData.CannotSave);
                 return;
             }
-            WeiHao wh = SqlJs.GetWeiHao();
-            wh.WhID = StaticData.WhID;
+            WeiHao wh = SqlJs.GetWeiHao(WhID);
+            wh.WhID = WhID;
             foreach (object[] f in CaseFields)
             {
                 for (int i = 0; i < 4; i++)
@@ -676,7 +678,7 @@ namespace ValveSql
 
         public void LoadWh(string ID)
         {
-            //StaticData.WhID也是复制/剪切的位号,选中项目时不动
+            //WhID选中项目时不动
             bool IsWh = ID.Contains(":");
             Comm.SetReadOnly(gpJz, !IsWh);
             Comm.SetReadOnly(gpFm, !IsWh);
@@ -686,8 +688,8 @@ namespace ValveSql
                 return;
             }
             StaticData.JsSuss = false;
-            StaticData.WhID = Comm.IsNullOrEmptyReturnZero(ID.Split(':')[1]);
-            WeiHao wh = SqlJs.GetWeiHao();
+            WhID = Comm.IsNullOrEmptyReturnZero(ID.Split(':')[1]);
+            WeiHao wh = SqlJs.GetWeiHao(WhID);
             StaticData.ClearType = StaticData.SqlClearType.All;
             Comm.ClearData(gpJz);
             Comm.ClearData(gpFm);
@@ -793,13 +795,13 @@ namespace ValveSql
 
         public void btnXlSave_Click(object sender, EventArgs e)
         {
-            if (StaticData.WhID == 0)
+            if (WhID == 0)
             {
                 SqlMessageBox.MsgBoxWarning(TsData.PleaseSelectNode);
                 return;
             }
-            WeiHao wh = SqlJs.GetWeiHao();
-            wh.WhID = StaticData.WhID;
+            WeiHao wh = SqlJs.GetWeiHao(WhID);
+            wh.WhID = WhID;
             XlToWh(wh);
             SqlJs.SaveXlInfo(wh);
         }
