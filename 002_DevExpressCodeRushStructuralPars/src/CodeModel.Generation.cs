@@ -132,7 +132,9 @@ namespace DevExpress.CodeRush.StructuralParser {
 				return string.Empty;
 			if (expression is TypeReferenceExpression)
 				return GetTypeCode((TypeReferenceExpression)expression);
-			if (expression is SnippetExpression || expression is PrimitiveExpression)
+			if (expression is PrimitiveExpression)
+				return GetPrimitiveCode((PrimitiveExpression)expression);
+			if (expression is SnippetExpression)
 				return expression.Name;
 			if (expression is BaseReferenceExpression)
 				return "base";
@@ -154,6 +156,24 @@ namespace DevExpress.CodeRush.StructuralParser {
 		#region Expressions
 		string GetQualifiedName(Expression source, string name) {
 			return source == null ? name : GenerateExpressionCode(source) + TypeAccessOperator + name;
+		}
+		/// <summary>
+		/// A literal keeps its text; one without text (the converter clears it for non-string
+		/// literals) or whose text is its bare string value is written from its value.
+		/// </summary>
+		static string GetPrimitiveCode(PrimitiveExpression primitive) {
+			object value = primitive.PrimitiveValue;
+			if (!string.IsNullOrEmpty(primitive.Name) && !primitive.Name.Equals(value))
+				return primitive.Name;
+			if (value == null)
+				return "null";
+			if (value is string)
+				return "\"" + ((string)value).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+			if (value is bool)
+				return (bool)value ? "true" : "false";
+			if (value is char)
+				return "'" + value + "'";
+			return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) + (value is float ? "F" : string.Empty);
 		}
 		string GetList(IEnumerable<Expression> expressions) {
 			List<string> items = new List<string>();

@@ -206,8 +206,6 @@ namespace ValveSql
                 return;
             }
             var fields = sheet.GetRow(0).Cells.Select(c => new { c.ColumnIndex, Caption = c.ToString().Trim(), Field = Field(c.ToString().Trim()) }).Where(f => f.Field != null).ToList();
-            //GetWeiHao读StaticData.WhID,它也存着剪切/复制的位号:导入后还原
-            int cutWhID = StaticData.WhID;
             for (int r = 1; r <= sheet.LastRowNum; r++)
             {
                 IRow row = sheet.GetRow(r);
@@ -219,9 +217,9 @@ namespace ValveSql
                 }
                 DataTable dt = Comm.ExecuteDataTable("Select WhID from Weihao where ItemID=? and WhName=?",
                     new[] { new OleDbParameter("@ItemID", Comm.IsNullOrEmptyReturnZero(item.GetValue("ID").ToString())), new OleDbParameter("@WhName", name) });
-                StaticData.WhID = dt.Rows.Count > 0 ? Comm.IsNullOrEmptyReturnZero(dt.Rows[0]["WhID"].ToString()) : SqlPopupMenuOper.NewFile(item, name);
-                WeiHao wh = SqlJs.GetWeiHao();
-                wh.WhID = StaticData.WhID;
+                int whid = dt.Rows.Count > 0 ? Comm.IsNullOrEmptyReturnZero(dt.Rows[0]["WhID"].ToString()) : SqlPopupMenuOper.NewFile(item, name);
+                WeiHao wh = SqlJs.GetWeiHao(whid);
+                wh.WhID = whid;
                 foreach (var f in fields)
                 {
                     string v = cell(f.ColumnIndex);
@@ -236,7 +234,6 @@ namespace ValveSql
                 }
                 SqlJs.SaveWeiHaoDr(wh);
             }
-            StaticData.WhID = cutWhID;
             Comm.BindTree(tl);
         }
 

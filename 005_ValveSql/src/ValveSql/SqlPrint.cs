@@ -1753,9 +1753,7 @@ namespace ValveSql
 
                 if (dtxh.Rows[i]["JzLx"].ToString() == 184.ToString())
                 {
-                    // JzMc is joined raw into the filter, so an empty fluid ID makes the filter
-                    // text "ID=", which is not a valid expression.
-                    DataRow[] nf = StaticData.dtYtCs.Select("ID=" + dtxh.Rows[i]["JzMc"] + "");
+                    DataRow[] nf = StaticData.dtYtCs.Select("ID=" + Comm.IsNullOrEmptyReturnZero(dtxh.Rows[i]["JzMc"].ToString()));
                     if (nf.Length > 0)
                     {
                         value = value.Replace("#" + Thstr + "#", nf[0]["FluidName"].ToString());
@@ -1764,7 +1762,7 @@ namespace ValveSql
                 }
                 else
                 {
-                    DataRow[] nf = StaticData.dtQtCs.Select("ID=" + dtxh.Rows[i]["JzMc"] + "");
+                    DataRow[] nf = StaticData.dtQtCs.Select("ID=" + Comm.IsNullOrEmptyReturnZero(dtxh.Rows[i]["JzMc"].ToString()));
                     if (nf.Length > 0)
                     {
                         value = value.Replace("#" + Thstr + "#", nf[0]["FluidName"].ToString());
