@@ -45,6 +45,8 @@ namespace CodeModel.Tests {
 		public void UpdatePriority() => Uses++;
 		public IElementCollection LoadMembers(ICachedMemberType type) => new IElementCollection { new Method("M") };
 	}
+	// Read from this assembly's metadata: optional parameters with default values and a params array.
+	public interface IRounder { void Round(double value, int digits = 2, string unit = "mm", object tag = null, params int[] extra); }
 
 	[Collection("PlugIn")]
 	public class CodeGenTests {
@@ -76,8 +78,8 @@ namespace CodeModel.Tests {
 			return member;
 		}
 		static Method Ctor(MemberVisibility visibility) => new Method("Base") { MethodType = MethodTypeEnum.Constructor, Visibility = visibility };
-		static void AssertCompiles(string code) {
-			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(), code);
+		static void AssertCompiles(string code, params string[] references) {
+			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(references), code);
 			Assert.Empty(results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.ErrorText));
 		}
 		static IElement FrameworkType(MetaDataScope scope, Type type) => (IElement)new LiteMetaDataConverter().BuildType(scope.FindType(type.FullName));
@@ -172,8 +174,11 @@ namespace CodeModel.Tests {
 				foreach (IElement dispose in new[] { disposable.AllChildren.Single(), disposable.ToLanguageElement().Nodes[0] })
 					Assert.Equal("void IDisposable.Dispose()\r\n{\r\n}\r\n", Gen(MemberImplementationHelper.ImplementMember(resource, (IMemberElement)dispose, true, true)));
 			}
-			AssertCompiles("using System; interface IShape { void Draw(int scale); } class Resource : IDisposable, IShape {\n"
-				+ "void IDisposable.Dispose()\r\n{\r\n}\r\n" + code + "}");
+			using (MetaDataScope scope = new MetaDataScope(typeof(IRounder).Assembly.Location))
+				code += Gen(MemberImplementationHelper.ImplementMember(resource, (Method)FrameworkType(scope, typeof(IRounder)).ToLanguageElement().Nodes[0], true, false));
+			Assert.Contains("public void Round(double value, int digits = 2, string unit = \"mm\", object tag = null, params int[] extra)", code);
+			AssertCompiles("using System; interface IShape { void Draw(int scale); } class Resource : IDisposable, IShape, CodeModel.Tests.IRounder {\n"
+				+ "void IDisposable.Dispose()\r\n{\r\n}\r\n" + code + "}", typeof(IRounder).Assembly.Location);
 		}
 
 		// class Names : Collection<string> { }, Collection<T> read from metadata
