@@ -103,6 +103,14 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void SummaryListLeavesTheMediumOfATagWithoutOneEmpty()
+        {
+            Comm.ExecuteNonQuery("Update Weihao set JzMc='' where WhID=" + ids.Split(',')[0], null);
+            SqlPrint.ToExeclByTemp(ids);
+            Assert.DoesNotContain(Cells(Written().GetSheetAt(0)), c => c.ToString().Contains("#"));
+        }
+
+        [Fact]
         public void DatasheetWorkbookHasOneFilledSheetPerTag()
         {
             SqlPrint.P(ids);

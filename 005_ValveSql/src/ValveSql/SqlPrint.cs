@@ -1750,6 +1750,12 @@ namespace ValveSql
                 {
                     value = cell.ToString().Trim().ToString();
                 }
+                //未选介质的位号留空,同getValueBase
+                if (dtxh.Rows[i][ColumnName].ToString() == "")
+                {
+                    cell.SetCellValue("");
+                    continue;
+                }
 
                 if (dtxh.Rows[i]["JzLx"].ToString() == 184.ToString())
                 {
