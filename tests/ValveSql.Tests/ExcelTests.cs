@@ -128,6 +128,14 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void DatasheetOfAPastedCopyIsWritten()
+        {
+            Comm.ExecuteNonQuery("Update Weihao set WhName='FV-101[复制]' where WhID=" + ids.Split(',')[0], null);
+            SqlPrint.P(ids);
+            Assert.Equal(2, Written().NumberOfSheets);
+        }
+
+        [Fact]
         public void DataTableExportReadsBackTheSameRows()
         {
             DataTable dt = FrmMain.GetDcData(ids), expected = dt.Copy();

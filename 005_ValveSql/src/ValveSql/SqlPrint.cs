@@ -1234,8 +1234,8 @@ namespace ValveSql
                     {
 
                         // The sheet is named after the whname column. NPOI rejects sheet names
-                        // that repeat or break Excel's naming rules, and such an exception ends
-                        // the whole export through the catch above.
+                        // that repeat, and such an exception ends the whole export through the
+                        // catch above.
                         Print(dtxh.Rows[i], Ne, dtxh.Rows[i]["whname"].ToString());
 
                     }
@@ -2177,7 +2177,8 @@ namespace ValveSql
             // removal loop in P.
             newsheet = Ne.hssfworkbook.CloneSheet(Ne.hssfworkbook.GetSheetIndex(msheet));
 
-            Ne.hssfworkbook.SetSheetName(Ne.hssfworkbook.GetSheetIndex(newsheet), SheetName);
+            //位号名称可含工作表名不允许的字符(如复制的"[复制]")
+            Ne.hssfworkbook.SetSheetName(Ne.hssfworkbook.GetSheetIndex(newsheet), WorkbookUtil.CreateSafeSheetName(SheetName));
 
             // LastRowNum is read on every pass, but this path never creates rows, so the bound
             // does not change.
