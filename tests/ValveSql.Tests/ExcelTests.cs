@@ -103,6 +103,14 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void SummaryListLeavesTheMediumOfATagWithoutOneEmpty()
+        {
+            Comm.ExecuteNonQuery("Update Weihao set JzMc='' where WhID=" + ids.Split(',')[0], null);
+            SqlPrint.ToExeclByTemp(ids);
+            Assert.DoesNotContain(Cells(Written().GetSheetAt(0)), c => c.ToString().Contains("#"));
+        }
+
+        [Fact]
         public void DatasheetWorkbookHasOneFilledSheetPerTag()
         {
             SqlPrint.P(ids);
@@ -117,6 +125,14 @@ namespace ValveSql.Tests
                 new[] { "位号名称", "介质类型", "阀门型号", "介质名称", "FL", "泄漏量", "阀位变送器", "项目排序" }.Select(l => at(0, l)));
             Assert.Equal(new[] { "PV-201", "气体", "ZJHM", "空气", "0.9", "Water", "2", "2" },
                 new[] { "位号名称", "介质类型", "阀门型号", "介质名称", "FL", "试验介质", "项目排序", "项目位号数" }.Select(l => at(1, l)));
+        }
+
+        [Fact]
+        public void DatasheetOfAPastedCopyIsWritten()
+        {
+            Comm.ExecuteNonQuery("Update Weihao set WhName='FV-101[复制]' where WhID=" + ids.Split(',')[0], null);
+            SqlPrint.P(ids);
+            Assert.Equal(2, Written().NumberOfSheets);
         }
 
         [Fact]
