@@ -160,7 +160,7 @@ namespace ValveSql.Tests
         {
             var wb = new NPOI.HSSF.UserModel.HSSFWorkbook();
             ISheet sheet = wb.CreateSheet("位号");
-            string[][] rows = { new[] { "位号名称", "客户", "数量", "阀门型号", "不是字段" }, new[] { "FV-101", "客户乙", "3", "ZJHM", "x" }, new[] { "FV-102", "客户丙", "2", "ZJHS", "x" } };
+            string[][] rows = { new[] { "位号名称", "客户", "数量", "阀门型号", "不是字段", "公称通径" }, new[] { "FV-101", "客户乙", "3", "ZJHM", "x", "DN80" }, new[] { "FV-102", "客户丙", "2", "ZJHS", "x", "DN80" } };
             for (int r = 0; r < rows.Length; r++)
             {
                 IRow row = sheet.CreateRow(r);
@@ -180,7 +180,7 @@ namespace ValveSql.Tests
             DataTable dt = Comm.ExecuteDataTable("Select w.* From Weihao w, Item i where w.ItemID=i.ItemID and i.ItemName='装置E' order by WhID");
             Assert.Equal(new[] { "FV-101", "PV-201", "FV-102" }, dt.Rows.Cast<DataRow>().Select(r => r["WhName"].ToString()));
             Assert.Equal(new[] { "客户乙", "3", "151", "FV-101", "184", "30", "装置E" }, new[] { "KhName", "amount", "FmXh", "Weihao", "JzLx", "JzLlMax", "ItemName" }.Select(c => dt.Rows[0][c].ToString()));
-            Assert.Equal(new[] { "客户丙", "2", "131" }, new[] { "KhName", "amount", "FmXh" }.Select(c => dt.Rows[2][c].ToString()));
+            Assert.Equal(new[] { "客户丙", "2", "131", "140" }, new[] { "KhName", "amount", "FmXh", "GcTj" }.Select(c => dt.Rows[2][c].ToString()));
         }
 
         /// <summary>Answers the next file dialog with the file, from a timer of its own message loop.</summary>

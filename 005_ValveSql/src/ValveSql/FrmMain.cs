@@ -228,7 +228,9 @@ namespace ValveSql
                     if (ids != null)
                     {
                         DataRow[] dr = ids.Select((ids == StaticData.dtSysBase ? "Name" : "FluidName") + "='" + v.Replace("'", "''") + "'");
-                        v = dr.Length > 0 ? dr[0]["ID"].ToString() : "";
+                        //同名的基础数据取上级为该位号所选阀门类型/型号/公称通径的一条
+                        DataRow own = ids == StaticData.dtSysBase ? dr.FirstOrDefault(x => new[] { wh.FmLx, wh.FmXh, wh.GcTj }.Contains(x["ParentID"].ToString())) : null;
+                        v = (own ?? dr.FirstOrDefault())?["ID"].ToString() ?? "";
                     }
                     f.Field.SetValue(wh, f.Field.PropertyType == typeof(double) ? (object)Comm.IsNullOrEmptyReturnDZero(v) : v);
                 }
