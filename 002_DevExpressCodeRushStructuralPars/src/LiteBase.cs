@@ -63,6 +63,21 @@ namespace DevExpress.CodeRush.StructuralParser {
 			result.CloneDataFrom(this, options);
 			return result;
 		}
+		/// <summary>
+		/// A lite element is cloned; any other element is shared.
+		/// </summary>
+		internal static T CloneIfLite<T>(T element, ElementCloneOptions options) where T : class {
+			LiteElement lite = element as LiteElement;
+			return (lite != null) ? lite.Clone(options) as T : element;
+		}
+		/// <summary>
+		/// A lite child gets this element as its parent; any other child keeps its own.
+		/// </summary>
+		protected void AdoptIfLite(object child) {
+			LiteElement lite = child as LiteElement;
+			if (lite != null)
+				lite.SetParent(this);
+		}
 		protected virtual void CloneDataFrom(LiteElement source, ElementCloneOptions options) {
 			if (source == null)
 				return;
@@ -231,8 +246,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		public virtual void AddTypeArgument(ITypeReferenceExpression argument) {
 			_TypeArguments.Add(argument);
-			if (argument is LiteElement)
-				((LiteElement)argument).SetParent(this);
+			AdoptIfLite(argument);
 		}
 		protected override IEnumerable<IElement> GetAllChildren() {
 			foreach (ITypeReferenceExpression argument in _TypeArguments)
@@ -255,7 +269,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 				return;
 			_Name = typedSource._Name;
 			foreach (ITypeReferenceExpression argument in typedSource._TypeArguments)
-				AddTypeArgument(argument is LiteElement ? ((LiteElement)argument).Clone(options) as ITypeReferenceExpression : argument);
+				AddTypeArgument(CloneIfLite(argument, options));
 		}
 		public override void WriteData(BinaryWriter writer) {
 			base.WriteData(writer);
@@ -373,18 +387,15 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		public void AddMember(IElement member) {
 			_Members.Add(member);
-			if (member is LiteElement)
-				((LiteElement)member).SetParent(this);
+			AdoptIfLite(member);
 		}
 		public void AddSecondaryAncestor(ITypeReferenceExpression ancestor) {
 			_SecondaryAncestors.Add(ancestor);
-			if (ancestor is LiteElement)
-				((LiteElement)ancestor).SetParent(this);
+			AdoptIfLite(ancestor);
 		}
 		public void AddAttribute(IAttributeElement attribute) {
 			_Attributes.Add(attribute);
-			if (attribute is LiteElement)
-				((LiteElement)attribute).SetParent(this);
+			AdoptIfLite(attribute);
 		}
 		protected override IEnumerable<IElement> GetAllChildren() {
 			foreach (LiteTypeParameterElement typeParameter in _TypeParameters)
@@ -411,15 +422,15 @@ namespace DevExpress.CodeRush.StructuralParser {
 			IsAbstract = typedSource.IsAbstract;
 			IsSealed = typedSource.IsSealed;
 			IsStatic = typedSource.IsStatic;
-			PrimaryAncestor = typedSource.PrimaryAncestor is LiteElement ? ((LiteElement)typedSource.PrimaryAncestor).Clone(options) as ITypeReferenceExpression : typedSource.PrimaryAncestor;
+			PrimaryAncestor = CloneIfLite(typedSource.PrimaryAncestor, options);
 			foreach (ITypeReferenceExpression ancestor in typedSource._SecondaryAncestors)
-				AddSecondaryAncestor(ancestor is LiteElement ? ((LiteElement)ancestor).Clone(options) as ITypeReferenceExpression : ancestor);
+				AddSecondaryAncestor(CloneIfLite(ancestor, options));
 			foreach (IAttributeElement attribute in typedSource._Attributes)
-				AddAttribute(attribute is LiteElement ? ((LiteElement)attribute).Clone(options) as IAttributeElement : attribute);
+				AddAttribute(CloneIfLite(attribute, options));
 			foreach (LiteTypeParameterElement typeParameter in typedSource._TypeParameters)
 				AddTypeParameter((LiteTypeParameterElement)typeParameter.Clone(options));
 			foreach (IElement member in typedSource._Members)
-				AddMember(member is LiteElement ? ((LiteElement)member).Clone(options) : member);
+				AddMember(CloneIfLite(member, options));
 		}
 		public override void WriteData(BinaryWriter writer) {
 			base.WriteData(writer);
@@ -456,8 +467,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			get { return _PrimaryAncestor; }
 			set {
 				_PrimaryAncestor = value;
-				if (value is LiteElement)
-					((LiteElement)value).SetParent(this);
+				AdoptIfLite(value);
 			}
 		}
 		ITypeReferenceExpression _PrimaryAncestor;
@@ -540,7 +550,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public LiteNamespaceElementCollection DeepClone(ElementCloneOptions options) {
 			LiteNamespaceElementCollection result = new LiteNamespaceElementCollection();
 			foreach (INamespaceElement item in this)
-				result.Add(item is LiteElement ? ((LiteElement)item).Clone(options) as INamespaceElement : item);
+				result.Add(LiteElement.CloneIfLite(item, options));
 			return result;
 		}
 	}
@@ -552,7 +562,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public LiteTypeElementCollection DeepClone(ElementCloneOptions options) {
 			LiteTypeElementCollection result = new LiteTypeElementCollection();
 			foreach (ITypeElement item in this)
-				result.Add(item is LiteElement ? ((LiteElement)item).Clone(options) as ITypeElement : item);
+				result.Add(LiteElement.CloneIfLite(item, options));
 			return result;
 		}
 	}

@@ -422,26 +422,30 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public void SetParamToken(uint token) {
 			m_Token = token;
 		}
+		/// <summary>The Param row; read only where m_Token is set.</summary>
+		private MetaDataParamRow Row {
+			get { return (MetaDataParamRow)m_Scope.FindRowByToken(m_Token); }
+		}
 		/// <summary>Empty for a parameter without a Param row.</summary>
 		public string Name {
-			get { return (m_Token == 0) ? string.Empty : ((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).Name; }
+			get { return (m_Token == 0) ? string.Empty : Row.Name; }
 		}
 		public ITypeInfo Type { get { return m_Signature.Type; } }
 		public bool IsOut {
-			get { return (m_Token != 0) && ((((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).Flags & ParameterAttributes.Out) != 0); }
+			get { return (m_Token != 0) && ((Row.Flags & ParameterAttributes.Out) != 0); }
 		}
 		public bool IsOptional {
-			get { return (m_Token != 0) && ((((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).Flags & ParameterAttributes.Optional) != 0); }
+			get { return (m_Token != 0) && ((Row.Flags & ParameterAttributes.Optional) != 0); }
 		}
 		public object DefaultValue {
-			get { return (m_Token == 0) ? DBNull.Value : ((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).DefaultValue; }
+			get { return (m_Token == 0) ? DBNull.Value : Row.DefaultValue; }
 		}
 		/// <summary>A params array: its Param row has the ParamArray attribute.</summary>
 		public bool IsParamArray {
 			get {
 				if(m_Token == 0)
 					return false;
-				foreach(ICustomAttributeInfo attribute in m_Scope.Module.GetCustomAttributes(((MetaDataParamRow)m_Scope.FindRowByToken(m_Token)).CustomAttributes))
+				foreach(ICustomAttributeInfo attribute in m_Scope.Module.GetCustomAttributes(Row.CustomAttributes))
 					if(attribute.Name == "System.ParamArrayAttribute")
 						return true;
 				return false;

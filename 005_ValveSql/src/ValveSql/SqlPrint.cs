@@ -1759,7 +1759,7 @@ namespace ValveSql
 
                 if (dtxh.Rows[i]["JzLx"].ToString() == 184.ToString())
                 {
-                    DataRow[] nf = StaticData.dtYtCs.Select("ID=" + Comm.IsNullOrEmptyReturnZero(dtxh.Rows[i]["JzMc"].ToString()));
+                    DataRow[] nf = StaticData.dtYtCs.Select("ID=" + dtxh.Rows[i]["JzMc"] + "");
                     if (nf.Length > 0)
                     {
                         value = value.Replace("#" + Thstr + "#", nf[0]["FluidName"].ToString());
@@ -1768,7 +1768,7 @@ namespace ValveSql
                 }
                 else
                 {
-                    DataRow[] nf = StaticData.dtQtCs.Select("ID=" + Comm.IsNullOrEmptyReturnZero(dtxh.Rows[i]["JzMc"].ToString()));
+                    DataRow[] nf = StaticData.dtQtCs.Select("ID=" + dtxh.Rows[i]["JzMc"] + "");
                     if (nf.Length > 0)
                     {
                         value = value.Replace("#" + Thstr + "#", nf[0]["FluidName"].ToString());
