@@ -95,9 +95,21 @@ namespace ValveSql.Tests
             var cells = ExcelTests.Cells(ExcelTests.Written().GetSheetAt(0)).ToList();
             Assert.DoesNotContain(cells, c => c.ToString().Contains("#"));
             Assert.Equal("6", cells.First(c => c.ColumnIndex == 0 && c.ToString() == "阀后压力").Row.GetCell(1).ToString());
-            // a tag never saved shows no choice of its own, not this tag's
+            // a tag never saved shows the screen's start choices, not this tag's, and is sized on them
             uc.LoadWh("1:2");
-            Assert.Equal("||||请选择|请选择|", string.Join("|", uc.txtJsCv[0].Text, uc.LupGdCc.Text, uc.LupGdSch.Text, uc.txtBh.Text, uc.LupFtTJ.Text, uc.LupFtNj.Text, uc.SLupDwq.Text));
+            Assert.Equal("|请选择|请选择||请选择|请选择||10|90|Mpa(G)", string.Join("|", uc.txtJsCv[0].Text, uc.LupGdCc.Text, uc.LupGdSch.Text, uc.txtBh.Text,
+                uc.LupFtTJ.Text, uc.LupFtNj.Text, uc.SLupDwq.Text, uc.lupKdMin.Text, uc.lupKdMax.Text, uc.LupFqYlDw.Text));
+            uc.LupFqYlDw.EditValue = uc.LupFhYlDw.EditValue = 6;
+            for (int i = 0; i < 3; i++)
+            {
+                uc.txtJzLl[i].Text = new[] { "100", "60", "20" }[i];
+                uc.txtFqYlC[i].Text = "10";
+                uc.txtFhYlC[i].Text = (6 + i).ToString();
+                uc.txtTemp[i].Text = "20";
+                Leave(uc.txtTemp[i]);
+            }
+            uc.BarJsXx();
+            Assert.Equal("110|DN80|80|83.55|74.17|51.27", string.Join("|", uc.txtECv.Text, uc.LupFtTJ.Text, uc.LupFtNj.Text, uc.txtK[0].Text, uc.txtK[1].Text, uc.txtK[2].Text));
             uc.LoadWh("1:1");
             Assert.Equal(cv.ToString(), uc.txtJsCv[0].Text);
             Assert.Equal("10|6|20|1|1.002|0.023|83.55|5.66|73.81|11", string.Join("|", uc.txtJzLl[0].Text, uc.txtFhYlC[0].Text, uc.txtTemp[0].Text,

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -19,6 +20,8 @@ namespace ValveSql
         static readonly string[] LlTypeText = { "最大", "正常", "最小", "任意" };
         //界面显示的位号;复制/剪切的位号在StaticData.WhID
         public int WhID;
+        //界面初始时各下拉的选择
+        readonly Dictionary<Control, object> StartValues = new Dictionary<Control, object>();
 
         public GroupControl gpJz, gpFm, gpFj, gpJg, gpTs, gpXl;
         //介质
@@ -247,6 +250,16 @@ namespace ValveSql
             LupFmLx_EditValueChanged(null, null);
             LupGdCc_EditValueChanged(null, null);
             LupZxqLx_EditValueChanged(null, null);
+            foreach (GroupControl gp in new[] { gpJz, gpFm, gpFj, gpXl })
+            {
+                foreach (Control c in gp.Controls)
+                {
+                    if (c is LookUpEditBase)
+                    {
+                        StartValues[c] = ((LookUpEditBase)c).EditValue;
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -668,11 +681,11 @@ namespace ValveSql
         }
 
         /// <summary>
-        /// 位号未保存的选择显示为未选,不留上一位号的选择
+        /// 位号未保存的选择显示为界面初始时的选择,不留上一位号的选择
         /// </summary>
-        static void SetValue(LookUpEditBase lup, string value)
+        void SetValue(LookUpEditBase lup, string value)
         {
-            lup.EditValue = Comm.IsNullOrEmpty(value) && lup is SearchLookUpEdit ? null : (object)Comm.IsNullOrEmptyReturnZero(value);
+            lup.EditValue = Comm.IsNullOrEmpty(value) ? StartValues[lup] : Comm.IsNullOrEmptyReturnZero(value);
         }
 
         /// <summary>
@@ -717,8 +730,8 @@ namespace ValveSql
             SetValue(LupFtNj, wh.FxNj);
             SetValue(lupKdMin, wh.KdSetMin);
             SetValue(lupKdMax, wh.KdSetMax);
-            LupGdCc.EditValue = wh.GdCc;
-            LupGdSch.EditValue = wh.GdGg;
+            LupGdCc.EditValue = Comm.IsNullOrEmpty(wh.GdCc) ? StartValues[LupGdCc] : wh.GdCc;
+            LupGdSch.EditValue = Comm.IsNullOrEmpty(wh.GdGg) ? StartValues[LupGdSch] : wh.GdGg;
             txtBh.Text = wh.Bh;
             txtECv.Text = wh.ECv;
             SetValue(LupZxqLx, wh.ZxqLx);
