@@ -150,6 +150,10 @@ namespace DevExpress.CodeRush.StructuralParser {
 				return GenerateExpressionCode(((IndexerExpression)expression).Source) + "[" + GetList(((IndexerExpression)expression).Arguments) + "]";
 			if (expression is ObjectCreationExpression)
 				return "new " + GetTypeCode(((ObjectCreationExpression)expression).ObjectType) + "(" + GetList(((ObjectCreationExpression)expression).Arguments) + ")";
+			if (expression is TypeCastExpression)
+				return "(" + GetTypeCode(((TypeCastExpression)expression).TypeReference) + ")" + GetCastTargetCode(((TypeCastExpression)expression).Target);
+			if (expression is DefaultValueExpression)
+				return "default(" + GetTypeCode(((DefaultValueExpression)expression).TypeReference) + ")";
 			throw new NotSupportedException("C# code is not generated for " + expression.ElementType);
 		}
 
@@ -175,6 +179,13 @@ namespace DevExpress.CodeRush.StructuralParser {
 				return "'" + value + "'";
 			return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) + (value is float ? "F" : string.Empty);
 		}
+		/// <summary>
+		/// A negative number is parenthesized, or "(T)-1" would read as a subtraction.
+		/// </summary>
+		string GetCastTargetCode(Expression target) {
+			string code = GenerateExpressionCode(target);
+			return code.StartsWith("-") ? "(" + code + ")" : code;
+		}
 		string GetList(IEnumerable<Expression> expressions) {
 			List<string> items = new List<string>();
 			if (expressions != null)
@@ -184,12 +195,12 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		/// <summary>
 		/// A nullable, array or pointer type is written after its element type ("int?", "int[,]", "int*");
-		/// a built-in type is written as its keyword.
+		/// a built-in type is written as its keyword, a nested type after its qualifier ("List&lt;int&gt;.Enumerator").
 		/// </summary>
 		string GetTypeCode(TypeReferenceExpression type) {
 			if (type == null)
 				return string.Empty;
-			string name = GetSimpleTypeName(type.Name);
+			string name = GetQualifiedName(type.NameQualifier, GetSimpleTypeName(type.Name));
 			string baseType = type.BaseType != null ? GetTypeCode(type.BaseType) : name;
 			if (type.IsNullable)
 				return baseType + "?";
@@ -197,7 +208,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 				return baseType + "[" + new string(',', type.Rank - 1) + "]";
 			if (type.TypeReferenceType == TypeReferenceType.PointerType)
 				return baseType + "*";
-			return type.IsGeneric ? type.Name + "<" + GetList(type.TypeArguments) + ">" : name;
+			return type.IsGeneric ? name + "<" + GetList(type.TypeArguments) + ">" : name;
 		}
 		string GetMemberType(Member member) {
 			if (member.MemberTypeReference != null)

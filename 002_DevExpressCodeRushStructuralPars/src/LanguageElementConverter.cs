@@ -613,6 +613,8 @@ namespace DevExpress.CodeRush.StructuralParser
             if (type.IsNullable)
                 result.IsNullable = true;
 
+            ConvertNameQualifier(result, type as IReferenceExpression);
+
             // Type arguments are read only for generic types; for others the collection is left as
             // built.
             if (!type.IsGeneric)

@@ -7,8 +7,9 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// <summary>
 	/// Builds lite elements from metadata read out of a compiled assembly. Type references use
 	/// full names with '.' between nested types ("System.Int32", "Outer.Inner"); generic
-	/// definitions lose their arity suffixes ("List`1+Enumerator" gives "List.Enumerator") and get
-	/// type arguments or type parameters. Attributes are named by their full type name.
+	/// definitions lose their arity suffixes and get type arguments or type parameters; a type
+	/// nested in a generic type is qualified by it ("List`1+Enumerator" gives "Enumerator" qualified
+	/// by "System.Collections.Generic.List"). Attributes are named by their full type name.
 	/// </summary>
 	internal class LiteMetaDataConverter {
 		const string STR_AsyncStateMachineAttribute = "System.Runtime.CompilerServices.AsyncStateMachineAttribute";
@@ -98,8 +99,15 @@ namespace DevExpress.CodeRush.StructuralParser {
 				direction = ArgumentDirection.ParamArray;
 			LiteMetaDataParameterElement parameter = new LiteMetaDataParameterElement(parameterInfo.Name, NewTypeReference(parameterType), direction);
 			parameter.IsOptional = parameterInfo.IsOptional;
-			if(parameterInfo.DefaultValue != DBNull.Value)
-				parameter.DefaultValue = new LiteMetaDataPrimitiveExpression(parameterInfo.DefaultValue);
+			if(parameterInfo.DefaultValue == DBNull.Value)
+				return parameter;
+			// An enum's number is cast to the enum, also inside a nullable: "(int?)4" is no constant.
+			ITypeInfo castType = (parameterType.FullName == "System.Nullable`1") ? parameterType.GenericArguments[0] : parameterType;
+			parameter.DefaultValue = new LiteMetaDataPrimitiveExpression(parameterInfo.DefaultValue);
+			if(parameterType.IsValueType && parameterInfo.DefaultValue == null)
+				parameter.DefaultValue = new LiteMetaDataDefaultValueExpression(NewTypeReference(parameterType));
+			else if(castType.IsValueType)
+				parameter.DefaultValue = new LiteMetaDataTypeCastExpression(NewTypeReference(castType), parameter.DefaultValue);
 			return parameter;
 		}
 		static AttributeElementCollection NewAttributes(IMetaDataInfo info) {
@@ -147,7 +155,9 @@ namespace DevExpress.CodeRush.StructuralParser {
 		}
 		/// <summary>
 		/// A by-ref type gives a reference to its element type (MetaDataHelper wraps it); arrays
-		/// and pointers wrap their element, generic instances carry their arguments.
+		/// and pointers wrap their element, generic instances carry their arguments. A type nested
+		/// in a generic type is qualified by it, and each takes as many arguments as its arity
+		/// suffix says, the last one the rest ("List`1+Enumerator" of int is List&lt;int&gt;.Enumerator).
 		/// </summary>
 		public ITypeReferenceExpression NewTypeReference(ITypeInfo typeInfo) {
 			if(typeInfo == null)
@@ -161,10 +171,14 @@ namespace DevExpress.CodeRush.StructuralParser {
 			if(typeInfo.IsGenericParameter)
 				return new LiteMetaDataTypeReferenceExpression(typeInfo.Name);
 			ITypeInfo definition = (typeInfo.IsGeneric && !typeInfo.IsGenericDefinition) ? typeInfo.ElementType : typeInfo;
-			LiteMetaDataTypeReferenceExpression result = new LiteMetaDataTypeReferenceExpression(StripArity(definition.FullName).Replace('+', '.'));
-			if(typeInfo.IsGeneric)
-				foreach(ITypeInfo argument in typeInfo.GenericArguments)
-					result.AddTypeArgument(NewTypeReference(argument));
+			Queue<ITypeInfo> arguments = new Queue<ITypeInfo>(typeInfo.GenericArguments);
+			string[] names = Regex.Split(definition.FullName, "(?<=`[0-9]+)\\+");
+			LiteMetaDataTypeReferenceExpression result = null;
+			for(int i = 0; i < names.Length; i++) {
+				result = new LiteMetaDataTypeReferenceExpression(StripArity(names[i]).Replace('+', '.')) { NameQualifier = result };
+				for(int count = (i < names.Length - 1) ? int.Parse(Regex.Match(names[i], "[0-9]+$").Value) : arguments.Count; count > 0 && arguments.Count > 0; count--)
+					result.AddTypeArgument(NewTypeReference(arguments.Dequeue()));
+			}
 			return result;
 		}
 		/// <summary>
@@ -203,7 +217,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	/// A type reference read from metadata; an array reference has its element type as base type
 	/// and a rank.
 	/// </summary>
-	internal class LiteMetaDataTypeReferenceExpression : LiteTypeReferenceExpression, ITypeReferenceExpression {
+	internal class LiteMetaDataTypeReferenceExpression : LiteTypeReferenceExpression, ITypeReferenceExpression, IReferenceExpression {
 		LiteMetaDataTypeReferenceExpression _BaseType;
 		int _Rank;
 		public LiteMetaDataTypeReferenceExpression(string name) : base(name) {
@@ -223,6 +237,8 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public new bool IsArrayType { get { return _Rank > 0; } }
 		public new int Rank { get { return _Rank; } }
 		public new virtual bool IsPointerType { get { return false; } }
+		public IExpression NameQualifier { get; set; }
+		IExpression IWithSource.Source { get { return null; } }
 	}
 	/// <summary>
 	/// A pointer to the wrapped type, which is its base type (rank 0); it keeps the wrapped type's
@@ -333,6 +349,28 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public PrimitiveType PrimitiveType { get { return (Value is string) ? PrimitiveType.String : PrimitiveType.Unknown; } }
 		public bool IsVerbatimString { get { return false; } }
 		public override LanguageElementType ElementType { get { return LanguageElementType.PrimitiveExpression; } }
+	}
+	/// <summary>
+	/// An enum parameter's default: the number read from metadata cast to the enum.
+	/// </summary>
+	internal class LiteMetaDataTypeCastExpression : LiteExpression, ITypeCastExpression {
+		public LiteMetaDataTypeCastExpression(ITypeReferenceExpression typeReference, IExpression target) {
+			TypeReference = typeReference;
+			Target = target;
+		}
+		public ITypeReferenceExpression TypeReference { get; private set; }
+		public IExpression Target { get; private set; }
+		public override LanguageElementType ElementType { get { return LanguageElementType.TypeCastExpression; } }
+	}
+	/// <summary>
+	/// A struct parameter's default, which metadata keeps as the null constant.
+	/// </summary>
+	internal class LiteMetaDataDefaultValueExpression : LiteExpression, IDefaultValueExpression {
+		public LiteMetaDataDefaultValueExpression(ITypeReferenceExpression typeReference) {
+			TypeReference = typeReference;
+		}
+		public ITypeReferenceExpression TypeReference { get; private set; }
+		public override LanguageElementType ElementType { get { return LanguageElementType.DefaultValueExpression; } }
 	}
 	/// <summary>
 	/// An attribute read from metadata, named by its type; its arguments are not read.

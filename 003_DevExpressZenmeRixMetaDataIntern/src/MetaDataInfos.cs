@@ -144,6 +144,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public virtual bool IsByRef { get { return false; } }
 		public virtual bool IsArray { get { return false; } }
 		public virtual bool IsPointer { get { return false; } }
+		public virtual bool IsValueType { get { return false; } }
 		public virtual int ArrayRank { get { return 0; } }
 		public virtual ITypeInfo ElementType { get { return null; } }
 		public virtual bool IsGenericParameter { get { return false; } }
@@ -242,6 +243,9 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public override ITypeInfo BaseType {
 			get { return m_Definition.BaseType.IsNil ? null : m_Scope.TypeProvider.GetType(m_Definition.BaseType, this); }
 		}
+		public override bool IsValueType {
+			get { return (BaseType != null) && (BaseType.FullName == "System.ValueType" || BaseType.FullName == "System.Enum") && FullName != "System.Enum"; }
+		}
 		/// <summary>The interfaces the type declares it implements (InterfaceImpl rows).</summary>
 		public override ITypeInfo[] GetInterfaces() {
 			List<ITypeInfo> interfaces = new List<ITypeInfo>();
@@ -320,6 +324,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		private string m_Namespace;
 		private string m_Name;
 		private ITypeInfo m_DeclaringType;
+		private bool m_IsValueType;
 		public TypeRefInfo(string nameSpace, string name, ITypeInfo declaringType) {
 			m_Namespace = nameSpace;
 			m_Name = name;
@@ -329,6 +334,11 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public override string Namespace { get { return (m_DeclaringType != null) ? m_DeclaringType.Namespace : m_Namespace; } }
 		public override string FullName {
 			get { return (m_DeclaringType != null) ? m_DeclaringType.FullName + "+" + m_Name : base.FullName; }
+		}
+		public override bool IsValueType { get { return m_IsValueType; } }
+		/// <summary>Called for each signature that names the type as a value type rather than a class.</summary>
+		public void SetValueType() {
+			m_IsValueType = true;
 		}
 	}
 	internal enum ConstructedTypeKind {
@@ -379,6 +389,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		public override int ArrayRank { get { return m_Rank; } }
 		public override bool IsByRef { get { return m_Kind == ConstructedTypeKind.ByRef; } }
 		public override bool IsPointer { get { return m_Kind == ConstructedTypeKind.Pointer; } }
+		public override bool IsValueType { get { return IsGeneric && m_ElementType.IsValueType; } }
 		public override bool IsGeneric { get { return m_Kind == ConstructedTypeKind.GenericInstance; } }
 		public override ITypeInfo[] GenericArguments { get { return IsGeneric ? m_Arguments : MemoryHelper.EmptyTypeArray; } }
 		public override bool HasGenericParameters {

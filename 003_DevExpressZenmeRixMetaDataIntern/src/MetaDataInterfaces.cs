@@ -46,6 +46,8 @@ namespace DevExpress.ZenmeRix.MetaData {
 		bool IsByRef { get; }
 		bool IsArray { get; }
 		bool IsPointer { get; }
+		/// <summary>A struct or enum that the scope defines or a signature names as a value type; false for primitive types.</summary>
+		bool IsValueType { get; }
 		int ArrayRank { get; }
 		ITypeInfo ElementType { get; }
 		bool IsGenericParameter { get; }

@@ -134,17 +134,20 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Signatures {
 			return m_Scope.GetType((uint)MetadataTokens.GetToken(handle));
 		}
 		/// <summary>
-		/// A reference whose resolution scope is another TypeRef is a nested type of it.
+		/// A reference whose resolution scope is another TypeRef is a nested type of it; one that a
+		/// signature names as a value type stays marked as one.
 		/// </summary>
 		public ITypeInfo GetTypeFromReference(MetadataReader reader, TypeReferenceHandle handle, byte rawTypeKind) {
 			ITypeInfo type;
 			if(!m_References.TryGetValue(handle, out type)) {
 				TypeReference reference = reader.GetTypeReference(handle);
 				ITypeInfo declaringType = (reference.ResolutionScope.Kind == HandleKind.TypeReference)
-					? GetTypeFromReference(reader, (TypeReferenceHandle)reference.ResolutionScope, rawTypeKind) : null;
+					? GetTypeFromReference(reader, (TypeReferenceHandle)reference.ResolutionScope, 0) : null;
 				type = new TypeRefInfo(reader.GetString(reference.Namespace), reader.GetString(reference.Name), declaringType);
 				m_References.Add(handle, type);
 			}
+			if(rawTypeKind == (byte)SignatureTypeKind.ValueType)
+				((TypeRefInfo)type).SetValueType();
 			return type;
 		}
 		public ITypeInfo GetTypeFromSpecification(MetadataReader reader, IMetaDataScopeItem genericContext, TypeSpecificationHandle handle, byte rawTypeKind) {

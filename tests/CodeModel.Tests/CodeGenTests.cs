@@ -45,8 +45,13 @@ namespace CodeModel.Tests {
 		public void UpdatePriority() => Uses++;
 		public IElementCollection LoadMembers(ICachedMemberType type) => new IElementCollection { new Method("M") };
 	}
-	// Read from this assembly's metadata: optional parameters with default values and a params array.
-	public interface IRounder { void Round(double value, int digits = 2, string unit = "mm", object tag = null, params int[] extra); }
+	// Read from this assembly's metadata: optional parameters with default values (also an enum's and a struct's), a params array
+	// and nested types of generic types.
+	public interface IRounder {
+		void Round(double value, int digits = 2, string unit = "mm", object tag = null, MidpointRounding mode = MidpointRounding.AwayFromZero,
+			System.Threading.CancellationToken token = default(System.Threading.CancellationToken), params int[] extra);
+		List<int>.Enumerator Digits(Dictionary<string, int>.KeyCollection keys);
+	}
 
 	[Collection("PlugIn")]
 	public class CodeGenTests {
@@ -175,8 +180,14 @@ namespace CodeModel.Tests {
 					Assert.Equal("void IDisposable.Dispose()\r\n{\r\n}\r\n", Gen(MemberImplementationHelper.ImplementMember(resource, (IMemberElement)dispose, true, true)));
 			}
 			using (MetaDataScope scope = new MetaDataScope(typeof(IRounder).Assembly.Location))
-				code += Gen(MemberImplementationHelper.ImplementMember(resource, (Method)FrameworkType(scope, typeof(IRounder)).ToLanguageElement().Nodes[0], true, false));
-			Assert.Contains("public void Round(double value, int digits = 2, string unit = \"mm\", object tag = null, params int[] extra)", code);
+				foreach (Method method in FrameworkType(scope, typeof(IRounder)).ToLanguageElement().Nodes) {
+					Member member = MemberImplementationHelper.ImplementMember(resource, method, true, false);
+					MemberImplementationHelper.AddThrowStatementNode(member, NotImplemented());
+					code += Gen(member);
+				}
+			Assert.Contains("public void Round(double value, int digits = 2, string unit = \"mm\", object tag = null, System.MidpointRounding mode = (System.MidpointRounding)1, "
+				+ "System.Threading.CancellationToken token = default(System.Threading.CancellationToken), params int[] extra)", code);
+			Assert.Contains("public System.Collections.Generic.List<int>.Enumerator Digits(System.Collections.Generic.Dictionary<string, int>.KeyCollection keys)", code);
 			AssertCompiles("using System; interface IShape { void Draw(int scale); } class Resource : IDisposable, IShape, CodeModel.Tests.IRounder {\n"
 				+ "void IDisposable.Dispose()\r\n{\r\n}\r\n" + code + "}", typeof(IRounder).Assembly.Location);
 		}

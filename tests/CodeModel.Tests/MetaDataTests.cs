@@ -113,7 +113,7 @@ namespace CodeModel.Tests {
 				Assert.Equal(typeof(MetaDataBase).FullName, type.PrimaryAncestorType.Name);
 				Assert.Equal("System.IDisposable", type.SecondaryAncestorTypes.Single().Name);
 				Method walk = type.Nodes.OfType<Method>().Single(m => m.Name == "Walk");
-				Assert.Equal("System.Collections.Generic.List.Enumerator", walk.MemberTypeReference.Name);
+				Assert.Equal("System.Collections.Generic.List", walk.MemberTypeReference.NameQualifier.Name);
 				Assert.Contains(walk.Attributes.SelectMany(section => section.Nodes), a => a.Name == "System.ObsoleteAttribute");
 				Param digits = (Param)walk.Parameters[0];
 				Assert.True(digits.IsOptional);
