@@ -151,6 +151,8 @@ namespace CodeModel.Tests {
 			cls.AddTypeParameter(TypeParameter("T", new LiteNamedTypeParameterConstraintElement(constraintType)));
 			LiteMyClassExpression myClass = new LiteMyClassExpression();
 			myClass.SetRange(new SourceRange(2, 11, 2, 18), SourceRange.Empty);
+			LiteThisReferenceExpression self = new LiteThisReferenceExpression("this");
+			self.SetRange(new SourceRange(2, 5, 2, 9), SourceRange.Empty);
 
 			MemoryStream stream = new MemoryStream();
 			LiteElement.Write(new BinaryWriter(stream), cls);
@@ -160,6 +162,7 @@ namespace CodeModel.Tests {
 			Assert.Equal(MemberVisibility.Internal, read.Visibility);
 			AssertEqualTree(cls, cls.Clone(new ElementCloneOptions()));
 			AssertEqualTree(myClass, myClass.Clone(new ElementCloneOptions()));
+			AssertEqualTree(self, self.Clone(new ElementCloneOptions()));
 		}
 
 		[Fact]
