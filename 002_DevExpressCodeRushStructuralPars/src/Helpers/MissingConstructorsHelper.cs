@@ -91,7 +91,7 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 				return null;
 			Param newParam = (Param)param.Clone();
 			TypeReferenceExpression paramTypeRef = param.MemberTypeReference;
-			ITypeReferenceExpression sourceType = paramTypeRef.GetElementType();
+			ITypeReferenceExpression sourceType = paramTypeRef != null ? paramTypeRef.GetElementType() : null;
 			if (sourceType != null) {
 				ITypeElement typeElement = sourceType.Resolve(ParserServices.SourceTreeResolver) as ITypeElement;
 				if (typeElement != null && typeElement.ParentNamespace != null) {
