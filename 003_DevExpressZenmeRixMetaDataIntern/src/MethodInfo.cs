@@ -179,6 +179,10 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			catch (InvalidOperationException)
 			{
 			}
+			finally
+			{
+				Signatures.SignatureParser.Release(sigParser);
+			}
 		}
 
 		private void LoadSignature() {
@@ -670,13 +674,14 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		#endregion
 		#region IGenericsSupporter Members
 		/// <summary>
-		/// An instantiation is always treated as generic, whatever its argument count.
+		/// An instantiation is always treated as generic, whatever its argument count, but never as a
+		/// generic definition.
 		/// </summary>
 		public bool IsGeneric {
 			get { return true; }
 		}
 		public bool IsGenericDefinition {
-			get { return true; }
+			get { return false; }
 		}
 		public bool HasGenericParameters {
 			get { return true; }
