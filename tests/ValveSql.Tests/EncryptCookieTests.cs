@@ -22,9 +22,34 @@ namespace ValveSql.Tests
             Assert.NotEqual("阀门 DN50", reg);
             Assert.Equal("阀门 DN50", enc.RegDec(reg));
 
-            // The DES keys in the file are all zero, a known weak key: both calls return the exception message.
-            Assert.Contains("weak key", enc.DESEncrypt("阀门 DN50"));
-            Assert.Contains("weak key", enc.DESDecrypt(reg));
+            // The DES keys in the file are all zero, a known weak key: both calls fail and return null, as RegDec does.
+            Assert.Null(enc.DESEncrypt("阀门 DN50"));
+            Assert.Null(enc.DESDecrypt(reg));
+        }
+
+        [Fact]
+        public void EncryptFileKeepsChineseText()
+        {
+            var enc = new Encrypt();
+            string file = Path.GetTempFileName();
+            enc.EncryptFile("阀门 DN50", file);
+            Assert.Equal("阀门 DN50", enc.DecryptFile(file));
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void EncryptFileIntoAMissingFolderThrows()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "no-such-folder", "tag.dat");
+            Assert.Throws<DirectoryNotFoundException>(() => new Encrypt().EncryptFile("valve 42", file));
+        }
+
+        [Fact]
+        public void GeneratedKeyKeepsItsHighBytes()
+        {
+            var enc = new Encrypt();
+            // Each random key byte is above 127 half the time; four 8-byte keys without one are as likely as 2^-32.
+            Assert.Contains(enc.GenerateKey() + enc.GenerateKey() + enc.GenerateKey() + enc.GenerateKey(), c => c > 127);
         }
 
         // A page that has processed a request of a site rooted in the temp folder.

@@ -26,7 +26,8 @@ namespace ValveSql
         {
             // 生成密钥
             DESCryptoServiceProvider noEfficient = (DESCryptoServiceProvider)DES.Create();
-            return System.Text.Encoding.ASCII.GetString(noEfficient.Key);
+            //每个字节对应一个字符(ISO-8859-1),加密/解密时按同样方式取回密钥
+            return System.Text.Encoding.GetEncoding(28591).GetString(noEfficient.Key);
         }
         /// <summary>
         /// 加密文件方法
@@ -35,26 +36,30 @@ namespace ValveSql
         /// <param name="sOutputFilename">要写入的文件</param>
         public void EncryptFile(string strInput, string sOutputFilename)
         {
+            FileStream fsOut = null;
             try
             {
                 if (File.Exists(sOutputFilename))
                 {
                     File.Delete(sOutputFilename);
                 }
-                FileStream fsOut = new FileStream(sOutputFilename, FileMode.Create, FileAccess.Write);
+                fsOut = new FileStream(sOutputFilename, FileMode.Create, FileAccess.Write);
                 DESCryptoServiceProvider cryDES = new DESCryptoServiceProvider();
-                cryDES.Key = ASCIIEncoding.ASCII.GetBytes(sKey);
-                cryDES.IV = ASCIIEncoding.ASCII.GetBytes(sKey);
+                cryDES.Key = Encoding.GetEncoding(28591).GetBytes(sKey);
+                cryDES.IV = Encoding.GetEncoding(28591).GetBytes(sKey);
                 ICryptoTransform desencrypt = cryDES.CreateEncryptor();
                 CryptoStream cryStream = new CryptoStream(fsOut, desencrypt, CryptoStreamMode.Write);
-                byte[] bytes = new ASCIIEncoding().GetBytes(strInput);
+                //按UTF-8写入,与解密时StreamReader的默认编码一致
+                byte[] bytes = Encoding.UTF8.GetBytes(strInput);
                 cryStream.Write(bytes, 0, bytes.Length);
                 cryStream.Close();
                 fsOut.Close();
             }
             catch
             {
-                //对可能发生的异常进行处理
+                //关闭文件,异常交给调用方
+                if (fsOut != null) fsOut.Close();
+                throw;
             }
         }
 
@@ -64,15 +69,16 @@ namespace ValveSql
         /// <param name="sInputFilename">要解密的文件名称</param>
         public string DecryptFile(string sInputFilename)
         {
+            System.IO.FileStream fsin = null;
             try
             {
                 DESCryptoServiceProvider des = new DESCryptoServiceProvider();
                 //默认密钥向量
-                System.IO.FileStream fsin = new FileStream(sInputFilename,
+                fsin = new FileStream(sInputFilename,
                         System.IO.FileMode.Open,
                         System.IO.FileAccess.Read);
-                des.Key = ASCIIEncoding.ASCII.GetBytes(sKey);
-                des.IV = ASCIIEncoding.ASCII.GetBytes(sKey);
+                des.Key = Encoding.GetEncoding(28591).GetBytes(sKey);
+                des.IV = Encoding.GetEncoding(28591).GetBytes(sKey);
                 ICryptoTransform desdecrypt = des.CreateDecryptor();
                 CryptoStream cryStreamDecypt = new CryptoStream(fsin, desdecrypt, CryptoStreamMode.Read);
                 StreamReader reader = new StreamReader(cryStreamDecypt);
@@ -82,8 +88,9 @@ namespace ValveSql
             }
             catch
             {
-                return "";
-                //对可能发生的异常进行处理
+                //关闭文件;返回null,与空内容区分
+                if (fsin != null) fsin.Close();
+                return null;
             }
         }
 
@@ -176,9 +183,9 @@ namespace ValveSql
                 return encoding.GetString(ms.ToArray());
 
             }
-            catch (Exception ex)
+            catch
             {
-                return ex.Message;
+                return null;
             }
 
         }
@@ -195,9 +202,9 @@ namespace ValveSql
                 cs.FlushFinalBlock();
                 return Convert.ToBase64String(ms.ToArray());
             }
-            catch (Exception ex)
+            catch
             {
-                return ex.Message;
+                return null;
             }
         }
 
