@@ -43,6 +43,12 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void ScaNumOfNoRowsIsZero()
+        {
+            Assert.Equal(0, OleDbHelper.ExecuteScaNum(Comm.Constr, CommandType.Text, "Select MAX(WhID) From Weihao where ItemID=0"));
+        }
+
+        [Fact]
         public void GetBhGivesNextNumberOfTheDay()
         {
             string head = "WH" + DateTime.Now.ToString("yyyyMMdd");

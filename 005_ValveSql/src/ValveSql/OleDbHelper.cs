@@ -31,10 +31,10 @@ namespace ValveSql
                 int val ;
                 try
                 {
-                    // The direct (int) cast unboxes, so it throws InvalidCastException when the
-                    // scalar is DBNull, null (no rows), or any other numeric type such as long or
-                    // decimal.
-                    val = (int)cmd.ExecuteScalar();
+                    // No rows or a NULL value give 0; other numeric types such as long or decimal
+                    // are converted.
+                    object obj = cmd.ExecuteScalar();
+                    val = Convert.IsDBNull(obj) ? 0 : Convert.ToInt32(obj);
                 }
                 catch
                 {
@@ -60,7 +60,8 @@ namespace ValveSql
             int val ;
             try
             {
-                val = (int)cmd.ExecuteScalar();
+                object obj = cmd.ExecuteScalar();
+                val = Convert.IsDBNull(obj) ? 0 : Convert.ToInt32(obj);
             }
             catch
             {
@@ -83,7 +84,8 @@ namespace ValveSql
             int val ;
             try
             {
-                val = (int)cmd.ExecuteScalar();
+                object obj = cmd.ExecuteScalar();
+                val = Convert.IsDBNull(obj) ? 0 : Convert.ToInt32(obj);
             }
             catch
             {
@@ -106,7 +108,8 @@ namespace ValveSql
             int val ;
             try
             {
-                val = (int)cmd.ExecuteScalar();
+                object obj = cmd.ExecuteScalar();
+                val = Convert.IsDBNull(obj) ? 0 : Convert.ToInt32(obj);
             }
             catch
             {
@@ -390,9 +393,8 @@ namespace ValveSql
                 if (conn.State != ConnectionState.Open)
                     conn.Open();
 
-                // This overload never sets CommandType, so cmdType is ignored and the text always
-                // runs as CommandType.Text.
                 OleDbCommand cmd = new OleDbCommand(cmdText, conn);
+                cmd.CommandType = cmdType;
                 OleDbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 cmd.Parameters.Clear();
                 return dr;
