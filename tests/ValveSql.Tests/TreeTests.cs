@@ -216,6 +216,14 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void CvKeepsQuotesAndBackslashes()
+        {
+            Comm.ExecuteNonQuery("Update Weihao set yongtu='3\" 管线\\旁路' where WhID=2", null);
+            Comm.SaveJson(2);
+            Assert.Equal("3\" 管线\\旁路", Comm.GetWeiHao(Comm.read(json + "示例项目/FV-102.cv")).yongtu);
+        }
+
+        [Fact]
         public void TickedEmptyProjectIsPassedOver()
         {
             Comm.ExecuteNonQuery("Insert into Item(ItemName) Values('空项目')", null);

@@ -772,8 +772,8 @@ namespace ValveSql
                     jsonBuilder.Append("\"");
                     jsonBuilder.Append(dt.Columns[j].ColumnName);
                     jsonBuilder.Append("\":\"");
-                    //空的数值列写成该类型的默认值,读回位号的数值属性时不出错
-                    jsonBuilder.Append(dt.Rows[i].IsNull(j) && dt.Columns[j].DataType.IsValueType ? Activator.CreateInstance(dt.Columns[j].DataType) : dt.Rows[i][j]);
+                    //空的数值列写成该类型的默认值,读回位号的数值属性时不出错;引号、反斜杠等转义
+                    jsonBuilder.Append(System.Web.HttpUtility.JavaScriptStringEncode((dt.Rows[i].IsNull(j) && dt.Columns[j].DataType.IsValueType ? Activator.CreateInstance(dt.Columns[j].DataType) : dt.Rows[i][j]).ToString()));
                     jsonBuilder.Append("\",");
                 }
                 jsonBuilder.Remove(jsonBuilder.Length - 1, 1);
