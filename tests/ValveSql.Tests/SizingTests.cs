@@ -120,6 +120,22 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void WaterWithNoBodySizeChosenIsSizedOrRefused()
+        {
+            Case(184, "10", "6", "20", "10", "DN25", "SCH40");
+            Leave(uc.txtTemp[0]);
+            uc.LupFtTJ.EditValue = null; // body size cleared
+            uc.BarJsXx();
+            Assert.Equal("11|DN25|25", uc.txtECv.Text + "|" + uc.LupFtTJ.Text + "|" + uc.LupFtNj.Text);
+            // 1000 m3/h: Cv 578, band 855 .. 19500 above every ZJHP rated Cv (at most 110): no size
+            uc.LupFtTJ.EditValue = null;
+            uc.txtJzLl[0].Text = "1000";
+            uc.BarJsXx();
+            Assert.Equal(TsData.Ts8, messages.Last());
+            Assert.False(SqlJs.JsYtK(uc.LupFmXh, uc.txtECv, uc.txtJsCv[0], uc.txtK[0], uc.lupKdMin, uc.lupKdMax, uc.LblTjNjCV, uc.LupFtTJ, uc.LupFtNj, false, false, StaticData.LlType.Max));
+        }
+
+        [Fact]
         public void AirIsSized()
         {
             Case(185, "5", "4", "20", "1000", "DN50", "SCH40"); // air, Nm3/h, density kind 50 (default)
@@ -142,6 +158,10 @@ namespace ValveSql.Tests
             // again with DN50 now chosen (no reducer): the same noise from the chosen body size
             uc.BarJsXx();
             Assert.Equal(spl.ToString(), uc.txtZs[0].Text);
+            // and with no pipe size chosen: no reducer, the same Kv
+            uc.LupGdCc.EditValue = null;
+            uc.BarJsXx();
+            Assert.Equal(Round(kv, 2).ToString(), StaticData.Kvs[0]);
         }
 
         [Fact]

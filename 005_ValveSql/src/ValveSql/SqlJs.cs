@@ -1042,7 +1042,7 @@ namespace ValveSql
                 {
                     // When a body size is already chosen, only candidates whose bore is a child of
                     // that body size are accepted. If none qualifies, the calculation fails.
-                    if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue.ToString()))
+                    if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue))
                     {
                         for (int i = 0; i < drs.Length; i++)
                         {
@@ -1074,7 +1074,8 @@ namespace ValveSql
                 else if (drs.Length == 0)//计算看是否有大于计算流阻比的值
                 {
                     // When no size fits the band, this falls back to the smallest rated Cv that
-                    // still covers the minimum-opening requirement.
+                    // still covers the minimum-opening requirement. If there is none, the
+                    // calculation fails.
                     if (StaticData.LltxType == StaticData.SqlLltxType.Db)
                     {
                         drs = StaticData.dtRatedCv.Select(" Type='" + LupFmxx.Text + "' AND ECv>=" + jazqlzxx, "ECv");
@@ -1097,6 +1098,12 @@ namespace ValveSql
                             jazqlz = Comm.IsNullOrEmptyReturnDZero(drs[0]["LCv"].ToString());
                         }
                     }                    
+                    if (dbmmz == "")
+                    {
+                        StaticData.GetKjSuss = false;
+                        StaticData.JsSuss = false;
+                        return false;
+                    }
                 }
                 if (StaticData.LltxType == StaticData.SqlLltxType.Db)
                 {
@@ -1106,7 +1113,7 @@ namespace ValveSql
                     if (ecvzuidazhi > Comm.IsNullOrEmptyReturnDZero(txtECv.Text))
                     {
                         Sql = "ParentID=" + Comm.IsNullOrEmptyReturnZero(LupFmxx.EditValue);
-                        if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue.ToString()))
+                        if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue))
                         {
                             Sql = "ID=" + Comm.IsNullOrEmptyReturnZero(LupFtTj.EditValue);
                         }
@@ -1153,7 +1160,7 @@ namespace ValveSql
                     if (jazqlz > Comm.IsNullOrEmptyReturnDZero(txtECv.Text))
                     {
                         Sql = "ParentID=" + Comm.IsNullOrEmptyReturnZero(LupFmxx.EditValue);
-                        if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue.ToString()))
+                        if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue))
                         {
                             Sql = "ID=" + Comm.IsNullOrEmptyReturnZero(LupFtTj.EditValue);
                         }
@@ -2585,7 +2592,7 @@ namespace ValveSql
             if (sbd != null)
             {
                 dbFtj = Comm.IsNullOrEmptyReturnDZeroKj(sbd.Name);
-                dbGdnj = Comm.IsNullOrEmptyReturnDZeroKj(LupGdCc.EditValue.ToString());
+                dbGdnj = Comm.IsNullOrEmptyReturnDZeroKj(LupGdCc.EditValue);
             }
             // Fp must be computed before Xtp below, which divides by the stored Fps².
             JsFp(LupGdCc, LupFtTJ, LupFtNj, LlType);
