@@ -136,6 +136,40 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void ChokedWaterInALargerPipeIsCorrectedByFlpOnce()
+        {
+            Case(184, "10", "1", "20", "10", "DN50", "SCH40"); // ΔP 900 > FL²(P1 - FF·Pv) = 808.2: choked
+            uc.LupFtTJ.EditValue = 114; // DN25, seat 25 (11) in a DN50 pipe
+            uc.LupFtNj.EditValue = 115;
+            Leave(uc.txtTemp[0]);
+            uc.BarJsXx();
+            // FLP = FL/√(1 + FL²·(ζ1 + ζB1)/0.00214·(11/25²)²), d/D 0.5 → 0.84; Kv = Q/(N1·FLP)·√(ρ/(P1 - FF·Pv))
+            double flp = Round(0.9 / Sqrt(1 + 0.81 * (0.5 * Pow(1 - 0.25, 2) + 1 - 0.0625) / 0.00214 * Pow(11 / 625.0, 2)), 2);
+            Assert.Equal(flp.ToString(), StaticData.Flps[0]);
+            double kv = Round(10 * 10 * Sqrt(1 / (0.81 * (1000 - 0.96 * 2.3))), 2); // 3.52 = Q/(N1·FL)·√…
+            Assert.Equal(Round(kv * 0.9 / flp, 2).ToString(), StaticData.Kvs[0]); // 3.77
+            // the saved tag's FLP, worked out again after a reset, from its own model and rated Cv
+            uc.BarSave();
+            SqlJs.JsCsh();
+            Assert.Equal(flp.ToString(), SqlJs.GetFlp(Comm.ExecuteDataTable("Select * from Weihao where WhID=1").Rows[0]));
+        }
+
+        [Fact]
+        public void IncipientCavitationNoiseRisesFromTheNormalLevel()
+        {
+            Case(184, "10", "2.5", "20", "10", "DN25", "SCH40"); // Kc(P1 - Pv) = 648.5 < ΔP 750 < FL²(P1 - Pvc) = 808.2
+            uc.LupFtTJ.EditValue = 114;
+            uc.LupFtNj.EditValue = 115;
+            Leave(uc.txtTemp[0]);
+            uc.BarJsXx();
+            Assert.Equal("初始空化", uc.lblZsMess[0].Text);
+            double kv = Round(10 * 10 * Sqrt(1 / 750.0), 2); // 3.65
+            // + 5·(ΔP/(P1 - Pv) - Kc)/(FL² - Kc)·lg(0.145·(P2 - Pv)), 0 at the onset as the flashing term
+            double term = 5 * (750 / (1000 - 2.3) - 0.65) / (0.81 - 0.65) * Log10(0.145 * (250 - 2.3));
+            Assert.Equal(Round(10 * Log10(1.16 * kv) + 20 * Log10(0.01 * 750) + term - 30 * Log10(3.38) + 70, 2).ToString(), uc.txtZs[0].Text); // 82.85
+        }
+
+        [Fact]
         public void AirIsSized()
         {
             Case(185, "5", "4", "20", "1000", "DN50", "SCH40"); // air, Nm3/h, density kind 50 (default)

@@ -1637,7 +1637,8 @@ namespace ValveSql
                         StaticData.IsXzTx = "1";
                         if (!Comm.IsNullOrEmptyZero(StaticData.Flps[(int)LlType]))
                         {
-                            StaticData.Kv = Math.Round(StaticData.Kv / (Comm.IsNullOrEmptyReturnDZero(StaticData.Flps[(int)LlType])), 2);
+                            // The choked Kv was found with Fl (ΔPmax = Fl²(P1 − FF·Pv)), so Flp takes Fl's place.
+                            StaticData.Kv = Math.Round(StaticData.Kv * StaticData.Fl / (Comm.IsNullOrEmptyReturnDZero(StaticData.Flps[(int)LlType])), 2);
                             StaticData.Kvs[(int)LlType] = StaticData.Kv.ToString();
                         }
                     }
@@ -1707,21 +1708,24 @@ namespace ValveSql
                     double dbZxs = 0.5 * Math.Pow((1 - Math.Pow(dbFtj / dbGdnj, 2)), 2);
                     double dbXzg = 1 - Math.Pow(dbFtj / dbGdnj, 4);
                     double dbBDs = 0;
-                    if (StaticData.IsKv)
+                    // Fl, rated Cv and Kv/Cv come from the record, not from the last calculation.
+                    double dbFl = GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name);
+                    double dbEdCv = Comm.IsNullOrEmptyReturnDZero(dr["ECv"].ToString());
+                    ValveEnt.SysBaseData lx = SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmLx"].ToString()));
+                    if (lx != null && lx.Demo.ToLower().Contains("kv"))
                     {
-                        dbBDs = Math.Round(StaticData.Fl / (Math.Pow(1 + (Math.Pow(StaticData.Fl, 2) * (dbZxs + dbXzg) / 0.0016) * Math.Pow(Comm.IsNullOrEmptyReturnDZero(StaticData.EdCv) / Math.Pow(dbFtj, 2), 2), 0.5)), 2);
+                        dbBDs = Math.Round(dbFl / (Math.Pow(1 + (Math.Pow(dbFl, 2) * (dbZxs + dbXzg) / 0.0016) * Math.Pow(dbEdCv / Math.Pow(dbFtj, 2), 2), 0.5)), 2);
                     }
                     else
                     {
-                        dbBDs = Math.Round(StaticData.Fl / (Math.Pow(1 + (Math.Pow(StaticData.Fl, 2) * (dbZxs + dbXzg) / 0.00214) * Math.Pow(Comm.IsNullOrEmptyReturnDZero(StaticData.EdCv) / Math.Pow(dbFtj, 2), 2), 0.5)), 2);
+                        dbBDs = Math.Round(dbFl / (Math.Pow(1 + (Math.Pow(dbFl, 2) * (dbZxs + dbXzg) / 0.00214) * Math.Pow(dbEdCv / Math.Pow(dbFtj, 2), 2), 0.5)), 2);
                     }
 
                     return dbBDs.ToString();
                 }
                 else
                 {
-                    // Uses the model's Fl here, unlike the branch above, which uses the current
-                    // StaticData.Fl.
+                    // Uses the model's Fl here, as the branch above does.
                     return GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name).ToString();
                 }
             }
@@ -1871,7 +1875,7 @@ namespace ValveSql
                     LbMessTs.ForeColor = Color.Red;
 
                     //Lpt噪音计算公式
-                    double dbDprLp = 5 * StaticData.Dp / (StaticData.P1 - StaticData.Pv) - StaticData.Kc;  //ΔP/P1-Pv
+                    double dbDprLp = 5 * (StaticData.Dp / (StaticData.P1 - StaticData.Pv) - StaticData.Kc);  //ΔP/P1-Pv
                     dbDprLp = dbDprLp / (Math.Pow(StaticData.Fl, 2) - StaticData.Kc);			//ΔP/P1-Pv)/(Fl^2-Kc)
                     dbDprLp = dbDprLp * Math.Log10(0.145 * (StaticData.P2 - StaticData.Pv));
                     StaticData.SPL = Math.Round(10 * Math.Log10(1.16 * StaticData.Kv) + 20 * Math.Log10(0.01 * StaticData.Dp) + dbDprLp - 30 * Math.Log10(bh) + 70, 2);
