@@ -1042,7 +1042,7 @@ namespace ValveSql
                 {
                     // When a body size is already chosen, only candidates whose bore is a child of
                     // that body size are accepted. If none qualifies, the calculation fails.
-                    if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue.ToString()))
+                    if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue))
                     {
                         for (int i = 0; i < drs.Length; i++)
                         {
@@ -1074,7 +1074,8 @@ namespace ValveSql
                 else if (drs.Length == 0)//计算看是否有大于计算流阻比的值
                 {
                     // When no size fits the band, this falls back to the smallest rated Cv that
-                    // still covers the minimum-opening requirement.
+                    // still covers the minimum-opening requirement. If there is none, the
+                    // calculation fails.
                     if (StaticData.LltxType == StaticData.SqlLltxType.Db)
                     {
                         drs = StaticData.dtRatedCv.Select(" Type='" + LupFmxx.Text + "' AND ECv>=" + jazqlzxx, "ECv");
@@ -1097,6 +1098,12 @@ namespace ValveSql
                             jazqlz = Comm.IsNullOrEmptyReturnDZero(drs[0]["LCv"].ToString());
                         }
                     }                    
+                    if (dbmmz == "")
+                    {
+                        StaticData.GetKjSuss = false;
+                        StaticData.JsSuss = false;
+                        return false;
+                    }
                 }
                 if (StaticData.LltxType == StaticData.SqlLltxType.Db)
                 {
@@ -1106,7 +1113,7 @@ namespace ValveSql
                     if (ecvzuidazhi > Comm.IsNullOrEmptyReturnDZero(txtECv.Text))
                     {
                         Sql = "ParentID=" + Comm.IsNullOrEmptyReturnZero(LupFmxx.EditValue);
-                        if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue.ToString()))
+                        if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue))
                         {
                             Sql = "ID=" + Comm.IsNullOrEmptyReturnZero(LupFtTj.EditValue);
                         }
@@ -1153,7 +1160,7 @@ namespace ValveSql
                     if (jazqlz > Comm.IsNullOrEmptyReturnDZero(txtECv.Text))
                     {
                         Sql = "ParentID=" + Comm.IsNullOrEmptyReturnZero(LupFmxx.EditValue);
-                        if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue.ToString()))
+                        if (!Comm.IsNullOrEmptyZero(LupFtTj.EditValue))
                         {
                             Sql = "ID=" + Comm.IsNullOrEmptyReturnZero(LupFtTj.EditValue);
                         }
@@ -1630,7 +1637,8 @@ namespace ValveSql
                         StaticData.IsXzTx = "1";
                         if (!Comm.IsNullOrEmptyZero(StaticData.Flps[(int)LlType]))
                         {
-                            StaticData.Kv = Math.Round(StaticData.Kv / (Comm.IsNullOrEmptyReturnDZero(StaticData.Flps[(int)LlType])), 2);
+                            // The choked Kv was found with Fl (ΔPmax = Fl²(P1 − FF·Pv)), so Flp takes Fl's place.
+                            StaticData.Kv = Math.Round(StaticData.Kv * StaticData.Fl / (Comm.IsNullOrEmptyReturnDZero(StaticData.Flps[(int)LlType])), 2);
                             StaticData.Kvs[(int)LlType] = StaticData.Kv.ToString();
                         }
                     }
@@ -1700,21 +1708,24 @@ namespace ValveSql
                     double dbZxs = 0.5 * Math.Pow((1 - Math.Pow(dbFtj / dbGdnj, 2)), 2);
                     double dbXzg = 1 - Math.Pow(dbFtj / dbGdnj, 4);
                     double dbBDs = 0;
-                    if (StaticData.IsKv)
+                    // Fl, rated Cv and Kv/Cv come from the record, not from the last calculation.
+                    double dbFl = GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name);
+                    double dbEdCv = Comm.IsNullOrEmptyReturnDZero(dr["ECv"].ToString());
+                    ValveEnt.SysBaseData lx = SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmLx"].ToString()));
+                    if (lx != null && lx.Demo.ToLower().Contains("kv"))
                     {
-                        dbBDs = Math.Round(StaticData.Fl / (Math.Pow(1 + (Math.Pow(StaticData.Fl, 2) * (dbZxs + dbXzg) / 0.0016) * Math.Pow(Comm.IsNullOrEmptyReturnDZero(StaticData.EdCv) / Math.Pow(dbFtj, 2), 2), 0.5)), 2);
+                        dbBDs = Math.Round(dbFl / (Math.Pow(1 + (Math.Pow(dbFl, 2) * (dbZxs + dbXzg) / 0.0016) * Math.Pow(dbEdCv / Math.Pow(dbFtj, 2), 2), 0.5)), 2);
                     }
                     else
                     {
-                        dbBDs = Math.Round(StaticData.Fl / (Math.Pow(1 + (Math.Pow(StaticData.Fl, 2) * (dbZxs + dbXzg) / 0.00214) * Math.Pow(Comm.IsNullOrEmptyReturnDZero(StaticData.EdCv) / Math.Pow(dbFtj, 2), 2), 0.5)), 2);
+                        dbBDs = Math.Round(dbFl / (Math.Pow(1 + (Math.Pow(dbFl, 2) * (dbZxs + dbXzg) / 0.00214) * Math.Pow(dbEdCv / Math.Pow(dbFtj, 2), 2), 0.5)), 2);
                     }
 
                     return dbBDs.ToString();
                 }
                 else
                 {
-                    // Uses the model's Fl here, unlike the branch above, which uses the current
-                    // StaticData.Fl.
+                    // Uses the model's Fl here, as the branch above does.
                     return GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name).ToString();
                 }
             }
@@ -1864,7 +1875,7 @@ namespace ValveSql
                     LbMessTs.ForeColor = Color.Red;
 
                     //Lpt噪音计算公式
-                    double dbDprLp = 5 * StaticData.Dp / (StaticData.P1 - StaticData.Pv) - StaticData.Kc;  //ΔP/P1-Pv
+                    double dbDprLp = 5 * (StaticData.Dp / (StaticData.P1 - StaticData.Pv) - StaticData.Kc);  //ΔP/P1-Pv
                     dbDprLp = dbDprLp / (Math.Pow(StaticData.Fl, 2) - StaticData.Kc);			//ΔP/P1-Pv)/(Fl^2-Kc)
                     dbDprLp = dbDprLp * Math.Log10(0.145 * (StaticData.P2 - StaticData.Pv));
                     StaticData.SPL = Math.Round(10 * Math.Log10(1.16 * StaticData.Kv) + 20 * Math.Log10(0.01 * StaticData.Dp) + dbDprLp - 30 * Math.Log10(bh) + 70, 2);
@@ -2585,7 +2596,7 @@ namespace ValveSql
             if (sbd != null)
             {
                 dbFtj = Comm.IsNullOrEmptyReturnDZeroKj(sbd.Name);
-                dbGdnj = Comm.IsNullOrEmptyReturnDZeroKj(LupGdCc.EditValue.ToString());
+                dbGdnj = Comm.IsNullOrEmptyReturnDZeroKj(LupGdCc.EditValue);
             }
             // Fp must be computed before Xtp below, which divides by the stored Fps².
             JsFp(LupGdCc, LupFtTJ, LupFtNj, LlType);
