@@ -118,12 +118,10 @@ namespace DevExpress.XtraTreeList.Nodes
             Items.Add(node.Item);
         }
 
-        /// <summary>Removes the node from the tree, whichever parent holds it.</summary>
+        /// <summary>Removes the node if this collection holds it; a node of another collection stays.</summary>
         public new void Remove(TreeListNode node)
         {
-            if (node == null) return;
-            var from = node.ParentNode == null ? tree.Nodes : node.ParentNode.Nodes;
-            ((List<TreeListNode>)from).Remove(node);
+            if (node == null || !base.Remove(node)) return;
             node.Item.Remove();
         }
     }

@@ -200,7 +200,7 @@ namespace ValveSql
                 }
                 if (Comm.ExecuteNonQuery("Delete From Item where itemid=" + id, null) > 0)
                 {
-                    tl.Nodes.Remove(tl.FocusedNode);
+                    tl.FocusedNode.ParentNode.Nodes.Remove(tl.FocusedNode);
                     Comm.DelItemDir(ItemName);
                     SqlMessageBox.MsgBox("删除项目成功！");
                 }
@@ -271,7 +271,7 @@ namespace ValveSql
                         StaticData.WhID = 0;
                         tl.FocusedNode.Nodes.Add(tl.FocusedNode.GetValue("ID") + ":" + dt.Rows[0]["whid"].ToString(), dt.Rows[0]["whname"].ToString());
                         TreeListNode ND = tl.FindNodeByFieldValue("ID", dt.Rows[0]["ItemID"].ToString() + ":" + dt.Rows[0]["whid"].ToString());
-                        tl.Nodes.Remove(ND);
+                        ND.ParentNode.Nodes.Remove(ND);
                         Comm.DelJson(Comm.IsNullOrEmptyReturnZero(dt.Rows[0]["whid"].ToString()), Comm.IsNullOrEmptyReturnZero(dt.Rows[0]["itemid"].ToString()));
                         Comm.SaveJson(Comm.IsNullOrEmptyReturnZero(dt.Rows[0]["whid"].ToString()));
                     }
@@ -318,7 +318,7 @@ namespace ValveSql
                         string itemid = ND.ParentNode.GetValue("ID").ToString();
                         if (Comm.ExecuteNonQuery("Delete From Weihao where whid=" + whid, null) > 0)
                         {
-                            tl.Nodes.Remove(ND);
+                            ND.ParentNode.Nodes.Remove(ND);
                             Comm.DelJson(itemname, Comm.IsNullOrEmptyReturnZero(itemid));
                         }
                     }
