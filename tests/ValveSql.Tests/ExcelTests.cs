@@ -111,6 +111,14 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void SummaryListReadsTheActuatorOfAnElectricAngularOne()
+        {
+            Comm.ExecuteNonQuery("Update Weihao set ZxqLx='909' where WhID=" + ids.Split(',')[0], null);
+            SqlPrint.ToExeclByTemp(ids);
+            Assert.Contains(Cells(Written().GetSheetAt(0)), c => c.ToString() == "DDZ-01");
+        }
+
+        [Fact]
         public void DatasheetWorkbookHasOneFilledSheetPerTag()
         {
             SqlPrint.P(ids);
@@ -133,6 +141,15 @@ namespace ValveSql.Tests
             Comm.ExecuteNonQuery("Update Weihao set WhName='FV-101[复制]' where WhID=" + ids.Split(',')[0], null);
             SqlPrint.P(ids);
             Assert.Equal(2, Written().NumberOfSheets);
+        }
+
+        [Fact]
+        public void DatasheetThatFailsSaysWhy()
+        {
+            Comm.ExecuteNonQuery("Update Weihao set WhName='FV-101' where WhID=" + ids.Split(',')[1], null);
+            messages.Clear();
+            SqlPrint.P(ids);
+            Assert.Single(messages);
         }
 
         [Fact]

@@ -333,7 +333,7 @@ namespace ValveSql
                 {
                     case "zxqxh":
                         // The actuator model table depends on ZxqLx. Code 764 reads dtQdZxq, 908
-                        // reads dtQdJxcZxq and 765 reads dtDdZxq. Any other code, including an
+                        // reads dtQdJxcZxq, 765 and 909 read dtDdZxq. Any other code, including an
                         // empty one (read as 0), blanks the tag.
                         switch (Comm.IsNullOrEmptyReturnZero(dtxh.Rows[i]["ZxqLx"].ToString()))
                         {
@@ -376,6 +376,7 @@ namespace ValveSql
                                 }
 
                             case 765:
+                            case 909:
                                 {
                                     DataRow[] dr = StaticData.dtDdZxq.Select("ID=" + dtxh.Rows[i][ColumnName].ToString());
                                     if (dr.Length > 0)
@@ -1216,8 +1217,8 @@ namespace ValveSql
         /// <param name="Whids"></param>
         public static void P(String Whids)
         {
-            // Any failure is dropped silently, including a missing template file or a failed save,
-            // and nothing is shown to the user.
+            // Any failure, including a missing template file or a failed save, ends the export and
+            // is shown to the user.
             try
             {
                 // Ordering by whid keeps the sheet order stable and matches the numbering used by
@@ -1248,8 +1249,9 @@ namespace ValveSql
                     Ne.ZjSave();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                SqlMessageBox.MsgBoxWarning(ex.Message.ToString());
             }
 
         }
