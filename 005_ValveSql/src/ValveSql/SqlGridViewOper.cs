@@ -83,9 +83,8 @@ namespace ValveSql
             // The cast throws unless the active editor is a LookUpEdit; with no active editor Edit
             // is null and the next line throws.
             LookUpEdit Edit = (LookUpEdit)dv.ActiveEditor;
-            // The source must still be a DataTable; after one call it is a DataView, so a second
-            // call during the same edit fails this cast.
-            DataTable Source = (DataTable)Edit.Properties.DataSource;
+            // After one call the source is a DataView; its table is filtered again, not the view.
+            DataTable Source = Edit.Properties.DataSource as DataTable ?? ((DataView)Edit.Properties.DataSource).Table;
             // Filtering a new DataView leaves the DataTable rows untouched and only narrows what
             // the drop-down shows.
             DataView myview = new DataView(Source);

@@ -1033,7 +1033,7 @@ namespace ValveSql
         {
 
             // When several rows match, SetValue takes the first one.
-            DataRow[] dr1 = StaticData.dtSysBase.Select("Type='" + Type + "' AND Name='" + Name + "'");
+            DataRow[] dr1 = StaticData.dtSysBase.Select("Type='" + Type + "' AND Name='" + (Name ?? "").Replace("'", "''") + "'");
             return SetValue(dr1);
         }
         public static SysBaseData GetModel(string Type)
@@ -1046,7 +1046,7 @@ namespace ValveSql
         public static SysBaseData GetModel(string Type, string Name, int ParentID)
         {
 
-            DataRow[] dr1 = StaticData.dtSysBase.Select("Type='" + Type + "' AND Name='" + Name + "' AND ParentID=" + ParentID);
+            DataRow[] dr1 = StaticData.dtSysBase.Select("Type='" + Type + "' AND Name='" + (Name ?? "").Replace("'", "''") + "' AND ParentID=" + ParentID);
             return SetValue(dr1);
         }
     }
