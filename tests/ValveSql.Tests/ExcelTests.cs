@@ -144,6 +144,16 @@ namespace ValveSql.Tests
         }
 
         [Fact]
+        public void DatasheetPassesOverATagWithoutValveType()
+        {
+            Comm.ExecuteNonQuery("Update Weihao set FmLx='' where WhID=" + ids.Split(',')[0], null);
+            messages.Clear();
+            SqlPrint.P(ids);
+            Assert.Contains("模板不存在！", messages);
+            Assert.Equal("PV-201", Written().GetSheetAt(0).SheetName);
+        }
+
+        [Fact]
         public void DatasheetThatFailsSaysWhy()
         {
             Comm.ExecuteNonQuery("Update Weihao set WhName='FV-101' where WhID=" + ids.Split(',')[1], null);

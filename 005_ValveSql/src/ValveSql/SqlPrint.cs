@@ -2150,7 +2150,7 @@ namespace ValveSql
             string SheetNameType = "";
             // The template name is the FmLx Name plus 液体, 气体 or 蒸汽 for JzLx 184, 185 or 186. Any
             // other JzLx adds nothing. If FmLx is not found, the name is only the suffix.
-            DataRow[] pd = StaticData.dtSysBase.Select("ID=" + dr["FmLx"].ToString() + "");
+            DataRow[] pd = StaticData.dtSysBase.Select("ID=" + Comm.IsNullOrEmptyReturnZero(dr["FmLx"].ToString()));
             if (pd.Length > 0)
             {
                 SheetNameType = pd[0]["Name"].ToString();
