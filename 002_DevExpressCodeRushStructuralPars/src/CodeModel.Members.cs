@@ -167,13 +167,9 @@ namespace DevExpress.CodeRush.StructuralParser {
 			MemberType = member.MemberType;
 			_MemberTypeReference = ElementExtensions.CloneOf(member, this, member._MemberTypeReference);
 			DocComment = ElementExtensions.CloneOf(member, this, member.DocComment);
-			_AttributeSections = new LanguageElementCollection();
-			foreach (LanguageElement section in member._AttributeSections)
-				_AttributeSections.Add(ElementExtensions.CloneOf(member, this, section));
+			_AttributeSections = ElementExtensions.CloneAllOf(member, this, member._AttributeSections, new LanguageElementCollection());
 			_Implements = new List<string>(member._Implements);
-			_ImplementsExpressions = new ExpressionCollection();
-			foreach (Expression expression in member._ImplementsExpressions)
-				_ImplementsExpressions.Add(ElementExtensions.CloneOf(member, this, expression));
+			_ImplementsExpressions = ElementExtensions.CloneAllOf(member, this, member._ImplementsExpressions, new ExpressionCollection());
 		}
 		public void SetDocComment(XmlDocComment docComment) {
 			DocComment = docComment;
@@ -213,9 +209,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			MemberWithParameters member = source as MemberWithParameters;
 			if (member == null)
 				return;
-			_Parameters = new LanguageElementCollection();
-			foreach (LanguageElement parameter in member._Parameters)
-				_Parameters.Add(ElementExtensions.CloneOf(member, this, parameter));
+			_Parameters = ElementExtensions.CloneAllOf(member, this, member._Parameters, new LanguageElementCollection());
 		}
 		/// <summary>
 		/// Parameters are stored and also added as detail nodes; null adds nothing.
@@ -422,10 +416,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			ReferenceExpressionBase reference = source as ReferenceExpressionBase;
 			if (reference == null)
 				return;
-			TypeArguments = new TypeReferenceExpressionCollection();
-			if (reference.TypeArguments != null)
-				foreach (TypeReferenceExpression argument in reference.TypeArguments)
-					TypeArguments.Add(ElementExtensions.CloneOf(reference, this, argument));
+			TypeArguments = ElementExtensions.CloneAllOf(reference, this, reference.TypeArguments, new TypeReferenceExpressionCollection());
 		}
 	}
 	public partial class MethodReferenceExpression {
