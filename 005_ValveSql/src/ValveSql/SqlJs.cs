@@ -1702,14 +1702,14 @@ namespace ValveSql
                 ValveEnt.SysBaseData sbd = SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["GcTj"].ToString()));
                 double dbFtj = Comm.IsNullOrEmptyReturnDZeroKj(sbd.Name);
                 double dbGdnj = Comm.IsNullOrEmptyReturnDZeroKj(dr["GdCc"].ToString());
+                // Fl, rated Cv and Kv/Cv come from the record, not from the last calculation.
+                double dbFl = GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name);
 
                 if (dbGdnj > dbFtj)
                 {
                     double dbZxs = 0.5 * Math.Pow((1 - Math.Pow(dbFtj / dbGdnj, 2)), 2);
                     double dbXzg = 1 - Math.Pow(dbFtj / dbGdnj, 4);
                     double dbBDs = 0;
-                    // Fl, rated Cv and Kv/Cv come from the record, not from the last calculation.
-                    double dbFl = GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name);
                     double dbEdCv = Comm.IsNullOrEmptyReturnDZero(dr["ECv"].ToString());
                     ValveEnt.SysBaseData lx = SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmLx"].ToString()));
                     if (lx != null && lx.Demo.ToLower().Contains("kv"))
@@ -1725,8 +1725,7 @@ namespace ValveSql
                 }
                 else
                 {
-                    // Uses the model's Fl here, as the branch above does.
-                    return GetDFL(SqlSysBaseData.GetModel(Comm.IsNullOrEmptyReturnZero(dr["FmXh"].ToString()))?.Name).ToString();
+                    return dbFl.ToString();
                 }
             }
             else
