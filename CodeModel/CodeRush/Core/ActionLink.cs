@@ -4,8 +4,6 @@ using DevExpress.ZenmeRix.Controls.XtraEditors;
 using System.Windows.Forms;
 using System.Drawing;
 using DevExpress.CodeRush.Diagnostics;
-using DevExpress.CodeRush.Diagnostics.Messages;
-using DevExpress.ZenmeRix.Controls.Utils;
 
 namespace DevExpress.CodeRush.Core {
   /// <summary>

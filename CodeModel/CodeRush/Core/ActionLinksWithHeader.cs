@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using DevExpress.CodeRush.Diagnostics;
-using DevExpress.CodeRush.Diagnostics.Messages;
 
 namespace DevExpress.CodeRush.Core {
   /// <summary>

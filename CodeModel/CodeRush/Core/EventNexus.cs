@@ -2,17 +2,9 @@
 
 using DevExpress.CodeRush.Common;
 using DevExpress.CodeRush.Common.EventsArgs;
-using DevExpress.CodeRush.Core.Preprocessing;
-using DevExpress.CodeRush.Core.Select;
 using DevExpress.CodeRush.Diagnostics;
-using DevExpress.CodeRush.Diagnostics.EventDispatcher;
-using DevExpress.CodeRush.Diagnostics.General;
-using DevExpress.CodeRush.Diagnostics.Messages;
 using DevExpress.CodeRush.StructuralParser;
 using DevExpress.CodeRush.VSCore;
-using DevExpress.ZenmeRix.Platform;
-using DevExpress.ZenmeRix.Region.Markers;
-using DevExpress.ZenmeRix.Text.Markers;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -21,8 +13,6 @@ using System.ComponentModel;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using EnvDTE;
-using DevExpress.CodeRush.Common.Paths;
-using DevExpress.ZenmeRix.Text;
 using CREnumDeclaration = DevExpress.CodeRush.StructuralParser.Enumeration;
 using ConfigurationChangedEventArgs = DevExpress.ZenmeRix.Documents.ConfigurationChangedEventArgs;
 using DebuggerBreakState = DevExpress.CodeRush.Common.EventsArgs.DebuggerBreakState;

@@ -2,7 +2,6 @@ using System;
 using DevExpress.CodeRush.Core;
 using DevExpress.CodeRush.Common;
 using DevExpress.CodeRush.Diagnostics;
-using DevExpress.CodeRush.Diagnostics.General;
 using System.ComponentModel;
 
 namespace DevExpress.CodeRush.Core {
