@@ -22,7 +22,7 @@ namespace DevExpress.CodeRush.Core {
 
     #region Init
     public ActionLink(string description):
-      this((object)null, description) {
+      this(null, description) {
     }
     public ActionLink(object targetObject, string description)
       : base() {
