@@ -6,11 +6,11 @@ namespace DevExpress.CodeRush.Core {
  /// </summary>
  public class ActionHeaderRowInfo {
     private string _LeftSide;
-    private string _RighSide;
+    private string _RightSide;
     private Image _LeftImage;
     public ActionHeaderRowInfo(string leftSideText, string rightSideText) {
       _LeftSide = leftSideText;
-      _RighSide = rightSideText;
+      _RightSide = rightSideText;
     }
     public ActionHeaderRowInfo(string leftSideText, Image leftImage, string rightSideText)
       : this(leftSideText, rightSideText)
@@ -35,7 +35,7 @@ namespace DevExpress.CodeRush.Core {
       get { return _LeftSide; }
     }
     public string RighSide {
-      get { return _RighSide; }
+      get { return _RightSide; }
     }
 
     public Image LeftImage {

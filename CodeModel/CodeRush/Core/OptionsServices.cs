@@ -292,16 +292,16 @@ namespace DevExpress.CodeRush.Core
 		public void Register(Type pageType)
 		{
 			// Lookup by full name, so a name-only entry registered earlier is found here too.
-			OptionsPageType  obj = (OptionsPageType)PagesByName[GetFullName(pageType)];
-			if (obj == null)
+			OptionsPageType found = (OptionsPageType)PagesByName[GetFullName(pageType)];
+			if (found == null)
 			{
 				OptionsPageType type = new OptionsPageType(pageType);
 				AddOptionsPageType(type);
 				CodeRush.LoaderEngine.RegisterOptionsPage(type);
-			} else if (obj.IsProxy())
+			} else if (found.IsProxy())
 			{
-				obj.SetRealType(pageType);
-				CodeRush.LoaderEngine.RegisterOptionsPage(obj);
+				found.SetRealType(pageType);
+				CodeRush.LoaderEngine.RegisterOptionsPage(found);
 			} else
 			{
 				DevExpress.CodeRush.Diagnostics.Core.Log.SendWarning("OptionsPage \"{0}\" already registered.", GetFullName(pageType));
