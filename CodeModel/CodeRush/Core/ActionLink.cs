@@ -164,7 +164,7 @@ namespace DevExpress.CodeRush.Core {
       }
     }
 
-    public Image Image {
+    public new Image Image {
       get { return Appearance.Image; }
       set { Appearance.Image = value; }
     }
@@ -216,11 +216,7 @@ namespace DevExpress.CodeRush.Core {
       }
     }
 
-    /// <summary>
-    /// The new keyword hides the base member of the same name; subscribers on a base-typed
-    /// reference bind to the base event instead.
-    /// </summary>
-    public new event EventHandler Execute {
+    public event EventHandler Execute {
       add {
         EventHandler eventExecuteCopy;
         EventHandler eventExecuteOriginal = _eventExecute;
