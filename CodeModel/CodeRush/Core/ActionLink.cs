@@ -4,8 +4,6 @@ using DevExpress.ZenmeRix.Controls.XtraEditors;
 using System.Windows.Forms;
 using System.Drawing;
 using DevExpress.CodeRush.Diagnostics;
-using DevExpress.CodeRush.Diagnostics.Messages;
-using DevExpress.ZenmeRix.Controls.Utils;
 
 namespace DevExpress.CodeRush.Core {
   /// <summary>
@@ -24,7 +22,7 @@ namespace DevExpress.CodeRush.Core {
 
     #region Init
     public ActionLink(string description):
-      this((object)null, description) {
+      this(null, description) {
     }
     public ActionLink(object targetObject, string description)
       : base() {
@@ -166,7 +164,7 @@ namespace DevExpress.CodeRush.Core {
       }
     }
 
-    public Image Image {
+    public new Image Image {
       get { return Appearance.Image; }
       set { Appearance.Image = value; }
     }
@@ -218,11 +216,7 @@ namespace DevExpress.CodeRush.Core {
       }
     }
 
-    /// <summary>
-    /// The new keyword hides the base member of the same name; subscribers on a base-typed
-    /// reference bind to the base event instead.
-    /// </summary>
-    public new event EventHandler Execute {
+    public event EventHandler Execute {
       add {
         EventHandler eventExecuteCopy;
         EventHandler eventExecuteOriginal = _eventExecute;
