@@ -918,8 +918,8 @@ namespace DevExpress.CodeRush.StructuralParser
             if (expression == null)
                 return null;
 
-            Expression e = ConvertExpression(expression.Ordering);
-            OrderingExpression result = new OrderingExpression(expression.Order, e);
+            Expression ordering = ConvertExpression(expression.Ordering);
+            OrderingExpression result = new OrderingExpression(expression.Order, ordering);
 
             ConvertLocation(result, expression);
             ConvertFakeFlag(result, expression);
@@ -2276,11 +2276,11 @@ namespace DevExpress.CodeRush.StructuralParser
         {
             if (element == null)
                 return null;
-            Const c = new Const(element.Name);
-            c.Expression = ConvertExpression(element.Expression);
-            SetTypeReference(c, element.Type);
-            SetAccessModifiers(c, element);
-            return c;
+            Const constant = new Const(element.Name);
+            constant.Expression = ConvertExpression(element.Expression);
+            SetTypeReference(constant, element.Type);
+            SetAccessModifiers(constant, element);
+            return constant;
         }
         /// <summary>
         /// The expression is also added as a detail node when present.
@@ -2793,18 +2793,18 @@ namespace DevExpress.CodeRush.StructuralParser
             
             return result;
         }
-        private static Lock ConvertToStatement(ILockStatement liteLockStatenent)
+        private static Lock ConvertToStatement(ILockStatement liteLockStatement)
         {
-            if (liteLockStatenent == null)
+            if (liteLockStatement == null)
                 return null;
 
-            Expression source = ConvertExpression(liteLockStatenent.Expression);
+            Expression source = ConvertExpression(liteLockStatement.Expression);
             Lock result = new Lock(source);
 
-            ConvertLocation(result, liteLockStatenent);
-            ConvertFakeFlag(result, liteLockStatenent);
+            ConvertLocation(result, liteLockStatement);
+            ConvertFakeFlag(result, liteLockStatement);
 
-            AddElementNodes(result, liteLockStatenent.GetBlockChildren());
+            AddElementNodes(result, liteLockStatement.GetBlockChildren());
             
             return result;
         }

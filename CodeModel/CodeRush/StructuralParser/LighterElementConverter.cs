@@ -40,9 +40,9 @@ namespace DevExpress.CodeRush.StructuralParser {
                 case LanguageElementType.LambdaImplicitlyTypedParam:
                 case LanguageElementType.ExtensionMethodParam:
                     // The as-cast yields null when the element does not implement
-                    // IParameterElement, and ConverToParameter then fails on its first member
+                    // IParameterElement, and ConvertToParameter then fails on its first member
                     // access.
-                    return this.ConverToParameter(baseElement as IParameterElement);
+                    return this.ConvertToParameter(baseElement as IParameterElement);
                 case LanguageElementType.QueryIdent:
                 case LanguageElementType.ImplicitVariable:
                 case LanguageElementType.VariableDeclarationStatement:
@@ -164,7 +164,7 @@ namespace DevExpress.CodeRush.StructuralParser {
             result.Type = this.ConvertToTypeReference((baseElement as IHasType).Type);
             return result;
         }
-        private CommonParameter ConverToParameter(IParameterElement baseElement) {
+        private CommonParameter ConvertToParameter(IParameterElement baseElement) {
             CommonParameter result = new CommonParameter(baseElement.Name, baseElement.ElementType);
             this.ConvertChildren(result, baseElement.Children);
             result.Type = this.ConvertToTypeReference(baseElement.Type);
@@ -192,7 +192,7 @@ namespace DevExpress.CodeRush.StructuralParser {
             if(parameters == null ||  parameters.Count == 0)
                 return;
             for(int i = 0; i < parameters.Count;i++) {
-                result.AddParameter(this.ConverToParameter(parameters[i]));
+                result.AddParameter(this.ConvertToParameter(parameters[i]));
             }
         }
         private IElement ConvertToAnonymousMethod(IElement baseElement) {
