@@ -409,7 +409,7 @@ namespace DevExpress.CodeRush.StructuralParser
                 case LanguageElementType.GroupByExpression:
                     leExpression = Convert(expression as IGroupByExpression); break;
                 case LanguageElementType.LambdaExpression:
-                    leExpression = Convert(expression as ILambdaExpression as IAnonymousMethodExpression); break;
+                    leExpression = Convert(expression as ILambdaExpression); break;
                 case LanguageElementType.LambdaFunctionExpression:
                     leExpression = Convert(expression as IAnonymousMethodExpression); break;
                 case LanguageElementType.ObjectInitializerExpression:
@@ -926,10 +926,6 @@ namespace DevExpress.CodeRush.StructuralParser
 
             return result;
         }
-        /// <summary>
-        /// Orderings are passed through an IEnumerable&lt;IElement&gt; cast, which yields null if
-        /// the collection is not of that type.
-        /// </summary>
         private static OrderByExpression Convert(IOrderByExpression expression)
         {
             if (expression == null)
@@ -937,7 +933,7 @@ namespace DevExpress.CodeRush.StructuralParser
 
             OrderByExpression result = new OrderByExpression();
 
-            IEnumerable<IElement> orderings = ConvertExpressions(expression.Orderings) as IEnumerable<IElement>;
+            IEnumerable<IElement> orderings = ConvertExpressions(expression.Orderings);
             result.AddOrderings(orderings);
 
             ConvertLocation(result, expression);
@@ -1263,9 +1259,8 @@ namespace DevExpress.CodeRush.StructuralParser
             Expression leftSide = ConvertExpression(expression.LeftSide);
             Expression rightSide = ConvertExpression(expression.RightSide);
             BinaryOperatorExpression result = new BinaryOperatorExpression(leftSide, rightSide);
-            BinaryOperatorType leftOp = expression.BinaryOperator;
 
-            result.BinaryOperator = leftOp;
+            result.BinaryOperator = expression.BinaryOperator;
 
             ConvertLocation(result, expression);
             ConvertFakeFlag(result, expression);
@@ -2514,7 +2509,7 @@ namespace DevExpress.CodeRush.StructuralParser
         /// </summary>
         private static void ConvertModifiers(BaseVariable variable, IVariableDeclarationStatement liteStatement)
         {
-            LanguageElementCollection modifiers = ConvertElementList(liteStatement.Modifiers as IElementCollection);
+            LanguageElementCollection modifiers = ConvertElementList(liteStatement.Modifiers);
             if (modifiers == null || modifiers.Count <= 0)
                 return;
 
@@ -2595,8 +2590,7 @@ namespace DevExpress.CodeRush.StructuralParser
                 if (expression != null)
                 {
                     Expression leExpression = ConvertExpression(expression);
-                    Statement leSTM = Statement.FromExpression(leExpression);
-                    converted = leSTM;
+                    converted = Statement.FromExpression(leExpression);
                 }
                 else
                     converted = ConvertElement(child);

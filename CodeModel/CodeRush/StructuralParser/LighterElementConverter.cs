@@ -150,10 +150,8 @@ namespace DevExpress.CodeRush.StructuralParser {
         private ITypeReferenceExpression ConvertToTypeReference(ITypeReferenceExpression baseElement) {
             if(baseElement == null)
                 return null;
-            // Name, element type and children are read through IElement, so the argument must
-            // implement both interfaces.
-            CommonTypeReferenceElement result = new CommonTypeReferenceElement((baseElement as IElement).Name, (baseElement as IElement).ElementType);
-            this.ConvertChildren(result, (baseElement as IElement).Children);
+            CommonTypeReferenceElement result = new CommonTypeReferenceElement(baseElement.Name, baseElement.ElementType);
+            this.ConvertChildren(result, baseElement.Children);
             return result;
         }
         private IElement ConvertToLocalDeclaration(IElement baseElement) {
