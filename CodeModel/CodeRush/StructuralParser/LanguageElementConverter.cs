@@ -84,7 +84,7 @@ namespace DevExpress.CodeRush.StructuralParser
             if (type == null || member == null)
                 return;
             TypeReferenceExpression typeReference = BuildTypeReference(type);
-            if (type == null)
+            if (typeReference == null)
                 return;
             member.MemberTypeReference = typeReference;
             member.AddDetailNode(typeReference);
