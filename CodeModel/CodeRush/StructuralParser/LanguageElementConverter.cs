@@ -84,7 +84,7 @@ namespace DevExpress.CodeRush.StructuralParser
             if (type == null || member == null)
                 return;
             TypeReferenceExpression typeReference = BuildTypeReference(type);
-            if (type == null)
+            if (typeReference == null)
                 return;
             member.MemberTypeReference = typeReference;
             member.AddDetailNode(typeReference);
@@ -409,7 +409,7 @@ namespace DevExpress.CodeRush.StructuralParser
                 case LanguageElementType.GroupByExpression:
                     leExpression = Convert(expression as IGroupByExpression); break;
                 case LanguageElementType.LambdaExpression:
-                    leExpression = Convert(expression as ILambdaExpression as IAnonymousMethodExpression); break;
+                    leExpression = Convert(expression as ILambdaExpression); break;
                 case LanguageElementType.LambdaFunctionExpression:
                     leExpression = Convert(expression as IAnonymousMethodExpression); break;
                 case LanguageElementType.ObjectInitializerExpression:
@@ -918,18 +918,14 @@ namespace DevExpress.CodeRush.StructuralParser
             if (expression == null)
                 return null;
 
-            Expression e = ConvertExpression(expression.Ordering);
-            OrderingExpression result = new OrderingExpression(expression.Order, e);
+            Expression ordering = ConvertExpression(expression.Ordering);
+            OrderingExpression result = new OrderingExpression(expression.Order, ordering);
 
             ConvertLocation(result, expression);
             ConvertFakeFlag(result, expression);
 
             return result;
         }
-        /// <summary>
-        /// Orderings are passed through an IEnumerable&lt;IElement&gt; cast, which yields null if
-        /// the collection is not of that type.
-        /// </summary>
         private static OrderByExpression Convert(IOrderByExpression expression)
         {
             if (expression == null)
@@ -937,7 +933,7 @@ namespace DevExpress.CodeRush.StructuralParser
 
             OrderByExpression result = new OrderByExpression();
 
-            IEnumerable<IElement> orderings = ConvertExpressions(expression.Orderings) as IEnumerable<IElement>;
+            IEnumerable<IElement> orderings = ConvertExpressions(expression.Orderings);
             result.AddOrderings(orderings);
 
             ConvertLocation(result, expression);
@@ -1263,9 +1259,8 @@ namespace DevExpress.CodeRush.StructuralParser
             Expression leftSide = ConvertExpression(expression.LeftSide);
             Expression rightSide = ConvertExpression(expression.RightSide);
             BinaryOperatorExpression result = new BinaryOperatorExpression(leftSide, rightSide);
-            BinaryOperatorType leftOp = expression.BinaryOperator;
 
-            result.BinaryOperator = leftOp;
+            result.BinaryOperator = expression.BinaryOperator;
 
             ConvertLocation(result, expression);
             ConvertFakeFlag(result, expression);
@@ -2276,11 +2271,11 @@ namespace DevExpress.CodeRush.StructuralParser
         {
             if (element == null)
                 return null;
-            Const c = new Const(element.Name);
-            c.Expression = ConvertExpression(element.Expression);
-            SetTypeReference(c, element.Type);
-            SetAccessModifiers(c, element);
-            return c;
+            Const constant = new Const(element.Name);
+            constant.Expression = ConvertExpression(element.Expression);
+            SetTypeReference(constant, element.Type);
+            SetAccessModifiers(constant, element);
+            return constant;
         }
         /// <summary>
         /// The expression is also added as a detail node when present.
@@ -2514,7 +2509,7 @@ namespace DevExpress.CodeRush.StructuralParser
         /// </summary>
         private static void ConvertModifiers(BaseVariable variable, IVariableDeclarationStatement liteStatement)
         {
-            LanguageElementCollection modifiers = ConvertElementList(liteStatement.Modifiers as IElementCollection);
+            LanguageElementCollection modifiers = ConvertElementList(liteStatement.Modifiers);
             if (modifiers == null || modifiers.Count <= 0)
                 return;
 
@@ -2595,8 +2590,7 @@ namespace DevExpress.CodeRush.StructuralParser
                 if (expression != null)
                 {
                     Expression leExpression = ConvertExpression(expression);
-                    Statement leSTM = Statement.FromExpression(leExpression);
-                    converted = leSTM;
+                    converted = Statement.FromExpression(leExpression);
                 }
                 else
                     converted = ConvertElement(child);
@@ -2793,18 +2787,18 @@ namespace DevExpress.CodeRush.StructuralParser
             
             return result;
         }
-        private static Lock ConvertToStatement(ILockStatement liteLockStatenent)
+        private static Lock ConvertToStatement(ILockStatement liteLockStatement)
         {
-            if (liteLockStatenent == null)
+            if (liteLockStatement == null)
                 return null;
 
-            Expression source = ConvertExpression(liteLockStatenent.Expression);
+            Expression source = ConvertExpression(liteLockStatement.Expression);
             Lock result = new Lock(source);
 
-            ConvertLocation(result, liteLockStatenent);
-            ConvertFakeFlag(result, liteLockStatenent);
+            ConvertLocation(result, liteLockStatement);
+            ConvertFakeFlag(result, liteLockStatement);
 
-            AddElementNodes(result, liteLockStatenent.GetBlockChildren());
+            AddElementNodes(result, liteLockStatement.GetBlockChildren());
             
             return result;
         }
