@@ -39,7 +39,7 @@ namespace DevExpress.CodeRush.StructuralParser
 			base.WriteData(writer);
 			// Written after the base data; ReadData must read in the same order or the stream goes
 			// out of step.
-			Write(writer, (LiteElement)_SourceExpression);
+			Write(writer, _SourceExpression);
 		}
 		public override void ReadData(BinaryReader reader)
 		{

@@ -75,7 +75,7 @@ namespace DevExpress.CodeRush.StructuralParser
 		{
 			base.WriteData(writer);
 			// Written after the base data; ReadData reads it back in the same order.
-			Write(writer, (LiteElement)_Expression);
+			Write(writer, _Expression);
 		}
 		public override void ReadData(BinaryReader reader)
 		{

@@ -55,9 +55,9 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 						IPropertyElement propertyToImplement = memberToImplement as IPropertyElement;
 						result = new Property();
 						if (propertyToImplement.GetMethod != null)
-							(result as Property).AddNode(new Get());
+							result.AddNode(new Get());
 						if (propertyToImplement.SetMethod != null)
-							(result as Property).AddNode(new Set());
+							result.AddNode(new Set());
 						// A property whose accessors are unknown gets a getter, plus a setter
 						// unless it is read-only.
 						if (result.NodeCount == 0) {
@@ -185,22 +185,22 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 				Property property = (Property)clone;
 				// Get and set may appear in either order, so both of the first two nodes are
 				// checked for each accessor kind.
-				LanguageElement actor1 = clone.NodeCount > 0 ? (LanguageElement)clone.Nodes[0] : null;
-				LanguageElement actor2 = clone.NodeCount > 1 ? (LanguageElement)clone.Nodes[1] : null;
+				LanguageElement actor1 = clone.NodeCount > 0 ? clone.Nodes[0] : null;
+				LanguageElement actor2 = clone.NodeCount > 1 ? clone.Nodes[1] : null;
 				if (actor1 is Get) {
-					ClearNodes((actor1 as Get));
+					ClearNodes(actor1);
 					actor1.AddNode(BuildReturnBaseElementReference(clone.Name, property.Parameters));
 				}
 				if (actor2 is Get) {
-					ClearNodes((actor2 as Get));
+					ClearNodes(actor2);
 					actor2.AddNode(BuildReturnBaseElementReference(clone.Name, property.Parameters));
 				}
 				if (actor1 is Set) {
-					ClearNodes((actor1 as Set));
+					ClearNodes(actor1);
 					actor1.AddNode(BuildAssignmentToBaseElementReference(clone.Name, property.Parameters));
 				}
 				if (actor2 is Set) {
-					ClearNodes((actor2 as Set));
+					ClearNodes(actor2);
 					actor2.AddNode(BuildAssignmentToBaseElementReference(clone.Name, property.Parameters));
 				}
 			}
@@ -229,7 +229,7 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 		public static Member ImplementMember(TypeDeclaration activeType, IMemberElement member, bool isInterfaceMember, bool isExplicitImplementation) {
 			if (member == null)
 				return null;
-			Member memberElement = member is LanguageElement ? (member as LanguageElement).ToLanguageElement() as Member : null;
+			Member memberElement = member is LanguageElement ? member.ToLanguageElement() as Member : null;
 			Member clone = GetClonnedMemberOrCreateNew(member, memberElement);
 			if (clone == null)
 				return null;
@@ -308,8 +308,8 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 				member.AddNode(throwStatement);
 			}
 			else if (member is Property || member is Event) {
-				LanguageElement actor1 = member.NodeCount > 0 ? (LanguageElement)member.Nodes[0] : null;
-				LanguageElement actor2 = member.NodeCount > 1 ? (LanguageElement)member.Nodes[1] : null;
+				LanguageElement actor1 = member.NodeCount > 0 ? member.Nodes[0] : null;
+				LanguageElement actor2 = member.NodeCount > 1 ? member.Nodes[1] : null;
 				if (actor1 != null) {
 					ClearNodes(actor1);
 					actor1.AddNode(throwStatement);
