@@ -83,8 +83,7 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 		static SnippetCodeElement GenerateConstructorBody(bool isFirst) {
 			string code = isFirst ? STR_Caret : STR_Marker;
 			code = code + Environment.NewLine;
-			SnippetCodeElement block = new SnippetCodeElement(code);
-			return block;
+			return new SnippetCodeElement(code);
 		}
 		static Param GetConstructorParameter(Param param, TypeDeclaration type, List<string> dependantNamespaces) {
 			if (param == null || type == null)
@@ -120,12 +119,9 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 			ElementBuilder eb = ParserServices.LanguageService.GetActiveElementBuilder();
 			ExpressionCollection paramsRefs = new ExpressionCollection();
 			foreach (LanguageElement parameter in sourceConstructor.Parameters) {
-				string paramName = parameter.Name;
-				ElementReferenceExpression paramRef = new ElementReferenceExpression(paramName);
-				paramsRefs.Add(paramRef);
+				paramsRefs.Add(new ElementReferenceExpression(parameter.Name));
 			}
-			string constructorName = sourceConstructor.Name;
-			return eb.BuildConstructorInitializer(constructorName, paramsRefs);
+			return eb.BuildConstructorInitializer(sourceConstructor.Name, paramsRefs);
 		}
 		#endregion
 		#region GetGenericTypeArguments
@@ -153,10 +149,10 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 				// A parameter missing from its modifier falls back to the first argument.
 				if (paramIndex < 0)
 					paramIndex = 0;
-				ITypeReferenceExpression itfRef = type.PrimaryAncestorType;
-				ITypeReferenceExpressionCollection itfArgs = itfRef.TypeArguments;
-				if (itfArgs != null && paramIndex < itfArgs.Count) {
-					TypeReferenceExpression arg = itfArgs[paramIndex].ToLanguageElement() as TypeReferenceExpression;
+				ITypeReferenceExpression ancestorRef = type.PrimaryAncestorType;
+				ITypeReferenceExpressionCollection ancestorArgs = ancestorRef.TypeArguments;
+				if (ancestorArgs != null && paramIndex < ancestorArgs.Count) {
+					TypeReferenceExpression arg = ancestorArgs[paramIndex].ToLanguageElement() as TypeReferenceExpression;
 					if (arg != null) {
 						if (typeRef.IsGeneric) {
 							arg = arg.Clone() as TypeReferenceExpression;
@@ -221,7 +217,7 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 				supportElements.AddNode(element);
 			}
 			for (int i = 0; i < member.AttributeSectionsCount; i++) {
-				LanguageElement section = member.AttributeSections[i] as LanguageElement;
+				LanguageElement section = member.AttributeSections[i];
 				if (section != null) {
 					element = section.Clone() as LanguageElement;
 					supportElements.AddNode(element);
@@ -243,7 +239,7 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 			if (nodes == null || string.IsNullOrEmpty(sourceTypeName) || string.IsNullOrEmpty(targetTypeName))
 				return;
 			for(int i = 0; i < nodes.Count; i++) {
-				LanguageElement node = nodes[i] as LanguageElement;
+				LanguageElement node = nodes[i];
 				if(node is XmlText) {
 					string value = node.Name;
 					// Doc text gets a plain substring replace, so any text containing the base
