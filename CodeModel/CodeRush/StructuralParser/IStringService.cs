@@ -19,7 +19,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		/// </summary>
 		string[] SplitLines(string text, bool removeLastIfEmpty);
 		void SplitCodeLine(string textLine, int offset, out string leftText, out string rightText);
-		string GetText(string text, SourceRange r);
+		string GetText(string text, SourceRange range);
 		string[] FillArray(string text, int length);
 		string SetText(string fileText, SourceRange[] ranges, string text);
 		/// <summary>
@@ -27,7 +27,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		/// up, because earlier edits shift the positions of later ones.
 		/// </summary>
 		string SetText(string fileText, SourceRange[] ranges, string text, out SourceRange[] newRanges);
-		string RemoveText(string text, SourcePoint statPoint, SourcePoint endPoint);
+		string RemoveText(string text, SourcePoint startPoint, SourcePoint endPoint);
 		string PasteText(string text, int line, int offset, string value);
 		string PasteText(string text, SourcePoint pastePoint, string value);
 		SourceRange ToSourceRange(string text, int startIndex, int endIndex);

@@ -45,7 +45,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public void SplitCodeLine(string textLine, int offset, out string leftText, out string rightText) {
 			throw new NotImplementedException();
 		}
-		public string GetText(string text, SourceRange r) {
+		public string GetText(string text, SourceRange range) {
 			throw new NotImplementedException();
 		}
 		public string[] FillArray(string text, int length) {
@@ -57,7 +57,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 		public string SetText(string fileText, SourceRange[] ranges, string text, out SourceRange[] newRanges) {
 			throw new NotImplementedException();
 		}
-		public string RemoveText(string text, SourcePoint statPoint, SourcePoint endPoint) {
+		public string RemoveText(string text, SourcePoint startPoint, SourcePoint endPoint) {
 			throw new NotImplementedException();
 		}
 		public string PasteText(string text, int line, int offset, string value) {

@@ -29,13 +29,13 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 		}
 		#endregion
 
-		#region GetClonnedMemberOrCreateNew
+		#region GetClonedMemberOrCreateNew
 		/// <summary>
 		/// With no source element, builds a bare member from the interface description; otherwise
 		/// clones the element. Only methods, properties and events are handled; any other kind
 		/// yields null.
 		/// </summary>
-		private static Member GetClonnedMemberOrCreateNew(IMemberElement memberToImplement, Member memberElement) {
+		private static Member GetClonedMemberOrCreateNew(IMemberElement memberToImplement, Member memberElement) {
 			if (memberToImplement == null)
 				return null;
 			Member result;
@@ -230,7 +230,7 @@ namespace DevExpress.CodeRush.StructuralParser.Helpers {
 			if (member == null)
 				return null;
 			Member memberElement = member is LanguageElement ? member.ToLanguageElement() as Member : null;
-			Member clone = GetClonnedMemberOrCreateNew(member, memberElement);
+			Member clone = GetClonedMemberOrCreateNew(member, memberElement);
 			if (clone == null)
 				return null;
 			clone.IsNew = false;
