@@ -32,7 +32,7 @@ namespace DevExpress.CodeRush.StructuralParser
 		}
 		public override IElement Resolve(ISourceTreeResolver resolver)
 		{
-			return resolver != null ? resolver.Resolve((IAwaitExpression)this) : null;
+			return resolver != null ? resolver.Resolve(this) : null;
 		}
 		public override void WriteData(BinaryWriter writer)
 		{

@@ -26,7 +26,7 @@ namespace DevExpress.CodeRush.StructuralParser
 		#region IElement Members
 		public override IElement Resolve(ISourceTreeResolver resolver)
 		{
-			return resolver != null ? resolver.Resolve((IEmptyArgumentExpression) this) : null;
+			return resolver != null ? resolver.Resolve(this) : null;
 		}
 		/// <summary>
 		/// Shown with the generic null image since it carries no value.

@@ -57,7 +57,7 @@ namespace DevExpress.CodeRush.StructuralParser
 		}
 		public override IElement Resolve(ISourceTreeResolver resolver)
 		{
-			return resolver != null ? resolver.Resolve((IThisReferenceExpression)this) : null;
+			return resolver != null ? resolver.Resolve(this) : null;
 		}
 		/// <summary>
 		/// The name is not written, so after ReadData it keeps whatever value the instance already
