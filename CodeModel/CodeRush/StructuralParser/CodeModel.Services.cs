@@ -27,7 +27,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 	#endregion
 
 	#region Declared only
-	// Types the contracts of this part name; the host builds them, this model does not.
+	// Types the contracts here name; the host builds them, this model does not.
 	public interface IDelegateElement : IElement {
 	}
 	public interface IBaseVariable : IElement {

@@ -50,8 +50,8 @@ namespace DevExpress.CodeRush.StructuralParser.CodeAnalysis.Duplication {
 	}
 
 	/// <summary>
-	/// Each level's value is its block size threshold: Level0 is 5 and every later step adds 10, up
-	/// to Level10 at 100.
+	/// Each level's value is its block size threshold: Level0 is 5, Level1 is 10 and every later
+	/// step adds 10, up to Level10 at 100.
 	/// </summary>
 	public enum DuplicateCodeAnalysisBlockLevel {
 		Level0 = 5,
