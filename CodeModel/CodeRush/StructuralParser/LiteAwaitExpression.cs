@@ -32,14 +32,14 @@ namespace DevExpress.CodeRush.StructuralParser
 		}
 		public override IElement Resolve(ISourceTreeResolver resolver)
 		{
-			return resolver != null ? resolver.Resolve((IAwaitExpression)this) : null;
+			return resolver != null ? resolver.Resolve(this) : null;
 		}
 		public override void WriteData(BinaryWriter writer)
 		{
 			base.WriteData(writer);
 			// Written after the base data; ReadData must read in the same order or the stream goes
 			// out of step.
-			Write(writer, (LiteElement)_SourceExpression);
+			Write(writer, _SourceExpression);
 		}
 		public override void ReadData(BinaryReader reader)
 		{
