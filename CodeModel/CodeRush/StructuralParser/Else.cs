@@ -47,8 +47,7 @@ namespace DevExpress.CodeRush.StructuralParser
         {
             get
             {
-                // Returns the literal 2, the same value as the unused constant above.
-                return 2;
+                return INT_MaintainanceComplexity;
             }
         }
         public override bool CompletesPrevious

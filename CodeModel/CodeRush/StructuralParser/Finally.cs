@@ -40,8 +40,7 @@ namespace DevExpress.CodeRush.StructuralParser
         {
             get
             {
-                // Returns the literal 3, the same value as the unused constant above.
-                return 3;
+                return INT_MaintainanceComplexity;
             }
         }
     }

@@ -5,7 +5,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 
     public override BaseElement Clone(ElementCloneOptions options) {
       // Uses the protected parameterless constructor; the name and other data come only from
-      // CopyDataFrom below.
+      // CloneDataFrom below.
       LambdaImplicitlyTypedParam clone = new LambdaImplicitlyTypedParam();
       clone.CloneDataFrom(this, options);
       return clone;
