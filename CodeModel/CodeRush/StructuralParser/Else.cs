@@ -5,7 +5,7 @@ namespace DevExpress.CodeRush.StructuralParser
     /// </summary>
     public class Else : IfElse, IElseStatement, IConditionalStatement, IStatement, IElement
     {
-        private const int INT_MaintainanceComplexity = 2;
+        private const int INT_MaintenanceComplexity = 2;
         public Else()
         {
         }
@@ -47,7 +47,7 @@ namespace DevExpress.CodeRush.StructuralParser
         {
             get
             {
-                return INT_MaintainanceComplexity;
+                return INT_MaintenanceComplexity;
             }
         }
         public override bool CompletesPrevious

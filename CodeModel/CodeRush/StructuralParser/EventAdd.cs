@@ -4,7 +4,7 @@ namespace DevExpress.CodeRush.StructuralParser {
     /// event name, and copies keep this concrete type.
     /// </summary>
     public class EventAdd : EventAccessor {
-		private const int INT_MaintainanceComplexity = 3;
+		private const int INT_MaintenanceComplexity = 3;
 
         public EventAdd() { }
 		public override string ToString() {
@@ -16,7 +16,7 @@ namespace DevExpress.CodeRush.StructuralParser {
 			return eventAdd;
 		}
 		protected override int ThisMaintenanceComplexity {
-			get { return INT_MaintainanceComplexity; }
+			get { return INT_MaintenanceComplexity; }
 		}
 		public override LanguageElementType ElementType {
 			get { return LanguageElementType.EventAdd; }

@@ -4,7 +4,7 @@ namespace DevExpress.CodeRush.StructuralParser {
     /// rather than "raise_", so lookups by name must use that prefix.
     /// </summary>
     public class EventRaise : EventAccessor {
-		private const int INT_MaintainanceComplexity = 3;
+		private const int INT_MaintenanceComplexity = 3;
 
         public EventRaise() { }
         public override string ToString() {
@@ -20,7 +20,7 @@ namespace DevExpress.CodeRush.StructuralParser {
             return eventRaise;
         }
         protected override int ThisMaintenanceComplexity {
-            get { return INT_MaintainanceComplexity; }
+            get { return INT_MaintenanceComplexity; }
         }
         public override LanguageElementType ElementType {
             get { return LanguageElementType.EventRaise; }

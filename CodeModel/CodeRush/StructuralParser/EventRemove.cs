@@ -3,7 +3,7 @@ namespace DevExpress.CodeRush.StructuralParser {
     /// Syntax tree node for an event's remove accessor, named "remove_" plus the event name.
     /// </summary>
     public class EventRemove : EventAccessor {
-		private const int INT_MaintainanceComplexity = 3;
+		private const int INT_MaintenanceComplexity = 3;
 
         public EventRemove() { }
         public override string ToString() {
@@ -22,7 +22,7 @@ namespace DevExpress.CodeRush.StructuralParser {
         /// Fixed score of 3, the same value the add and raise accessors use.
         /// </summary>
         protected override int ThisMaintenanceComplexity {
-            get { return INT_MaintainanceComplexity; }
+            get { return INT_MaintenanceComplexity; }
         }
         public override LanguageElementType ElementType {
             get { return LanguageElementType.EventRemove; }

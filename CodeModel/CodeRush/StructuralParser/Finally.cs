@@ -5,7 +5,7 @@ namespace DevExpress.CodeRush.StructuralParser
     /// </summary>
     public class Finally : ParentingStatement, IFinallyStatement, IStatement, IElement
     {
-        private const int INT_MaintainanceComplexity = 3;
+        private const int INT_MaintenanceComplexity = 3;
         public Finally()
         {
         }
@@ -40,7 +40,7 @@ namespace DevExpress.CodeRush.StructuralParser
         {
             get
             {
-                return INT_MaintainanceComplexity;
+                return INT_MaintenanceComplexity;
             }
         }
     }
