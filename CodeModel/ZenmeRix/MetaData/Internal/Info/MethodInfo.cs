@@ -103,23 +103,14 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			for (int i = 0; i < _Handlers.Count; ++i)
 			{
 				ExceptionHandlerData handlerData = _Handlers[i];
-				// The field holds either a class token or a filter offset, and the conversion can
-				// fail for values that are not numeric; any failure counts as 0, so that handler
-				// keeps no class name.
-				UInt32 filterOffset = 0;
-				try
-				{
-					filterOffset = Convert.ToUInt32(handlerData.ExceptionClassTokenOrFilterOffset);
-				}
-				catch
-				{
-					filterOffset = 0;
-				}
-				if (filterOffset != 0)
+				// The field holds either a class token or a filter offset; 0 leaves the handler
+				// without a class name.
+				uint classToken = handlerData.ExceptionClassTokenOrFilterOffset;
+				if (classToken != 0)
 				{
 					// The value is looked up as a token; only TypeRef and TypeDef rows yield a
 					// name, any other row or no row leaves ClassName unchanged.
-					MetaDataTableRow mdr = Scope.FindRowByToken(filterOffset);
+					MetaDataTableRow mdr = Scope.FindRowByToken(classToken);
 					MetaDataTypeRefRow mdrTypeRef = mdr as MetaDataTypeRefRow;
 					if (mdrTypeRef != null)
 						handlerData.ClassName = mdrTypeRef.Name;
