@@ -47,8 +47,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			for(int i = 0; i < count; i++)
 				m_Parameters[i] = new ParameterInfo(Scope, this, parms[i]);
 			uint[] parameters = m_Row.Parameters;
-			uint bound = (uint)parameters.Length;
-			for(int i = 0; i < bound; i++) {
+			for(int i = 0; i < parameters.Length; i++) {
 				MetaDataParamRow param = (MetaDataParamRow)Scope.FindRowByToken(parameters[i]);
 				// Param rows with Sequence 0 describe the return value, not a parameter, so they
 				// are skipped; Sequence N maps to m_Parameters[N - 1], e.g. Sequence 1 is the
@@ -275,16 +274,15 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			}
 		}
 		object IMethodInfo.Token {
-			// Boxed as object; without a row the token reads as the int 0.
+			// Boxed as object; without a row the token reads as 0.
 			get { return (m_Row == null) ? 0 : m_Row.Token; }
 		}
 
 		public List<IMetaDataSignature> LocalVariables { 
 			get {
 				// All three body lists load together and _Instructions is the only flag checked.
-				// It is set even when the scope does not load bodies is false... when
-				// LoadMethodBodies is false nothing is assigned, so each access retries the load
-				// and the lists stay null.
+				// When LoadMethodBodies is false nothing is assigned, so each access retries the
+				// load and the lists stay null.
 				if(_Instructions == null)
 					LoadMethodBody();
 				return _LocalVariables; 
@@ -418,7 +416,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		/// Clones always produce a MethodInfo2 from the same row, whatever the framework version.
 		/// </summary>
 		internal override MemberInfo Clone(TypeInfo type) {
-			return new MethodInfo2(Scope, (MetaDataTableRow)Row, type);
+			return new MethodInfo2(Scope, Row, type);
 		}
 		public override bool IsGeneric { 
 			get { return false; } 
@@ -454,7 +452,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			}
 		}
 		internal override MemberInfo Clone(TypeInfo type) {
-			return new MethodInfo2(Scope, (MetaDataTableRow)Row, type);
+			return new MethodInfo2(Scope, Row, type);
 		}
 		public override void BuildDisplayText(StringBuilder builder, DisplayTextOptions options) {
 			if(IsGeneric) {
