@@ -97,14 +97,14 @@ namespace DevExpress.CodeRush.StructuralParser.CSharp {
 				case 76: return "UNSAFE expected";
 				case 77: return "USHORT expected";
 				case 78: return "USINGKW expected";
-				// From here on the tokens are operators and punctuation; the ASSGN suffix marks a
-				// compound assignment, so ANDASSGN and AND are separate codes.
 				case 79: return "VIRTUAL expected";
 				case 80: return "VOID expected";
 				case 81: return "VOLATILE expected";
 				case 82: return "WHILE expected";
 				case 83: return "ARGLIST expected";
 				case 84: return "REFVALUE expected";
+				// From here on the tokens are operators and punctuation; the ASSGN suffix marks a
+				// compound assignment, so ANDASSGN and AND are separate codes.
 				case 85: return "AND expected";
 				case 86: return "ANDASSGN expected";
 				case 87: return "ASSGN expected";
@@ -240,8 +240,6 @@ namespace DevExpress.CodeRush.StructuralParser.CSharp {
 				case 204: return "invalid LocalVariableDeclaration";
 				case 205: return "invalid ForVariableDeclaration";
 				case 206: return "invalid UsingVariableDeclaration";
-				// Razor HTML code and ASP blocks are parsed by this same grammar, which is why
-				// markup-related productions have codes here alongside the plain C# ones.
 				case 207: return "invalid ParameterDeclaration";
 				case 208: return "invalid Name";
 				case 209: return "invalid EventAccessorDeclarations";
@@ -251,6 +249,8 @@ namespace DevExpress.CodeRush.StructuralParser.CSharp {
 				case 213: return "invalid SimpleType";
 				case 214: return "invalid PrimitiveLanguageType";
 				case 215: return "invalid PointerOrArray";
+				// Razor HTML code and ASP blocks are parsed by this same grammar, which is why
+				// markup-related productions have codes here alongside the plain C# ones.
 				case 216: return "invalid RazorHtmlCode";
 				case 217: return "invalid EmbeddedStatement";
 				case 218: return "invalid EmbeddedStatement";
