@@ -107,7 +107,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			MetadataReader reader = scope.Reader;
 			EntityHandle constructor = reader.GetCustomAttribute(MetadataTokens.CustomAttributeHandle((int)(token & 0x00FFFFFF))).Constructor;
 			EntityHandle type = (constructor.Kind == HandleKind.MethodDefinition)
-				? (EntityHandle)reader.GetMethodDefinition((MethodDefinitionHandle)constructor).GetDeclaringType()
+				? reader.GetMethodDefinition((MethodDefinitionHandle)constructor).GetDeclaringType()
 				: reader.GetMemberReference((MemberReferenceHandle)constructor).Parent;
 			m_Name = scope.TypeProvider.GetType(type, null).FullName;
 		}
