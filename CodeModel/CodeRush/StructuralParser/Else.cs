@@ -5,7 +5,7 @@ namespace DevExpress.CodeRush.StructuralParser
     /// </summary>
     public class Else : IfElse, IElseStatement, IConditionalStatement, IStatement, IElement
     {
-        private const int INT_MaintainanceComplexity = 2;
+        private const int INT_MaintenanceComplexity = 2;
         public Else()
         {
         }
@@ -47,8 +47,7 @@ namespace DevExpress.CodeRush.StructuralParser
         {
             get
             {
-                // Returns the literal 2, the same value as the unused constant above.
-                return 2;
+                return INT_MaintenanceComplexity;
             }
         }
         public override bool CompletesPrevious

@@ -47,8 +47,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			for(int i = 0; i < count; i++)
 				m_Parameters[i] = new ParameterInfo(Scope, this, parms[i]);
 			uint[] parameters = m_Row.Parameters;
-			uint bound = (uint)parameters.Length;
-			for(int i = 0; i < bound; i++) {
+			for(int i = 0; i < parameters.Length; i++) {
 				MetaDataParamRow param = (MetaDataParamRow)Scope.FindRowByToken(parameters[i]);
 				// Param rows with Sequence 0 describe the return value, not a parameter, so they
 				// are skipped; Sequence N maps to m_Parameters[N - 1], e.g. Sequence 1 is the
@@ -103,23 +102,14 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			for (int i = 0; i < _Handlers.Count; ++i)
 			{
 				ExceptionHandlerData handlerData = _Handlers[i];
-				// The field holds either a class token or a filter offset, and the conversion can
-				// fail for values that are not numeric; any failure counts as 0, so that handler
-				// keeps no class name.
-				UInt32 filterOffset = 0;
-				try
-				{
-					filterOffset = Convert.ToUInt32(handlerData.ExceptionClassTokenOrFilterOffset);
-				}
-				catch
-				{
-					filterOffset = 0;
-				}
-				if (filterOffset != 0)
+				// The field holds either a class token or a filter offset; 0 leaves the handler
+				// without a class name.
+				uint classToken = handlerData.ExceptionClassTokenOrFilterOffset;
+				if (classToken != 0)
 				{
 					// The value is looked up as a token; only TypeRef and TypeDef rows yield a
 					// name, any other row or no row leaves ClassName unchanged.
-					MetaDataTableRow mdr = Scope.FindRowByToken(filterOffset);
+					MetaDataTableRow mdr = Scope.FindRowByToken(classToken);
 					MetaDataTypeRefRow mdrTypeRef = mdr as MetaDataTypeRefRow;
 					if (mdrTypeRef != null)
 						handlerData.ClassName = mdrTypeRef.Name;
@@ -284,16 +274,15 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			}
 		}
 		object IMethodInfo.Token {
-			// Boxed as object; without a row the token reads as the int 0.
+			// Boxed as object; without a row the token reads as 0.
 			get { return (m_Row == null) ? 0 : m_Row.Token; }
 		}
 
 		public List<IMetaDataSignature> LocalVariables { 
 			get {
 				// All three body lists load together and _Instructions is the only flag checked.
-				// It is set even when the scope does not load bodies is false... when
-				// LoadMethodBodies is false nothing is assigned, so each access retries the load
-				// and the lists stay null.
+				// When LoadMethodBodies is false nothing is assigned, so each access retries the
+				// load and the lists stay null.
 				if(_Instructions == null)
 					LoadMethodBody();
 				return _LocalVariables; 
@@ -427,7 +416,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 		/// Clones always produce a MethodInfo2 from the same row, whatever the framework version.
 		/// </summary>
 		internal override MemberInfo Clone(TypeInfo type) {
-			return new MethodInfo2(Scope, (MetaDataTableRow)Row, type);
+			return new MethodInfo2(Scope, Row, type);
 		}
 		public override bool IsGeneric { 
 			get { return false; } 
@@ -463,7 +452,7 @@ namespace DevExpress.ZenmeRix.MetaData.Internal.Info {
 			}
 		}
 		internal override MemberInfo Clone(TypeInfo type) {
-			return new MethodInfo2(Scope, (MetaDataTableRow)Row, type);
+			return new MethodInfo2(Scope, Row, type);
 		}
 		public override void BuildDisplayText(StringBuilder builder, DisplayTextOptions options) {
 			if(IsGeneric) {
