@@ -513,15 +513,15 @@ namespace ValveSql
                         double dbUpValue = Comm.IsNullOrEmptyReturnDZero(drsUp[0]["temp"].ToString());
                         double dbDownKey = Comm.IsNullOrEmptyReturnDZero(drsDown[0]["Press"].ToString());
                         double dbDownValue = Comm.IsNullOrEmptyReturnDZero(drsDown[0]["temp"].ToString());
-                        double dbV1Up = Comm.IsNullOrEmptyReturnDZero(drsDown[0]["V1"].ToString());
-                        double dbV1Down = Comm.IsNullOrEmptyReturnDZero(drsUp[0]["V1"].ToString());
+                        double dbV1Down = Comm.IsNullOrEmptyReturnDZero(drsDown[0]["V1"].ToString());
+                        double dbV1Up = Comm.IsNullOrEmptyReturnDZero(drsUp[0]["V1"].ToString());
 
                         // Interpolates saturation pressure linearly in temperature between the
                         // nearest rows above and below. Example: rows at 100 and 110 with
                         // pressures 1.013 and 1.433, and dbWd 105, give 1.013 + 0.5 × 0.42, which
                         // is 1.223 Bar(A).
                         double s1Bhzqy = Math.Round((dbWd - dbDownValue) / (dbUpValue - dbDownValue) * (dbUpKey - dbDownKey) + dbDownKey, 3);              //饱和蒸汽压
-                        double dbV1 = (dbWd - dbDownValue) / (dbUpValue - dbDownValue) * (dbV1Down - dbV1Up) + dbV1Up;
+                        double dbV1 = (dbWd - dbDownValue) / (dbUpValue - dbDownValue) * (dbV1Up - dbV1Down) + dbV1Down;
                         StaticData.Pv = s1Bhzqy;
                         if (txtJzMdC != null)
                         {
@@ -1254,11 +1254,6 @@ namespace ValveSql
                         }
                         else
                         {
-                            // Interpolates specific volume V1 between bracketing rows. dbV1Up is
-                            // read from the lower row and dbV1Down from the upper row, so the
-                            // names are swapped relative to their rows. The formula uses them
-                            // consistently, so at dbWd equal to dbDownValue the result is the
-                            // lower row's V1.
                             txtECv.Text = drsrcv[0]["LCv"].ToString();
                         }
                         StaticData.EdCv = Comm.IsNullOrEmptyReturnDZero(txtECv.Text);
