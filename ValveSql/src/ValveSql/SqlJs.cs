@@ -33,17 +33,17 @@ namespace ValveSql
             // The temperature is converted to °C and then compared with the saturation temperature
             // at the upstream pressure. Steam is accepted only when it is at or above saturation,
             // so the superheat is never negative.
-            double d = TempZh(LupJzWdDw.Text,Comm.IsNullOrEmptyReturnDZero(TxtWd.Text));
-            double d2 = GetTempByPress(txtYl, LupFqYlDw)   ;
+            double dbWd = TempZh(LupJzWdDw.Text,Comm.IsNullOrEmptyReturnDZero(TxtWd.Text));
+            double dbBhWd = GetTempByPress(txtYl, LupFqYlDw)   ;
             #region 输入条件不成立
             // -9999999 is the sentinel GetTempByPress returns when the pressure cannot be
             // bracketed by the Press table.
-            if (d2 == -9999999)//输入条件不成立
+            if (dbBhWd == -9999999)//输入条件不成立
             {
                 SqlMessageBox.MsgBoxWarning("输入条件不成立,无法选择密度!");
                 return false;
             }
-            if (d < d2)
+            if (dbWd < dbBhWd)
             {
                 SqlMessageBox.MsgBoxWarning("输入条件不成立,介质状态已不是蒸汽,无法选择密度!");
                 return false;
@@ -52,12 +52,12 @@ namespace ValveSql
 
             // Superheat is rounded to 0.1 and stored per flow case. JsZqZs later reads it back
             // from Tshs, so this must run before the steam noise is computed.
-            StaticData.Tsh = Math.Round(d - d2, 1);    //确定介质过热度
+            StaticData.Tsh = Math.Round(dbWd - dbBhWd, 1);    //确定介质过热度
             StaticData.Tshs[(int)LlType] = StaticData.Tsh.ToString();
 
             if (txtGrdC != null)
             {
-                txtGrdC.Text = Convert.ToString(Math.Round(d - d2, 1));
+                txtGrdC.Text = Convert.ToString(Math.Round(dbWd - dbBhWd, 1));
             }
             return true;
         }
@@ -1001,23 +1001,23 @@ namespace ValveSql
             }
             else
             {
-                double dbMd1 = Comm.IsNullOrEmptyReturnDZero(lupKdMin.Text.Trim()) / 100;
-                double dbMd2 = Comm.IsNullOrEmptyReturnDZero(lupKdMax.Text.Trim()) / 100;
+                double dbKdMin = Comm.IsNullOrEmptyReturnDZero(lupKdMin.Text.Trim()) / 100;
+                double dbKdMax = Comm.IsNullOrEmptyReturnDZero(lupKdMax.Text.Trim()) / 100;
                 double ecvdb = 0, ecvxx = 0;
                 if (StaticData.LltxType == StaticData.SqlLltxType.Db)
                 {
                     // This inverts the characteristic at the allowed maximum and minimum opening.
                     // It gives the band of rated Cv whose opening for this required Cv falls
                     // inside the limits.
-                    double dmd1 = (1 - (dbMd2)) * Math.Log10(StaticData.R);
+                    double dmd1 = (1 - (dbKdMax)) * Math.Log10(StaticData.R);
                     ecvdb = Math.Pow(10, dmd1); // 用计算出来的开度反取阻力比系数
-                    dmd1 = (1 - (dbMd1)) * Math.Log10(StaticData.R);
+                    dmd1 = (1 - (dbKdMin)) * Math.Log10(StaticData.R);
                     ecvxx = Math.Pow(10, dmd1); // 用计算出来的开度反取阻力比系数
                 }
                 else
                 {
-                    ecvdb = StaticData.R / ((dbMd2) * (StaticData.R - 1) + 1);
-                    ecvxx = StaticData.R / ((dbMd1) * (StaticData.R - 1) + 1);
+                    ecvdb = StaticData.R / ((dbKdMax) * (StaticData.R - 1) + 1);
+                    ecvxx = StaticData.R / ((dbKdMin) * (StaticData.R - 1) + 1);
                 }               
                 double jazqlzdb = ecvdb * Comm.IsNullOrEmptyReturnDZero(txtJsCv.Text); // 最大开度对应的额定值
                 double jazqlzxx = ecvxx * Comm.IsNullOrEmptyReturnDZero(txtJsCv.Text); // 最小开度对应的额定值
