@@ -2495,10 +2495,10 @@ namespace ValveSql
             bool isZsl = JsQtIsZsl(LupJzMc, LupFmXh, LupFqYlDw, txtFqYlC, LupFhYlDw, txtFhYlC,LlType);
 
             //流量 
-            double Kx1 = QtLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), LupJzMc.Text, LupFqYlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtFqYlC.Text),
+            double dbLl = QtLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), LupJzMc.Text, LupFqYlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtFqYlC.Text),
               LupJzWdDw.Text, Comm.IsNullOrEmptyReturnDZero(txtTemp.Text), LupQtMdType.EditValue.ToString(), txtJzMd.Text.Trim());
             GetFl(LupFmXh);
-            double TEMPC = TempUnitToOtherUnitZH(LupJzWdDw.Text, "deg.K",Comm.IsNullOrEmptyReturnDZero(txtTemp.Text));
+            double dbWdk = TempUnitToOtherUnitZH(LupJzWdDw.Text, "deg.K",Comm.IsNullOrEmptyReturnDZero(txtTemp.Text));
             if (isZsl)
             {
                 lblMess.Visible = true;
@@ -2508,19 +2508,19 @@ namespace ValveSql
                 switch (Comm.IsNullOrEmptyReturnZero(LupQtMdType.EditValue))
                 {
                     case 51: //气体分子量
-                        StaticData.Kv = Kx1 / (2.58 * StaticData.P1) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5); //阻塞流动				
+                        StaticData.Kv = dbLl / (2.58 * StaticData.P1) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5); //阻塞流动				
                         break;
                     case 52:
-                        StaticData.Kv = Kx1 / (13.9 * StaticData.P1) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5); //阻塞流动	
+                        StaticData.Kv = dbLl / (13.9 * StaticData.P1) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5); //阻塞流动	
                         break;
                     case 50:
-                        StaticData.Kv = Kx1 / (2.9 * StaticData.P1) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5);     //阻塞流动	
+                        StaticData.Kv = dbLl / (2.9 * StaticData.P1) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5);     //阻塞流动	
                         break;
                     case 49: //参比密度
                         // For type 49, the standard density is converted to the density at P1
                         // (kPa(A)) and T (K) before the formula is applied.
-                        double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * TEMPC) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
-                        StaticData.Kv = Kx1 / (2.9 * StaticData.P1) * Math.Pow((TEMPC * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5);
+                        double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * dbWdk) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
+                        StaticData.Kv = dbLl / (2.9 * StaticData.P1) * Math.Pow((dbWdk * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5);
                         break;
                 }
             }
@@ -2533,17 +2533,17 @@ namespace ValveSql
                 switch (Comm.IsNullOrEmptyReturnZero(LupQtMdType.EditValue))
                 {
                      case 51: //气体分子量
-                        StaticData.Kv = (Kx1 / (4.57 * StaticData.P1 * StaticData.y)) * Math.Pow(((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X), 0.5);//非阻塞流				
+                        StaticData.Kv = (dbLl / (4.57 * StaticData.P1 * StaticData.y)) * Math.Pow(((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X), 0.5);//非阻塞流				
                         break;
                     case 52:
-                        StaticData.Kv = (Kx1 / (24.6 * StaticData.P1 * StaticData.y)) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5); //非阻塞流动
+                        StaticData.Kv = (dbLl / (24.6 * StaticData.P1 * StaticData.y)) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5); //非阻塞流动
                         break;
                     case 50:
-                        StaticData.Kv = (Kx1 / (5.19 * StaticData.P1 * StaticData.y)) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5);//非阻塞流动	
+                        StaticData.Kv = (dbLl / (5.19 * StaticData.P1 * StaticData.y)) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5);//非阻塞流动	
                         break;
                     case 49: //参比密度
-                        double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * TEMPC) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
-                        StaticData.Kv = (Kx1 / (5.19 * StaticData.P1 * StaticData.y)) * Math.Pow((TEMPC * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.X), 0.5);//非阻塞流动	
+                        double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * dbWdk) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
+                        StaticData.Kv = (dbLl / (5.19 * StaticData.P1 * StaticData.y)) * Math.Pow((dbWdk * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.X), 0.5);//非阻塞流动	
                         break;
                 }
             }
@@ -2638,9 +2638,9 @@ namespace ValveSql
                         }
                         #endregion
                         //气体流量转换
-                        double Kx1 = QtLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), LupJzMc.Text, LupFqYlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtFqYlC.Text),
+                        double dbLl = QtLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), LupJzMc.Text, LupFqYlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtFqYlC.Text),
                           LupJzWdDw.Text, Comm.IsNullOrEmptyReturnDZero(txtTemp.Text), LupQtMdType.EditValue.ToString(), txtJzMd.Text.Trim());
-                        double TEMPC = TempUnitToOtherUnitZH(LupJzWdDw.Text, "deg.K",Comm.IsNullOrEmptyReturnDZero(txtTemp.Text));
+                        double dbWdk = TempUnitToOtherUnitZH(LupJzWdDw.Text, "deg.K",Comm.IsNullOrEmptyReturnDZero(txtTemp.Text));
                         if (zsl)
                         {
                             lblMess.Visible = true;
@@ -2650,17 +2650,17 @@ namespace ValveSql
                             switch (Comm.IsNullOrEmptyReturnZero(LupQtMdType.EditValue))
                             {
                                 case 51: //气体分子量
-                                    StaticData.Kv = Kx1 / (2.58 * StaticData.P1 * StaticData.Fp) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5); //阻塞流动				
+                                    StaticData.Kv = dbLl / (2.58 * StaticData.P1 * StaticData.Fp) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5); //阻塞流动				
                                     break;
                                 case 52:
-                                    StaticData.Kv = Kx1 / (13.9 * StaticData.P1 * StaticData.Fp) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5); //阻塞流动	
+                                    StaticData.Kv = dbLl / (13.9 * StaticData.P1 * StaticData.Fp) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5); //阻塞流动	
                                     break;
                                 case 50:
-                                    StaticData.Kv = Kx1 / (2.9 * StaticData.P1* StaticData.Fp) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5);     //阻塞流动	
+                                    StaticData.Kv = dbLl / (2.9 * StaticData.P1* StaticData.Fp) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5);     //阻塞流动	
                                     break;
                                 case 49: //参比密度
-                                    double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * TEMPC) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
-                                    StaticData.Kv = Kx1 / (2.9 * StaticData.P1 * StaticData.Fp) * Math.Pow((TEMPC * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5);
+                                    double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * dbWdk) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
+                                    StaticData.Kv = dbLl / (2.9 * StaticData.P1 * StaticData.Fp) * Math.Pow((dbWdk * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5);
                                     break;
                             }
                         }
@@ -2673,17 +2673,17 @@ namespace ValveSql
                             switch (Comm.IsNullOrEmptyReturnZero(LupQtMdType.EditValue))
                             {                                
                                 case 51: //气体分子量
-                                    StaticData.Kv = (Kx1 / (4.57 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow(((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X), 0.5);//非阻塞流				
+                                    StaticData.Kv = (dbLl / (4.57 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow(((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X), 0.5);//非阻塞流				
                                     break;
                                 case 52:
-                                    StaticData.Kv = (Kx1 / (24.6 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5); //非阻塞流动
+                                    StaticData.Kv = (dbLl / (24.6 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5); //非阻塞流动
                                     break;
                                 case 50:
-                                    StaticData.Kv = (Kx1 / (5.19 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5);//非阻塞流动	
+                                    StaticData.Kv = (dbLl / (5.19 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5);//非阻塞流动	
                                     break;
                                 case 49: //参比密度
-                                    double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * TEMPC) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
-                                    StaticData.Kv = (Kx1 / (5.19 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((TEMPC * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.X), 0.5);//非阻塞流动	
+                                    double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * dbWdk) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
+                                    StaticData.Kv = (dbLl / (5.19 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((dbWdk * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.X), 0.5);//非阻塞流动	
                                     break;
                             }
                         }
