@@ -1832,7 +1832,7 @@ namespace ValveSql
                 return;
             }
 
-            DataRow[] drs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text.ToString() + "'");
+            DataRow[] drs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text + "'");
             if (drs.Length > 0)
             {
                 StaticData.Kc = Comm.IsNullOrEmptyReturnDZero(drs[0]["Kc"].ToString());
@@ -1923,7 +1923,7 @@ namespace ValveSql
             }
 
 
-            drCs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text.ToString() + "'");
+            drCs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text + "'");
             if (drCs.Length > 0)
             {
                 StaticData.Kc = Comm.IsNullOrEmptyReturnDZero(drCs[0]["Kc"].ToString());
@@ -1968,7 +1968,7 @@ namespace ValveSql
             
             StaticData.Tsh = Comm.IsNullOrEmptyReturnDZero(StaticData.Tshs[(int)LlType].ToString());    //过热度
 
-            DataRow[] drCs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text.ToString() + "'");
+            DataRow[] drCs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text + "'");
             if (drCs.Length > 0)
             {
                 StaticData.Kc = Comm.IsNullOrEmptyReturnDZero(drCs[0]["Kc"].ToString());
@@ -3205,10 +3205,10 @@ namespace ValveSql
                 wh.YsXsZc = Comm.IsNullOrEmptyReturnDOne(dt.Rows[0]["YsXsZc"].ToString());
                 // Indexes 0 to 3 correspond to the max, normal, min and additional flow cases, and
                 // the same order is used in the other per-case arrays.
-                StaticData.YsbXs[0] = wh.YsXsMax.ToString();
-                StaticData.YsbXs[2] = wh.YsXsMin.ToString();
-                StaticData.YsbXs[3] = wh.YsXsRy.ToString();
-                StaticData.YsbXs[1] = wh.YsXsZc.ToString();
+                StaticData.YsbXs[(int)StaticData.LlType.Max] = wh.YsXsMax.ToString();
+                StaticData.YsbXs[(int)StaticData.LlType.Min] = wh.YsXsMin.ToString();
+                StaticData.YsbXs[(int)StaticData.LlType.Ry] = wh.YsXsRy.ToString();
+                StaticData.YsbXs[(int)StaticData.LlType.Zc] = wh.YsXsZc.ToString();
 
                 wh.FLP = dt.Rows[0]["FLP"].ToString();
                 wh.KC = dt.Rows[0]["KC"].ToString();
