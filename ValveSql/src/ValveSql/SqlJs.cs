@@ -2822,7 +2822,7 @@ namespace ValveSql
         {
             // The two UPDATEs are not in a transaction. If the second one affects no rows, the
             // first is still applied.
-            if (Comm.ExecuteNonQuery(getsql(wh), null) > 0 && Comm.ExecuteNonQuery(getsql1(wh), null) > 0)
+            if (Comm.ExecuteNonQuery(GetWeiHaoSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoJsSql(wh), null) > 0)
             {
                 SqlMessageBox.MsgBox("保存成功");
             }
@@ -2837,7 +2837,7 @@ namespace ValveSql
         /// <param name="wh"></param>
         public static void SaveWeiHaoDr(ValveEnt.WeiHao wh)
         {
-            if (Comm.ExecuteNonQuery(getsql(wh), null) > 0 && Comm.ExecuteNonQuery(getsql1(wh), null) > 0 && Comm.ExecuteNonQuery(getsql2(wh), null) > 0)
+            if (Comm.ExecuteNonQuery(GetWeiHaoSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoJsSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoItemSql(wh), null) > 0)
             {
                 SqlMessageBox.MsgBox("保存成功");
             }
@@ -2859,7 +2859,7 @@ namespace ValveSql
             return value == null ? "" : value.ToString().Replace("'", "''");
         }
 
-        public static string getsql(ValveEnt.WeiHao wh)
+        public static string GetWeiHaoSql(ValveEnt.WeiHao wh)
         {
             System.Text.StringBuilder SubSql = new System.Text.StringBuilder();
             SubSql.Append("Update Weihao set JzLx='" + SqlStr(wh.JzLx) + "'"
@@ -2987,7 +2987,7 @@ namespace ValveSql
         + " where WhID=" + wh.WhID);
             return SubSql.ToString();
         }
-        public static string getsql1(ValveEnt.WeiHao wh)
+        public static string GetWeiHaoJsSql(ValveEnt.WeiHao wh)
         {
             System.Text.StringBuilder SubSql = new System.Text.StringBuilder();
             SubSql.Append("Update Weihao set FLP='" + SqlStr(wh.FLP) + "'"
@@ -3014,7 +3014,7 @@ namespace ValveSql
 
             return SubSql.ToString();
         }
-        public static string getsql2(ValveEnt.WeiHao wh)
+        public static string GetWeiHaoItemSql(ValveEnt.WeiHao wh)
         {
             string SubSql = "Update Weihao set ItemName='" + SqlStr(wh.ItemName) + "'"
              + ",KhName='" + SqlStr(wh.KhName) + "'"
@@ -3029,11 +3029,11 @@ namespace ValveSql
              + ",InquiryNo='" + SqlStr(wh.InquiryNo) + "'"
              + ",QuotationNo='" + SqlStr(wh.QuotationNo) + "'"
              + " where whID=" + wh.WhID;
-            return SubSql.ToString();
+            return SubSql;
         }
         public static bool SaveWeiHaoBool(ValveEnt.WeiHao wh)
         {
-            if (Comm.ExecuteNonQuery(getsql(wh), null) > 0 && Comm.ExecuteNonQuery(getsql1(wh), null) > 0 && Comm.ExecuteNonQuery(getsql2(wh), null) > 0)
+            if (Comm.ExecuteNonQuery(GetWeiHaoSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoJsSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoItemSql(wh), null) > 0)
             {
                 return true;
             }
