@@ -2009,10 +2009,10 @@ namespace ValveSql
             StaticData.IsXzTx = "";
             StaticData.JsSuss = true;
 
-            StaticData.Pvs[0] = "";
-            StaticData.Pvs[1] = "";
-            StaticData.Pvs[2] = "";
-            StaticData.Pvs[3] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Max] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Min] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.FxKj = "";
             StaticData.FxKjInch = "";
@@ -2024,66 +2024,66 @@ namespace ValveSql
             StaticData.Fl = 0;       //压力恢复系数
             //液体
             StaticData.Rev = 0;
-            StaticData.Revs[0] = "";
-            StaticData.Revs[1] = "";
-            StaticData.Revs[2] = "";
-            StaticData.Revs[3] = "";
+            StaticData.Revs[(int)StaticData.LlType.Max] = "";
+            StaticData.Revs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Revs[(int)StaticData.LlType.Min] = "";
+            StaticData.Revs[(int)StaticData.LlType.Ry] = "";
             StaticData.Fp = 1;
-            StaticData.Fps[0] = "1";
-            StaticData.Fps[1] = "1";
-            StaticData.Fps[2] = "1";
-            StaticData.Fps[3] = "1";
+            StaticData.Fps[(int)StaticData.LlType.Max] = "1";
+            StaticData.Fps[(int)StaticData.LlType.Zc] = "1";
+            StaticData.Fps[(int)StaticData.LlType.Min] = "1";
+            StaticData.Fps[(int)StaticData.LlType.Ry] = "1";
 
             StaticData.Flp = 1;
-            StaticData.Flps[0] = "1";
-            StaticData.Flps[1] = "1";
-            StaticData.Flps[2] = "1";
-            StaticData.Flps[3] = "1";
+            StaticData.Flps[(int)StaticData.LlType.Max] = "1";
+            StaticData.Flps[(int)StaticData.LlType.Zc] = "1";
+            StaticData.Flps[(int)StaticData.LlType.Min] = "1";
+            StaticData.Flps[(int)StaticData.LlType.Ry] = "1";
 
             StaticData.Xtp = 0;
             StaticData.yp = 0;
             //通用
             StaticData.P1 = 0;
-            StaticData.P1s[0] = "";
-            StaticData.P1s[1] = "";
-            StaticData.P1s[2] = "";
-            StaticData.P1s[3] = "";
+            StaticData.P1s[(int)StaticData.LlType.Max] = "";
+            StaticData.P1s[(int)StaticData.LlType.Zc] = "";
+            StaticData.P1s[(int)StaticData.LlType.Min] = "";
+            StaticData.P1s[(int)StaticData.LlType.Ry] = "";
 
-            StaticData.P2s[0] = "";
-            StaticData.P2s[1] = "";
-            StaticData.P2s[2] = "";
-            StaticData.P2s[3] = "";
+            StaticData.P2s[(int)StaticData.LlType.Max] = "";
+            StaticData.P2s[(int)StaticData.LlType.Zc] = "";
+            StaticData.P2s[(int)StaticData.LlType.Min] = "";
+            StaticData.P2s[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Dp = 0;            //压降
-            StaticData.Dps[0] = "";
-            StaticData.Dps[1] = "";
-            StaticData.Dps[2] = "";
-            StaticData.Dps[3] = "";
+            StaticData.Dps[(int)StaticData.LlType.Max] = "";
+            StaticData.Dps[(int)StaticData.LlType.Zc] = "";
+            StaticData.Dps[(int)StaticData.LlType.Min] = "";
+            StaticData.Dps[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Kc = 0;           //与阀门流道数截面积及阀门状况属性有关的阻塞压力系数
             StaticData.P1 = 0;
-            StaticData.P1s[0] = "";
-            StaticData.P1s[1] = "";
-            StaticData.P1s[2] = "";
-            StaticData.P1s[3] = "";
+            StaticData.P1s[(int)StaticData.LlType.Max] = "";
+            StaticData.P1s[(int)StaticData.LlType.Zc] = "";
+            StaticData.P1s[(int)StaticData.LlType.Min] = "";
+            StaticData.P1s[(int)StaticData.LlType.Ry] = "";
 
             StaticData.P2 = 0;
-            StaticData.P2s[0] = "";
-            StaticData.P2s[1] = "";
-            StaticData.P2s[2] = "";
-            StaticData.P2s[3] = "";
+            StaticData.P2s[(int)StaticData.LlType.Max] = "";
+            StaticData.P2s[(int)StaticData.LlType.Zc] = "";
+            StaticData.P2s[(int)StaticData.LlType.Min] = "";
+            StaticData.P2s[(int)StaticData.LlType.Ry] = "";
 
             StaticData.PcT = 0;        //决定初期空化噪音的参数1
-            StaticData.PcTs[0] = "";
-            StaticData.PcTs[1] = "";
-            StaticData.PcTs[2] = "";
-            StaticData.PcTs[3] = "";
+            StaticData.PcTs[(int)StaticData.LlType.Max] = "";
+            StaticData.PcTs[(int)StaticData.LlType.Zc] = "";
+            StaticData.PcTs[(int)StaticData.LlType.Min] = "";
+            StaticData.PcTs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.PtT = 0;        //决定全部空化噪音的参数
-            StaticData.PtTs[0] = "";
-            StaticData.PtTs[1] = "";
-            StaticData.PtTs[2] = "";
-            StaticData.PtTs[3] = "";
+            StaticData.PtTs[(int)StaticData.LlType.Max] = "";
+            StaticData.PtTs[(int)StaticData.LlType.Zc] = "";
+            StaticData.PtTs[(int)StaticData.LlType.Min] = "";
+            StaticData.PtTs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.X = 0;
             StaticData.JzLl = 0;          //介质流量
@@ -2091,28 +2091,28 @@ namespace ValveSql
 
             StaticData.K = 0;
             StaticData.Kv = 0;
-            StaticData.Kvs[0] = "";
-            StaticData.Kvs[1] = "";
-            StaticData.Kvs[2] = "";
-            StaticData.Kvs[3] = "";
+            StaticData.Kvs[(int)StaticData.LlType.Max] = "";
+            StaticData.Kvs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Kvs[(int)StaticData.LlType.Min] = "";
+            StaticData.Kvs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Cv = 0;
-            StaticData.Cvs[0] = "";
-            StaticData.Cvs[1] = "";
-            StaticData.Cvs[2] = "";
-            StaticData.Cvs[3] = "";
+            StaticData.Cvs[(int)StaticData.LlType.Max] = "";
+            StaticData.Cvs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Cvs[(int)StaticData.LlType.Min] = "";
+            StaticData.Cvs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Xtp = 1;
-            StaticData.Xtps[0] = "1";
-            StaticData.Xtps[1] = "1";
-            StaticData.Xtps[2] = "1";
-            StaticData.Xtps[3] = "1";
+            StaticData.Xtps[(int)StaticData.LlType.Max] = "1";
+            StaticData.Xtps[(int)StaticData.LlType.Zc] = "1";
+            StaticData.Xtps[(int)StaticData.LlType.Min] = "1";
+            StaticData.Xtps[(int)StaticData.LlType.Ry] = "1";
 
             StaticData.Pv = 0;
-            StaticData.Pvs[0] = "";
-            StaticData.Pvs[1] = "";
-            StaticData.Pvs[2] = "";
-            StaticData.Pvs[3] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Max] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Min] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Fk = 0;
             StaticData.FkXt = 0;
@@ -2123,22 +2123,22 @@ namespace ValveSql
             StaticData.LjYl = 0;          //临界压力
             StaticData.FtTj = "";
             StaticData.FtTjInch = "";
-            StaticData.FFs[0] = "";
-            StaticData.FFs[1] = "";
-            StaticData.FFs[2] = "";
-            StaticData.FFs[3] = "";
+            StaticData.FFs[(int)StaticData.LlType.Max] = "";
+            StaticData.FFs[(int)StaticData.LlType.Zc] = "";
+            StaticData.FFs[(int)StaticData.LlType.Min] = "";
+            StaticData.FFs[(int)StaticData.LlType.Ry] = "";
 
             //噪音
             StaticData.SPL = 0;
-            StaticData.SPLs[0] = "";
-            StaticData.SPLs[1] = "";
-            StaticData.SPLs[2] = "";
-            StaticData.SPLs[3] = "";
+            StaticData.SPLs[(int)StaticData.LlType.Max] = "";
+            StaticData.SPLs[(int)StaticData.LlType.Zc] = "";
+            StaticData.SPLs[(int)StaticData.LlType.Min] = "";
+            StaticData.SPLs[(int)StaticData.LlType.Ry] = "";
             StaticData.Tsh = 0;
-            StaticData.Tshs[0] = "";
-            StaticData.Tshs[1] = "";
-            StaticData.Tshs[2] = "";
-            StaticData.Tshs[3] = "";
+            StaticData.Tshs[(int)StaticData.LlType.Max] = "";
+            StaticData.Tshs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Tshs[(int)StaticData.LlType.Min] = "";
+            StaticData.Tshs[(int)StaticData.LlType.Ry] = "";
         }
 
         /// <summary>
