@@ -33,17 +33,17 @@ namespace ValveSql
             // The temperature is converted to °C and then compared with the saturation temperature
             // at the upstream pressure. Steam is accepted only when it is at or above saturation,
             // so the superheat is never negative.
-            double d = TempZh(LupJzWdDw.Text,Comm.IsNullOrEmptyReturnDZero(TxtWd.Text));
-            double d2 = GetTempByPress(txtYl, LupFqYlDw)   ;
+            double dbWd = TempZh(LupJzWdDw.Text,Comm.IsNullOrEmptyReturnDZero(TxtWd.Text));
+            double dbBhWd = GetTempByPress(txtYl, LupFqYlDw)   ;
             #region 输入条件不成立
             // -9999999 is the sentinel GetTempByPress returns when the pressure cannot be
             // bracketed by the Press table.
-            if (d2 == -9999999)//输入条件不成立
+            if (dbBhWd == -9999999)//输入条件不成立
             {
                 SqlMessageBox.MsgBoxWarning("输入条件不成立,无法选择密度!");
                 return false;
             }
-            if (d < d2)
+            if (dbWd < dbBhWd)
             {
                 SqlMessageBox.MsgBoxWarning("输入条件不成立,介质状态已不是蒸汽,无法选择密度!");
                 return false;
@@ -52,12 +52,12 @@ namespace ValveSql
 
             // Superheat is rounded to 0.1 and stored per flow case. JsZqZs later reads it back
             // from Tshs, so this must run before the steam noise is computed.
-            StaticData.Tsh = Math.Round(d - d2, 1);    //确定介质过热度
+            StaticData.Tsh = Math.Round(dbWd - dbBhWd, 1);    //确定介质过热度
             StaticData.Tshs[(int)LlType] = StaticData.Tsh.ToString();
 
             if (txtGrdC != null)
             {
-                txtGrdC.Text = Convert.ToString(Math.Round(d - d2, 1));
+                txtGrdC.Text = Convert.ToString(Math.Round(dbWd - dbBhWd, 1));
             }
             return true;
         }
@@ -513,15 +513,15 @@ namespace ValveSql
                         double dbUpValue = Comm.IsNullOrEmptyReturnDZero(drsUp[0]["temp"].ToString());
                         double dbDownKey = Comm.IsNullOrEmptyReturnDZero(drsDown[0]["Press"].ToString());
                         double dbDownValue = Comm.IsNullOrEmptyReturnDZero(drsDown[0]["temp"].ToString());
-                        double dbV1Up = Comm.IsNullOrEmptyReturnDZero(drsDown[0]["V1"].ToString());
-                        double dbV1Down = Comm.IsNullOrEmptyReturnDZero(drsUp[0]["V1"].ToString());
+                        double dbV1Down = Comm.IsNullOrEmptyReturnDZero(drsDown[0]["V1"].ToString());
+                        double dbV1Up = Comm.IsNullOrEmptyReturnDZero(drsUp[0]["V1"].ToString());
 
                         // Interpolates saturation pressure linearly in temperature between the
                         // nearest rows above and below. Example: rows at 100 and 110 with
                         // pressures 1.013 and 1.433, and dbWd 105, give 1.013 + 0.5 × 0.42, which
                         // is 1.223 Bar(A).
                         double s1Bhzqy = Math.Round((dbWd - dbDownValue) / (dbUpValue - dbDownValue) * (dbUpKey - dbDownKey) + dbDownKey, 3);              //饱和蒸汽压
-                        double dbV1 = (dbWd - dbDownValue) / (dbUpValue - dbDownValue) * (dbV1Down - dbV1Up) + dbV1Up;
+                        double dbV1 = (dbWd - dbDownValue) / (dbUpValue - dbDownValue) * (dbV1Up - dbV1Down) + dbV1Down;
                         StaticData.Pv = s1Bhzqy;
                         if (txtJzMdC != null)
                         {
@@ -1001,23 +1001,23 @@ namespace ValveSql
             }
             else
             {
-                double dbMd1 = Comm.IsNullOrEmptyReturnDZero(lupKdMin.Text.Trim()) / 100;
-                double dbMd2 = Comm.IsNullOrEmptyReturnDZero(lupKdMax.Text.Trim()) / 100;
+                double dbKdMin = Comm.IsNullOrEmptyReturnDZero(lupKdMin.Text.Trim()) / 100;
+                double dbKdMax = Comm.IsNullOrEmptyReturnDZero(lupKdMax.Text.Trim()) / 100;
                 double ecvdb = 0, ecvxx = 0;
                 if (StaticData.LltxType == StaticData.SqlLltxType.Db)
                 {
                     // This inverts the characteristic at the allowed maximum and minimum opening.
                     // It gives the band of rated Cv whose opening for this required Cv falls
                     // inside the limits.
-                    double dmd1 = (1 - (dbMd2)) * Math.Log10(StaticData.R);
+                    double dmd1 = (1 - (dbKdMax)) * Math.Log10(StaticData.R);
                     ecvdb = Math.Pow(10, dmd1); // 用计算出来的开度反取阻力比系数
-                    dmd1 = (1 - (dbMd1)) * Math.Log10(StaticData.R);
+                    dmd1 = (1 - (dbKdMin)) * Math.Log10(StaticData.R);
                     ecvxx = Math.Pow(10, dmd1); // 用计算出来的开度反取阻力比系数
                 }
                 else
                 {
-                    ecvdb = StaticData.R / ((dbMd2) * (StaticData.R - 1) + 1);
-                    ecvxx = StaticData.R / ((dbMd1) * (StaticData.R - 1) + 1);
+                    ecvdb = StaticData.R / ((dbKdMax) * (StaticData.R - 1) + 1);
+                    ecvxx = StaticData.R / ((dbKdMin) * (StaticData.R - 1) + 1);
                 }               
                 double jazqlzdb = ecvdb * Comm.IsNullOrEmptyReturnDZero(txtJsCv.Text); // 最大开度对应的额定值
                 double jazqlzxx = ecvxx * Comm.IsNullOrEmptyReturnDZero(txtJsCv.Text); // 最小开度对应的额定值
@@ -1254,11 +1254,6 @@ namespace ValveSql
                         }
                         else
                         {
-                            // Interpolates specific volume V1 between bracketing rows. dbV1Up is
-                            // read from the lower row and dbV1Down from the upper row, so the
-                            // names are swapped relative to their rows. The formula uses them
-                            // consistently, so at dbWd equal to dbDownValue the result is the
-                            // lower row's V1.
                             txtECv.Text = drsrcv[0]["LCv"].ToString();
                         }
                         StaticData.EdCv = Comm.IsNullOrEmptyReturnDZero(txtECv.Text);
@@ -1837,7 +1832,7 @@ namespace ValveSql
                 return;
             }
 
-            DataRow[] drs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text.ToString() + "'");
+            DataRow[] drs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text + "'");
             if (drs.Length > 0)
             {
                 StaticData.Kc = Comm.IsNullOrEmptyReturnDZero(drs[0]["Kc"].ToString());
@@ -1928,7 +1923,7 @@ namespace ValveSql
             }
 
 
-            drCs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text.ToString() + "'");
+            drCs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text + "'");
             if (drCs.Length > 0)
             {
                 StaticData.Kc = Comm.IsNullOrEmptyReturnDZero(drCs[0]["Kc"].ToString());
@@ -1973,7 +1968,7 @@ namespace ValveSql
             
             StaticData.Tsh = Comm.IsNullOrEmptyReturnDZero(StaticData.Tshs[(int)LlType].ToString());    //过热度
 
-            DataRow[] drCs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text.ToString() + "'");
+            DataRow[] drCs = StaticData.dtFLXT.Select("ModelType='" + LupFmXh.Text + "'");
             if (drCs.Length > 0)
             {
                 StaticData.Kc = Comm.IsNullOrEmptyReturnDZero(drCs[0]["Kc"].ToString());
@@ -2014,10 +2009,10 @@ namespace ValveSql
             StaticData.IsXzTx = "";
             StaticData.JsSuss = true;
 
-            StaticData.Pvs[0] = "";
-            StaticData.Pvs[1] = "";
-            StaticData.Pvs[2] = "";
-            StaticData.Pvs[3] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Max] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Min] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.FxKj = "";
             StaticData.FxKjInch = "";
@@ -2029,66 +2024,66 @@ namespace ValveSql
             StaticData.Fl = 0;       //压力恢复系数
             //液体
             StaticData.Rev = 0;
-            StaticData.Revs[0] = "";
-            StaticData.Revs[1] = "";
-            StaticData.Revs[2] = "";
-            StaticData.Revs[3] = "";
+            StaticData.Revs[(int)StaticData.LlType.Max] = "";
+            StaticData.Revs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Revs[(int)StaticData.LlType.Min] = "";
+            StaticData.Revs[(int)StaticData.LlType.Ry] = "";
             StaticData.Fp = 1;
-            StaticData.Fps[0] = "1";
-            StaticData.Fps[1] = "1";
-            StaticData.Fps[2] = "1";
-            StaticData.Fps[3] = "1";
+            StaticData.Fps[(int)StaticData.LlType.Max] = "1";
+            StaticData.Fps[(int)StaticData.LlType.Zc] = "1";
+            StaticData.Fps[(int)StaticData.LlType.Min] = "1";
+            StaticData.Fps[(int)StaticData.LlType.Ry] = "1";
 
             StaticData.Flp = 1;
-            StaticData.Flps[0] = "1";
-            StaticData.Flps[1] = "1";
-            StaticData.Flps[2] = "1";
-            StaticData.Flps[3] = "1";
+            StaticData.Flps[(int)StaticData.LlType.Max] = "1";
+            StaticData.Flps[(int)StaticData.LlType.Zc] = "1";
+            StaticData.Flps[(int)StaticData.LlType.Min] = "1";
+            StaticData.Flps[(int)StaticData.LlType.Ry] = "1";
 
             StaticData.Xtp = 0;
             StaticData.yp = 0;
             //通用
             StaticData.P1 = 0;
-            StaticData.P1s[0] = "";
-            StaticData.P1s[1] = "";
-            StaticData.P1s[2] = "";
-            StaticData.P1s[3] = "";
+            StaticData.P1s[(int)StaticData.LlType.Max] = "";
+            StaticData.P1s[(int)StaticData.LlType.Zc] = "";
+            StaticData.P1s[(int)StaticData.LlType.Min] = "";
+            StaticData.P1s[(int)StaticData.LlType.Ry] = "";
 
-            StaticData.P2s[0] = "";
-            StaticData.P2s[1] = "";
-            StaticData.P2s[2] = "";
-            StaticData.P2s[3] = "";
+            StaticData.P2s[(int)StaticData.LlType.Max] = "";
+            StaticData.P2s[(int)StaticData.LlType.Zc] = "";
+            StaticData.P2s[(int)StaticData.LlType.Min] = "";
+            StaticData.P2s[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Dp = 0;            //压降
-            StaticData.Dps[0] = "";
-            StaticData.Dps[1] = "";
-            StaticData.Dps[2] = "";
-            StaticData.Dps[3] = "";
+            StaticData.Dps[(int)StaticData.LlType.Max] = "";
+            StaticData.Dps[(int)StaticData.LlType.Zc] = "";
+            StaticData.Dps[(int)StaticData.LlType.Min] = "";
+            StaticData.Dps[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Kc = 0;           //与阀门流道数截面积及阀门状况属性有关的阻塞压力系数
             StaticData.P1 = 0;
-            StaticData.P1s[0] = "";
-            StaticData.P1s[1] = "";
-            StaticData.P1s[2] = "";
-            StaticData.P1s[3] = "";
+            StaticData.P1s[(int)StaticData.LlType.Max] = "";
+            StaticData.P1s[(int)StaticData.LlType.Zc] = "";
+            StaticData.P1s[(int)StaticData.LlType.Min] = "";
+            StaticData.P1s[(int)StaticData.LlType.Ry] = "";
 
             StaticData.P2 = 0;
-            StaticData.P2s[0] = "";
-            StaticData.P2s[1] = "";
-            StaticData.P2s[2] = "";
-            StaticData.P2s[3] = "";
+            StaticData.P2s[(int)StaticData.LlType.Max] = "";
+            StaticData.P2s[(int)StaticData.LlType.Zc] = "";
+            StaticData.P2s[(int)StaticData.LlType.Min] = "";
+            StaticData.P2s[(int)StaticData.LlType.Ry] = "";
 
             StaticData.PcT = 0;        //决定初期空化噪音的参数1
-            StaticData.PcTs[0] = "";
-            StaticData.PcTs[1] = "";
-            StaticData.PcTs[2] = "";
-            StaticData.PcTs[3] = "";
+            StaticData.PcTs[(int)StaticData.LlType.Max] = "";
+            StaticData.PcTs[(int)StaticData.LlType.Zc] = "";
+            StaticData.PcTs[(int)StaticData.LlType.Min] = "";
+            StaticData.PcTs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.PtT = 0;        //决定全部空化噪音的参数
-            StaticData.PtTs[0] = "";
-            StaticData.PtTs[1] = "";
-            StaticData.PtTs[2] = "";
-            StaticData.PtTs[3] = "";
+            StaticData.PtTs[(int)StaticData.LlType.Max] = "";
+            StaticData.PtTs[(int)StaticData.LlType.Zc] = "";
+            StaticData.PtTs[(int)StaticData.LlType.Min] = "";
+            StaticData.PtTs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.X = 0;
             StaticData.JzLl = 0;          //介质流量
@@ -2096,28 +2091,28 @@ namespace ValveSql
 
             StaticData.K = 0;
             StaticData.Kv = 0;
-            StaticData.Kvs[0] = "";
-            StaticData.Kvs[1] = "";
-            StaticData.Kvs[2] = "";
-            StaticData.Kvs[3] = "";
+            StaticData.Kvs[(int)StaticData.LlType.Max] = "";
+            StaticData.Kvs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Kvs[(int)StaticData.LlType.Min] = "";
+            StaticData.Kvs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Cv = 0;
-            StaticData.Cvs[0] = "";
-            StaticData.Cvs[1] = "";
-            StaticData.Cvs[2] = "";
-            StaticData.Cvs[3] = "";
+            StaticData.Cvs[(int)StaticData.LlType.Max] = "";
+            StaticData.Cvs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Cvs[(int)StaticData.LlType.Min] = "";
+            StaticData.Cvs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Xtp = 1;
-            StaticData.Xtps[0] = "1";
-            StaticData.Xtps[1] = "1";
-            StaticData.Xtps[2] = "1";
-            StaticData.Xtps[3] = "1";
+            StaticData.Xtps[(int)StaticData.LlType.Max] = "1";
+            StaticData.Xtps[(int)StaticData.LlType.Zc] = "1";
+            StaticData.Xtps[(int)StaticData.LlType.Min] = "1";
+            StaticData.Xtps[(int)StaticData.LlType.Ry] = "1";
 
             StaticData.Pv = 0;
-            StaticData.Pvs[0] = "";
-            StaticData.Pvs[1] = "";
-            StaticData.Pvs[2] = "";
-            StaticData.Pvs[3] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Max] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Min] = "";
+            StaticData.Pvs[(int)StaticData.LlType.Ry] = "";
 
             StaticData.Fk = 0;
             StaticData.FkXt = 0;
@@ -2128,22 +2123,22 @@ namespace ValveSql
             StaticData.LjYl = 0;          //临界压力
             StaticData.FtTj = "";
             StaticData.FtTjInch = "";
-            StaticData.FFs[0] = "";
-            StaticData.FFs[1] = "";
-            StaticData.FFs[2] = "";
-            StaticData.FFs[3] = "";
+            StaticData.FFs[(int)StaticData.LlType.Max] = "";
+            StaticData.FFs[(int)StaticData.LlType.Zc] = "";
+            StaticData.FFs[(int)StaticData.LlType.Min] = "";
+            StaticData.FFs[(int)StaticData.LlType.Ry] = "";
 
             //噪音
             StaticData.SPL = 0;
-            StaticData.SPLs[0] = "";
-            StaticData.SPLs[1] = "";
-            StaticData.SPLs[2] = "";
-            StaticData.SPLs[3] = "";
+            StaticData.SPLs[(int)StaticData.LlType.Max] = "";
+            StaticData.SPLs[(int)StaticData.LlType.Zc] = "";
+            StaticData.SPLs[(int)StaticData.LlType.Min] = "";
+            StaticData.SPLs[(int)StaticData.LlType.Ry] = "";
             StaticData.Tsh = 0;
-            StaticData.Tshs[0] = "";
-            StaticData.Tshs[1] = "";
-            StaticData.Tshs[2] = "";
-            StaticData.Tshs[3] = "";
+            StaticData.Tshs[(int)StaticData.LlType.Max] = "";
+            StaticData.Tshs[(int)StaticData.LlType.Zc] = "";
+            StaticData.Tshs[(int)StaticData.LlType.Min] = "";
+            StaticData.Tshs[(int)StaticData.LlType.Ry] = "";
         }
 
         /// <summary>
@@ -2500,10 +2495,10 @@ namespace ValveSql
             bool isZsl = JsQtIsZsl(LupJzMc, LupFmXh, LupFqYlDw, txtFqYlC, LupFhYlDw, txtFhYlC,LlType);
 
             //流量 
-            double Kx1 = QtLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), LupJzMc.Text, LupFqYlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtFqYlC.Text),
+            double dbLl = QtLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), LupJzMc.Text, LupFqYlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtFqYlC.Text),
               LupJzWdDw.Text, Comm.IsNullOrEmptyReturnDZero(txtTemp.Text), LupQtMdType.EditValue.ToString(), txtJzMd.Text.Trim());
             GetFl(LupFmXh);
-            double TEMPC = TempUnitToOtherUnitZH(LupJzWdDw.Text, "deg.K",Comm.IsNullOrEmptyReturnDZero(txtTemp.Text));
+            double dbWdk = TempUnitToOtherUnitZH(LupJzWdDw.Text, "deg.K",Comm.IsNullOrEmptyReturnDZero(txtTemp.Text));
             if (isZsl)
             {
                 lblMess.Visible = true;
@@ -2513,19 +2508,19 @@ namespace ValveSql
                 switch (Comm.IsNullOrEmptyReturnZero(LupQtMdType.EditValue))
                 {
                     case 51: //气体分子量
-                        StaticData.Kv = Kx1 / (2.58 * StaticData.P1) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5); //阻塞流动				
+                        StaticData.Kv = dbLl / (2.58 * StaticData.P1) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5); //阻塞流动				
                         break;
                     case 52:
-                        StaticData.Kv = Kx1 / (13.9 * StaticData.P1) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5); //阻塞流动	
+                        StaticData.Kv = dbLl / (13.9 * StaticData.P1) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5); //阻塞流动	
                         break;
                     case 50:
-                        StaticData.Kv = Kx1 / (2.9 * StaticData.P1) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5);     //阻塞流动	
+                        StaticData.Kv = dbLl / (2.9 * StaticData.P1) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5);     //阻塞流动	
                         break;
                     case 49: //参比密度
                         // For type 49, the standard density is converted to the density at P1
                         // (kPa(A)) and T (K) before the formula is applied.
-                        double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * TEMPC) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
-                        StaticData.Kv = Kx1 / (2.9 * StaticData.P1) * Math.Pow((TEMPC * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5);
+                        double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * dbWdk) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
+                        StaticData.Kv = dbLl / (2.9 * StaticData.P1) * Math.Pow((dbWdk * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * StaticData.Xt), 0.5);
                         break;
                 }
             }
@@ -2538,17 +2533,17 @@ namespace ValveSql
                 switch (Comm.IsNullOrEmptyReturnZero(LupQtMdType.EditValue))
                 {
                      case 51: //气体分子量
-                        StaticData.Kv = (Kx1 / (4.57 * StaticData.P1 * StaticData.y)) * Math.Pow(((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X), 0.5);//非阻塞流				
+                        StaticData.Kv = (dbLl / (4.57 * StaticData.P1 * StaticData.y)) * Math.Pow(((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X), 0.5);//非阻塞流				
                         break;
                     case 52:
-                        StaticData.Kv = (Kx1 / (24.6 * StaticData.P1 * StaticData.y)) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5); //非阻塞流动
+                        StaticData.Kv = (dbLl / (24.6 * StaticData.P1 * StaticData.y)) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5); //非阻塞流动
                         break;
                     case 50:
-                        StaticData.Kv = (Kx1 / (5.19 * StaticData.P1 * StaticData.y)) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5);//非阻塞流动	
+                        StaticData.Kv = (dbLl / (5.19 * StaticData.P1 * StaticData.y)) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5);//非阻塞流动	
                         break;
                     case 49: //参比密度
-                        double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * TEMPC) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
-                        StaticData.Kv = (Kx1 / (5.19 * StaticData.P1 * StaticData.y)) * Math.Pow((TEMPC * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.X), 0.5);//非阻塞流动	
+                        double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * dbWdk) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
+                        StaticData.Kv = (dbLl / (5.19 * StaticData.P1 * StaticData.y)) * Math.Pow((dbWdk * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.X), 0.5);//非阻塞流动	
                         break;
                 }
             }
@@ -2643,9 +2638,9 @@ namespace ValveSql
                         }
                         #endregion
                         //气体流量转换
-                        double Kx1 = QtLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), LupJzMc.Text, LupFqYlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtFqYlC.Text),
+                        double dbLl = QtLlDwZh(LupJzLlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtJzLl.Text), LupJzMc.Text, LupFqYlDw.Text, Comm.IsNullOrEmptyReturnDZero(txtFqYlC.Text),
                           LupJzWdDw.Text, Comm.IsNullOrEmptyReturnDZero(txtTemp.Text), LupQtMdType.EditValue.ToString(), txtJzMd.Text.Trim());
-                        double TEMPC = TempUnitToOtherUnitZH(LupJzWdDw.Text, "deg.K",Comm.IsNullOrEmptyReturnDZero(txtTemp.Text));
+                        double dbWdk = TempUnitToOtherUnitZH(LupJzWdDw.Text, "deg.K",Comm.IsNullOrEmptyReturnDZero(txtTemp.Text));
                         if (zsl)
                         {
                             lblMess.Visible = true;
@@ -2655,17 +2650,17 @@ namespace ValveSql
                             switch (Comm.IsNullOrEmptyReturnZero(LupQtMdType.EditValue))
                             {
                                 case 51: //气体分子量
-                                    StaticData.Kv = Kx1 / (2.58 * StaticData.P1 * StaticData.Fp) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5); //阻塞流动				
+                                    StaticData.Kv = dbLl / (2.58 * StaticData.P1 * StaticData.Fp) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5); //阻塞流动				
                                     break;
                                 case 52:
-                                    StaticData.Kv = Kx1 / (13.9 * StaticData.P1 * StaticData.Fp) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5); //阻塞流动	
+                                    StaticData.Kv = dbLl / (13.9 * StaticData.P1 * StaticData.Fp) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5); //阻塞流动	
                                     break;
                                 case 50:
-                                    StaticData.Kv = Kx1 / (2.9 * StaticData.P1* StaticData.Fp) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5);     //阻塞流动	
+                                    StaticData.Kv = dbLl / (2.9 * StaticData.P1* StaticData.Fp) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5);     //阻塞流动	
                                     break;
                                 case 49: //参比密度
-                                    double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * TEMPC) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
-                                    StaticData.Kv = Kx1 / (2.9 * StaticData.P1 * StaticData.Fp) * Math.Pow((TEMPC * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5);
+                                    double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * dbWdk) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
+                                    StaticData.Kv = dbLl / (2.9 * StaticData.P1 * StaticData.Fp) * Math.Pow((dbWdk * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.K * dbXt), 0.5);
                                     break;
                             }
                         }
@@ -2678,17 +2673,17 @@ namespace ValveSql
                             switch (Comm.IsNullOrEmptyReturnZero(LupQtMdType.EditValue))
                             {                                
                                 case 51: //气体分子量
-                                    StaticData.Kv = (Kx1 / (4.57 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow(((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X), 0.5);//非阻塞流				
+                                    StaticData.Kv = (dbLl / (4.57 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow(((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X), 0.5);//非阻塞流				
                                     break;
                                 case 52:
-                                    StaticData.Kv = (Kx1 / (24.6 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5); //非阻塞流动
+                                    StaticData.Kv = (dbLl / (24.6 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5); //非阻塞流动
                                     break;
                                 case 50:
-                                    StaticData.Kv = (Kx1 / (5.19 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((TEMPC * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5);//非阻塞流动	
+                                    StaticData.Kv = (dbLl / (5.19 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((dbWdk * Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / StaticData.X, 0.5);//非阻塞流动	
                                     break;
                                 case 49: //参比密度
-                                    double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * TEMPC) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
-                                    StaticData.Kv = (Kx1 / (5.19 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((TEMPC * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.X), 0.5);//非阻塞流动	
+                                    double Md = Math.Round((Comm.IsNullOrEmptyReturnDZero(txtJzMd.Text) * 1.01325 * 100 * dbWdk) / (StaticData.P1 * 273.15), 2);  //介质密度，单位g/L 转换成参比密度计算
+                                    StaticData.Kv = (dbLl / (5.19 * StaticData.P1 * StaticData.yp * StaticData.Fp)) * Math.Pow((dbWdk * Md * Comm.IsNullOrEmptyReturnDOne(StaticData.YsbXs[(int)LlType])) / (StaticData.X), 0.5);//非阻塞流动	
                                     break;
                             }
                         }
@@ -2827,7 +2822,7 @@ namespace ValveSql
         {
             // The two UPDATEs are not in a transaction. If the second one affects no rows, the
             // first is still applied.
-            if (Comm.ExecuteNonQuery(getsql(wh), null) > 0 && Comm.ExecuteNonQuery(getsql1(wh), null) > 0)
+            if (Comm.ExecuteNonQuery(GetWeiHaoSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoJsSql(wh), null) > 0)
             {
                 SqlMessageBox.MsgBox("保存成功");
             }
@@ -2842,7 +2837,7 @@ namespace ValveSql
         /// <param name="wh"></param>
         public static void SaveWeiHaoDr(ValveEnt.WeiHao wh)
         {
-            if (Comm.ExecuteNonQuery(getsql(wh), null) > 0 && Comm.ExecuteNonQuery(getsql1(wh), null) > 0 && Comm.ExecuteNonQuery(getsql2(wh), null) > 0)
+            if (Comm.ExecuteNonQuery(GetWeiHaoSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoJsSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoItemSql(wh), null) > 0)
             {
                 SqlMessageBox.MsgBox("保存成功");
             }
@@ -2864,7 +2859,7 @@ namespace ValveSql
             return value == null ? "" : value.ToString().Replace("'", "''");
         }
 
-        public static string getsql(ValveEnt.WeiHao wh)
+        public static string GetWeiHaoSql(ValveEnt.WeiHao wh)
         {
             System.Text.StringBuilder SubSql = new System.Text.StringBuilder();
             SubSql.Append("Update Weihao set JzLx='" + SqlStr(wh.JzLx) + "'"
@@ -2992,7 +2987,7 @@ namespace ValveSql
         + " where WhID=" + wh.WhID);
             return SubSql.ToString();
         }
-        public static string getsql1(ValveEnt.WeiHao wh)
+        public static string GetWeiHaoJsSql(ValveEnt.WeiHao wh)
         {
             System.Text.StringBuilder SubSql = new System.Text.StringBuilder();
             SubSql.Append("Update Weihao set FLP='" + SqlStr(wh.FLP) + "'"
@@ -3019,7 +3014,7 @@ namespace ValveSql
 
             return SubSql.ToString();
         }
-        public static string getsql2(ValveEnt.WeiHao wh)
+        public static string GetWeiHaoItemSql(ValveEnt.WeiHao wh)
         {
             string SubSql = "Update Weihao set ItemName='" + SqlStr(wh.ItemName) + "'"
              + ",KhName='" + SqlStr(wh.KhName) + "'"
@@ -3034,11 +3029,11 @@ namespace ValveSql
              + ",InquiryNo='" + SqlStr(wh.InquiryNo) + "'"
              + ",QuotationNo='" + SqlStr(wh.QuotationNo) + "'"
              + " where whID=" + wh.WhID;
-            return SubSql.ToString();
+            return SubSql;
         }
         public static bool SaveWeiHaoBool(ValveEnt.WeiHao wh)
         {
-            if (Comm.ExecuteNonQuery(getsql(wh), null) > 0 && Comm.ExecuteNonQuery(getsql1(wh), null) > 0 && Comm.ExecuteNonQuery(getsql2(wh), null) > 0)
+            if (Comm.ExecuteNonQuery(GetWeiHaoSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoJsSql(wh), null) > 0 && Comm.ExecuteNonQuery(GetWeiHaoItemSql(wh), null) > 0)
             {
                 return true;
             }
@@ -3210,10 +3205,10 @@ namespace ValveSql
                 wh.YsXsZc = Comm.IsNullOrEmptyReturnDOne(dt.Rows[0]["YsXsZc"].ToString());
                 // Indexes 0 to 3 correspond to the max, normal, min and additional flow cases, and
                 // the same order is used in the other per-case arrays.
-                StaticData.YsbXs[0] = wh.YsXsMax.ToString();
-                StaticData.YsbXs[2] = wh.YsXsMin.ToString();
-                StaticData.YsbXs[3] = wh.YsXsRy.ToString();
-                StaticData.YsbXs[1] = wh.YsXsZc.ToString();
+                StaticData.YsbXs[(int)StaticData.LlType.Max] = wh.YsXsMax.ToString();
+                StaticData.YsbXs[(int)StaticData.LlType.Min] = wh.YsXsMin.ToString();
+                StaticData.YsbXs[(int)StaticData.LlType.Ry] = wh.YsXsRy.ToString();
+                StaticData.YsbXs[(int)StaticData.LlType.Zc] = wh.YsXsZc.ToString();
 
                 wh.FLP = dt.Rows[0]["FLP"].ToString();
                 wh.KC = dt.Rows[0]["KC"].ToString();
