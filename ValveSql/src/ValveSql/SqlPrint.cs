@@ -124,16 +124,16 @@ namespace ValveSql
             {
                 // Rows and cells below the template may not exist yet. They are created on demand
                 // so SetCellValue always has a target.
-                IRow row = sheet.GetRow((int)r + i);
+                IRow row = sheet.GetRow(r + i);
                 if (row == null)
                 {
-                    row = sheet.CreateRow((int)r + i);
+                    row = sheet.CreateRow(r + i);
                 }
-                ICell cell = row.GetCell((int)(c));
+                ICell cell = row.GetCell(c);
 
                 if (cell == null)
                 {
-                    cell = row.CreateCell((int)(c));
+                    cell = row.CreateCell(c);
                 }
 
                 // The template text passed in is used only when the target cell is blank. When a
@@ -197,16 +197,16 @@ namespace ValveSql
         {
             for (int i = 0; i < dtxh.Rows.Count; i++)
             {
-                IRow row = sheet.GetRow((int)r + i);
+                IRow row = sheet.GetRow(r + i);
                 if (row == null)
                 {
-                    row = sheet.CreateRow((int)r + i);
+                    row = sheet.CreateRow(r + i);
                 }
-                ICell cell = row.GetCell((int)(c));
+                ICell cell = row.GetCell(c);
 
                 if (cell == null)
                 {
-                    cell = row.CreateCell((int)(c));
+                    cell = row.CreateCell(c);
                 }
 
                 string value = Yvalue;
@@ -305,16 +305,16 @@ namespace ValveSql
         {
             for (int i = 0; i < dtxh.Rows.Count; i++)
             {
-                IRow row = sheet.GetRow((int)r + i);
+                IRow row = sheet.GetRow(r + i);
                 if (row == null)
                 {
-                    row = sheet.CreateRow((int)r + i);
+                    row = sheet.CreateRow(r + i);
                 }
-                ICell cell = row.GetCell((int)(c));
+                ICell cell = row.GetCell(c);
 
                 if (cell == null)
                 {
-                    cell = row.CreateCell((int)(c));
+                    cell = row.CreateCell(c);
                 }
 
                 string value = Yvalue;
@@ -1735,16 +1735,16 @@ namespace ValveSql
         {
             for (int i = 0; i < dtxh.Rows.Count; i++)
             {
-                IRow row = sheet.GetRow((int)r + i);
+                IRow row = sheet.GetRow(r + i);
                 if (row == null)
                 {
-                    row = sheet.CreateRow((int)r + i);
+                    row = sheet.CreateRow(r + i);
                 }
-                ICell cell = row.GetCell((int)(c));
+                ICell cell = row.GetCell(c);
 
                 if (cell == null)
                 {
-                    cell = row.CreateCell((int)(c));
+                    cell = row.CreateCell(c);
                 }
 
                 string value = Yvalue;
