@@ -2415,7 +2415,7 @@ namespace ValveSql
                                                 sjsj.D = Comm.IsNullOrEmptyReturnDZero(dr["FzZj"].ToString());//阀座直径
                                                 // SyJz code 719 chooses the Qt medium, and any other
                                                 // value chooses Water.
-                                                if (Comm.IsNullOrEmptyReturnZero(dr["SyJz"].ToString()) == 719)
+                                                if (Comm.IsNullOrEmptyReturnZero(dr["SyJz"].ToString()) == (int)XlData.SyJz.Qt)
                                                 {
                                                     sjsj._SyJz = XlData.SyJz.Qt;
                                                 }
@@ -2425,23 +2425,23 @@ namespace ValveSql
                                                 }
                                                 // XlDJ codes 712 to 716 map to classes Ⅱ to Ⅵ. Other
                                                 // codes leave _XlDJ at its default.
-                                                if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 712)
+                                                if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅱ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅱ;
                                                 }
-                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 713)
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅲ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅲ;
                                                 }
-                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 714)
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅳ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅳ;
                                                 }
-                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 715)
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅴ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅴ;
                                                 }
-                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 716)
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅵ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅵ;
                                                 }
@@ -2459,7 +2459,7 @@ namespace ValveSql
                                                 // "Water", matching the medium chosen for leakage
                                                 // above.
                                                 int SyJz = Comm.IsNullOrEmptyReturnZero(dr["SyJz"].ToString());
-                                                if (SyJz == 719)
+                                                if (SyJz == (int)XlData.SyJz.Qt)
                                                 {
                                                     newstr = newstr.Replace("#" + m_Chinesestring[k] + "#", "Gas");
                                                     cell.SetCellValue(newstr);
