@@ -1815,16 +1815,16 @@ namespace ValveSql
         /// </summary>
         /// <param name="Thstr"></param>
         /// <param name="Yvalue"></param>
-        /// <param name="cell1"></param>
+        /// <param name="cell"></param>
         /// <param name="ColumnName"></param>
         /// <param name="dr"></param>
         /// <param name="Column"></param>
-        public static void PFjth(String Thstr, String Yvalue, ICell cell1, string ColumnName, DataRow dr, string Column)
+        public static void PFjth(String Thstr, String Yvalue, ICell cell, string ColumnName, DataRow dr, string Column)
         {
             if (dr[ColumnName].ToString() == "")
             {
                 Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                cell1.SetCellValue(Yvalue);
+                cell.SetCellValue(Yvalue);
                 return;
             }
             switch (ColumnName.ToLower())
@@ -1846,12 +1846,12 @@ namespace ValveSql
                                     if (StaticData.dtQdZxq.Columns.Contains(Column))
                                     {
                                         Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                                        cell1.SetCellValue(Yvalue);
+                                        cell.SetCellValue(Yvalue);
                                     }
                                     else
                                     {
                                         Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                        cell1.SetCellValue(Yvalue);
+                                        cell.SetCellValue(Yvalue);
                                     }
 
 
@@ -1859,7 +1859,7 @@ namespace ValveSql
                                 else
                                 {
                                     Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                    cell1.SetCellValue(Yvalue);
+                                    cell.SetCellValue(Yvalue);
 
                                 }
                                 break;
@@ -1872,18 +1872,18 @@ namespace ValveSql
                                     if (StaticData.dtQdJxcZxq.Columns.Contains(Column))
                                     {
                                         Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                                        cell1.SetCellValue(Yvalue);
+                                        cell.SetCellValue(Yvalue);
                                     }
                                     else
                                     {
                                         Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                        cell1.SetCellValue(Yvalue);
+                                        cell.SetCellValue(Yvalue);
                                     }
                                 }
                                 else
                                 {
                                     Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                    cell1.SetCellValue(Yvalue);
+                                    cell.SetCellValue(Yvalue);
 
                                 }
                                 break;
@@ -1897,19 +1897,19 @@ namespace ValveSql
                                 if (nf.Length > 0)
                                 {
                                     Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                                    cell1.SetCellValue(Yvalue);
+                                    cell.SetCellValue(Yvalue);
                                 }
                                 else
                                 {
                                     Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                    cell1.SetCellValue(Yvalue);
+                                    cell.SetCellValue(Yvalue);
 
                                 }
                                 break;
                             }
                         default:
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                             break;
                     }
                     break;
@@ -1919,12 +1919,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
 
                         }
                         break;
@@ -1935,12 +1935,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
 
                         }
                         break;
@@ -1951,12 +1951,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
 
                         }
                         break;
@@ -1967,12 +1967,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -1982,12 +1982,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -1997,12 +1997,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2012,12 +2012,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2027,12 +2027,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2042,12 +2042,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2057,12 +2057,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2072,12 +2072,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2088,12 +2088,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
