@@ -121,7 +121,7 @@ namespace ValveSql.Tests
         [Fact]
         public void DatasheetWorkbookHasOneFilledSheetPerTag()
         {
-            SqlPrint.P(ids);
+            SqlPrint.PrintDatasheets(ids);
             IWorkbook wb = Written();
             Assert.Equal(new[] { "FV-101", "PV-201" }, Enumerable.Range(0, wb.NumberOfSheets).Select(wb.GetSheetName));
             foreach (ISheet s in new[] { wb.GetSheetAt(0), wb.GetSheetAt(1) })
@@ -139,7 +139,7 @@ namespace ValveSql.Tests
         public void DatasheetOfAPastedCopyIsWritten()
         {
             Comm.ExecuteNonQuery("Update Weihao set WhName='FV-101[复制]' where WhID=" + ids.Split(',')[0], null);
-            SqlPrint.P(ids);
+            SqlPrint.PrintDatasheets(ids);
             Assert.Equal(2, Written().NumberOfSheets);
         }
 
@@ -148,7 +148,7 @@ namespace ValveSql.Tests
         {
             Comm.ExecuteNonQuery("Update Weihao set FmLx='' where WhID=" + ids.Split(',')[0], null);
             messages.Clear();
-            SqlPrint.P(ids);
+            SqlPrint.PrintDatasheets(ids);
             Assert.Contains("模板不存在！", messages);
             Assert.Equal("PV-201", Written().GetSheetAt(0).SheetName);
         }
@@ -158,7 +158,7 @@ namespace ValveSql.Tests
         {
             Comm.ExecuteNonQuery("Update Weihao set WhName='FV-101' where WhID=" + ids.Split(',')[1], null);
             messages.Clear();
-            SqlPrint.P(ids);
+            SqlPrint.PrintDatasheets(ids);
             Assert.Single(messages);
         }
 

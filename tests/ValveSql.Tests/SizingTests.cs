@@ -91,7 +91,7 @@ namespace ValveSql.Tests
             Assert.Equal("FV-101|客户甲", string.Join("|", Comm.ExecuteDataTable("Select Weihao, KhName from Weihao where WhID=1").Rows[0].ItemArray));
             // the datasheet prints the entered outlet pressure
             if (Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "Template")) Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "Template", true);
-            SqlPrint.P("1");
+            SqlPrint.PrintDatasheets("1");
             var cells = ExcelTests.Cells(ExcelTests.Written().GetSheetAt(0)).ToList();
             Assert.DoesNotContain(cells, c => c.ToString().Contains("#"));
             Assert.Equal("6", cells.First(c => c.ColumnIndex == 0 && c.ToString() == "阀后压力").Row.GetCell(1).ToString());

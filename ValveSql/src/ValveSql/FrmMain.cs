@@ -125,7 +125,7 @@ namespace ValveSql
             }
             else if (SqlMessageBox.MsgBoxYesNo("是:打印规格书(每个位号一页)\n否:打印明细表") == DialogResult.Yes)
             {
-                SqlPrint.P(ids);
+                SqlPrint.PrintDatasheets(ids);
             }
             else
             {

@@ -1215,7 +1215,7 @@ namespace ValveSql
         /// 调用时的入口
         /// </summary>
         /// <param name="Whids"></param>
-        public static void P(String Whids)
+        public static void PrintDatasheets(String Whids)
         {
             // Any failure, including a missing template file or a failed save, ends the export and
             // is shown to the user.
@@ -2176,7 +2176,7 @@ namespace ValveSql
                 return;
             }
             // The clone goes after every existing sheet, so templates stay at the front for the
-            // removal loop in P.
+            // removal loop in PrintDatasheets.
             newsheet = Ne.hssfworkbook.CloneSheet(Ne.hssfworkbook.GetSheetIndex(msheet));
 
             //位号名称可含工作表名不允许的字符(如复制的"[复制]")
