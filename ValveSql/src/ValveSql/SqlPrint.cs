@@ -51,14 +51,14 @@ namespace ValveSql
                     Ne.ReadExeclFile(FullName);
                     // The count is taken before ToExcel adds its clone, so the removal loop below
                     // deletes only the original template sheets.
-                    int cout = Ne.hssfworkbook.NumberOfSheets;
+                    int count = Ne.hssfworkbook.NumberOfSheets;
                     // All selected tags go onto one sheet named "导出". Each tag gets its own row,
                     // counted down from each placeholder cell.
                     ToExcel(dtxh, Ne, "导出");
-                    // The i-- and i++ cancel out, so i stays 0 and cout drops by one each pass.
-                    // Sheet 0 is removed cout times. With 3 template sheets and 1 clone appended
+                    // The i-- and i++ cancel out, so i stays 0 and count drops by one each pass.
+                    // Sheet 0 is removed count times. With 3 template sheets and 1 clone appended
                     // at index 3, indexes 0, 0, 0 are removed and only the clone is left.
-                    for (int i = 0; i < cout; cout--, i--, i++)
+                    for (int i = 0; i < count; count--, i--, i++)
                     {
                         Ne.hssfworkbook.RemoveSheetAt(i);
                     }
@@ -1230,7 +1230,7 @@ namespace ValveSql
                     Ne.ReadExeclFile(System.AppDomain.CurrentDomain.BaseDirectory + "/Temp/xxb.xls");
                     // Counted before Print adds sheets, so only the original templates are removed
                     // afterwards.
-                    int cout = Ne.hssfworkbook.NumberOfSheets;
+                    int count = Ne.hssfworkbook.NumberOfSheets;
                     for (int i = 0; i < dtxh.Rows.Count; i++)
                     {
 
@@ -1240,9 +1240,9 @@ namespace ValveSql
                         Print(dtxh.Rows[i], Ne, dtxh.Rows[i]["whname"].ToString());
 
                     }
-                    // Removes index 0 cout times, the same way as in ToExeclByTemp, leaving only
+                    // Removes index 0 count times, the same way as in ToExeclByTemp, leaving only
                     // the per-tag sheets.
-                    for (int i = 0; i < cout; cout--, i--, i++)
+                    for (int i = 0; i < count; count--, i--, i++)
                     {
                         Ne.hssfworkbook.RemoveSheetAt(i);
                     }
