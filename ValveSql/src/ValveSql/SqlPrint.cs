@@ -51,14 +51,14 @@ namespace ValveSql
                     Ne.ReadExeclFile(FullName);
                     // The count is taken before ToExcel adds its clone, so the removal loop below
                     // deletes only the original template sheets.
-                    int cout = Ne.hssfworkbook.NumberOfSheets;
+                    int count = Ne.hssfworkbook.NumberOfSheets;
                     // All selected tags go onto one sheet named "导出". Each tag gets its own row,
                     // counted down from each placeholder cell.
                     ToExcel(dtxh, Ne, "导出");
-                    // The i-- and i++ cancel out, so i stays 0 and cout drops by one each pass.
-                    // Sheet 0 is removed cout times. With 3 template sheets and 1 clone appended
+                    // The i-- and i++ cancel out, so i stays 0 and count drops by one each pass.
+                    // Sheet 0 is removed count times. With 3 template sheets and 1 clone appended
                     // at index 3, indexes 0, 0, 0 are removed and only the clone is left.
-                    for (int i = 0; i < cout; cout--, i--, i++)
+                    for (int i = 0; i < count; count--, i--, i++)
                     {
                         Ne.hssfworkbook.RemoveSheetAt(i);
                     }
@@ -124,16 +124,16 @@ namespace ValveSql
             {
                 // Rows and cells below the template may not exist yet. They are created on demand
                 // so SetCellValue always has a target.
-                IRow row = sheet.GetRow((int)r + i);
+                IRow row = sheet.GetRow(r + i);
                 if (row == null)
                 {
-                    row = sheet.CreateRow((int)r + i);
+                    row = sheet.CreateRow(r + i);
                 }
-                ICell cell = row.GetCell((int)(c));
+                ICell cell = row.GetCell(c);
 
                 if (cell == null)
                 {
-                    cell = row.CreateCell((int)(c));
+                    cell = row.CreateCell(c);
                 }
 
                 // The template text passed in is used only when the target cell is blank. When a
@@ -197,16 +197,16 @@ namespace ValveSql
         {
             for (int i = 0; i < dtxh.Rows.Count; i++)
             {
-                IRow row = sheet.GetRow((int)r + i);
+                IRow row = sheet.GetRow(r + i);
                 if (row == null)
                 {
-                    row = sheet.CreateRow((int)r + i);
+                    row = sheet.CreateRow(r + i);
                 }
-                ICell cell = row.GetCell((int)(c));
+                ICell cell = row.GetCell(c);
 
                 if (cell == null)
                 {
-                    cell = row.CreateCell((int)(c));
+                    cell = row.CreateCell(c);
                 }
 
                 string value = Yvalue;
@@ -305,16 +305,16 @@ namespace ValveSql
         {
             for (int i = 0; i < dtxh.Rows.Count; i++)
             {
-                IRow row = sheet.GetRow((int)r + i);
+                IRow row = sheet.GetRow(r + i);
                 if (row == null)
                 {
-                    row = sheet.CreateRow((int)r + i);
+                    row = sheet.CreateRow(r + i);
                 }
-                ICell cell = row.GetCell((int)(c));
+                ICell cell = row.GetCell(c);
 
                 if (cell == null)
                 {
-                    cell = row.CreateCell((int)(c));
+                    cell = row.CreateCell(c);
                 }
 
                 string value = Yvalue;
@@ -1215,7 +1215,7 @@ namespace ValveSql
         /// 调用时的入口
         /// </summary>
         /// <param name="Whids"></param>
-        public static void P(String Whids)
+        public static void PrintDatasheets(String Whids)
         {
             // Any failure, including a missing template file or a failed save, ends the export and
             // is shown to the user.
@@ -1230,7 +1230,7 @@ namespace ValveSql
                     Ne.ReadExeclFile(System.AppDomain.CurrentDomain.BaseDirectory + "/Temp/xxb.xls");
                     // Counted before Print adds sheets, so only the original templates are removed
                     // afterwards.
-                    int cout = Ne.hssfworkbook.NumberOfSheets;
+                    int count = Ne.hssfworkbook.NumberOfSheets;
                     for (int i = 0; i < dtxh.Rows.Count; i++)
                     {
 
@@ -1240,9 +1240,9 @@ namespace ValveSql
                         Print(dtxh.Rows[i], Ne, dtxh.Rows[i]["whname"].ToString());
 
                     }
-                    // Removes index 0 cout times, the same way as in ToExeclByTemp, leaving only
+                    // Removes index 0 count times, the same way as in ToExeclByTemp, leaving only
                     // the per-tag sheets.
-                    for (int i = 0; i < cout; cout--, i--, i++)
+                    for (int i = 0; i < count; count--, i--, i++)
                     {
                         Ne.hssfworkbook.RemoveSheetAt(i);
                     }
@@ -1735,16 +1735,16 @@ namespace ValveSql
         {
             for (int i = 0; i < dtxh.Rows.Count; i++)
             {
-                IRow row = sheet.GetRow((int)r + i);
+                IRow row = sheet.GetRow(r + i);
                 if (row == null)
                 {
-                    row = sheet.CreateRow((int)r + i);
+                    row = sheet.CreateRow(r + i);
                 }
-                ICell cell = row.GetCell((int)(c));
+                ICell cell = row.GetCell(c);
 
                 if (cell == null)
                 {
-                    cell = row.CreateCell((int)(c));
+                    cell = row.CreateCell(c);
                 }
 
                 string value = Yvalue;
@@ -1815,16 +1815,16 @@ namespace ValveSql
         /// </summary>
         /// <param name="Thstr"></param>
         /// <param name="Yvalue"></param>
-        /// <param name="cell1"></param>
+        /// <param name="cell"></param>
         /// <param name="ColumnName"></param>
         /// <param name="dr"></param>
         /// <param name="Column"></param>
-        public static void PFjth(String Thstr, String Yvalue, ICell cell1, string ColumnName, DataRow dr, string Column)
+        public static void PFjth(String Thstr, String Yvalue, ICell cell, string ColumnName, DataRow dr, string Column)
         {
             if (dr[ColumnName].ToString() == "")
             {
                 Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                cell1.SetCellValue(Yvalue);
+                cell.SetCellValue(Yvalue);
                 return;
             }
             switch (ColumnName.ToLower())
@@ -1846,12 +1846,12 @@ namespace ValveSql
                                     if (StaticData.dtQdZxq.Columns.Contains(Column))
                                     {
                                         Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                                        cell1.SetCellValue(Yvalue);
+                                        cell.SetCellValue(Yvalue);
                                     }
                                     else
                                     {
                                         Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                        cell1.SetCellValue(Yvalue);
+                                        cell.SetCellValue(Yvalue);
                                     }
 
 
@@ -1859,7 +1859,7 @@ namespace ValveSql
                                 else
                                 {
                                     Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                    cell1.SetCellValue(Yvalue);
+                                    cell.SetCellValue(Yvalue);
 
                                 }
                                 break;
@@ -1872,18 +1872,18 @@ namespace ValveSql
                                     if (StaticData.dtQdJxcZxq.Columns.Contains(Column))
                                     {
                                         Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                                        cell1.SetCellValue(Yvalue);
+                                        cell.SetCellValue(Yvalue);
                                     }
                                     else
                                     {
                                         Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                        cell1.SetCellValue(Yvalue);
+                                        cell.SetCellValue(Yvalue);
                                     }
                                 }
                                 else
                                 {
                                     Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                    cell1.SetCellValue(Yvalue);
+                                    cell.SetCellValue(Yvalue);
 
                                 }
                                 break;
@@ -1897,19 +1897,19 @@ namespace ValveSql
                                 if (nf.Length > 0)
                                 {
                                     Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                                    cell1.SetCellValue(Yvalue);
+                                    cell.SetCellValue(Yvalue);
                                 }
                                 else
                                 {
                                     Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                                    cell1.SetCellValue(Yvalue);
+                                    cell.SetCellValue(Yvalue);
 
                                 }
                                 break;
                             }
                         default:
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                             break;
                     }
                     break;
@@ -1919,12 +1919,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
 
                         }
                         break;
@@ -1935,12 +1935,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
 
                         }
                         break;
@@ -1951,12 +1951,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
 
                         }
                         break;
@@ -1967,12 +1967,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -1982,12 +1982,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -1997,12 +1997,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2012,12 +2012,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2027,12 +2027,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2042,12 +2042,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2057,12 +2057,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2072,12 +2072,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2088,12 +2088,12 @@ namespace ValveSql
                         if (nf.Length > 0)
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", nf[0][Column].ToString());
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         else
                         {
                             Yvalue = Yvalue.Replace("#" + Thstr + "#", "");
-                            cell1.SetCellValue(Yvalue);
+                            cell.SetCellValue(Yvalue);
                         }
                         break;
                     }
@@ -2176,7 +2176,7 @@ namespace ValveSql
                 return;
             }
             // The clone goes after every existing sheet, so templates stay at the front for the
-            // removal loop in P.
+            // removal loop in PrintDatasheets.
             newsheet = Ne.hssfworkbook.CloneSheet(Ne.hssfworkbook.GetSheetIndex(msheet));
 
             //位号名称可含工作表名不允许的字符(如复制的"[复制]")
@@ -2415,7 +2415,7 @@ namespace ValveSql
                                                 sjsj.D = Comm.IsNullOrEmptyReturnDZero(dr["FzZj"].ToString());//阀座直径
                                                 // SyJz code 719 chooses the Qt medium, and any other
                                                 // value chooses Water.
-                                                if (Comm.IsNullOrEmptyReturnZero(dr["SyJz"].ToString()) == 719)
+                                                if (Comm.IsNullOrEmptyReturnZero(dr["SyJz"].ToString()) == (int)XlData.SyJz.Qt)
                                                 {
                                                     sjsj._SyJz = XlData.SyJz.Qt;
                                                 }
@@ -2425,23 +2425,23 @@ namespace ValveSql
                                                 }
                                                 // XlDJ codes 712 to 716 map to classes Ⅱ to Ⅵ. Other
                                                 // codes leave _XlDJ at its default.
-                                                if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 712)
+                                                if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅱ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅱ;
                                                 }
-                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 713)
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅲ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅲ;
                                                 }
-                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 714)
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅳ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅳ;
                                                 }
-                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 715)
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅴ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅴ;
                                                 }
-                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == 716)
+                                                else if (Comm.IsNullOrEmptyReturnZero(dr["XlDJ"].ToString()) == (int)XlData.XlDJ.Ⅵ)
                                                 {
                                                     sjsj._XlDJ = XlData.XlDJ.Ⅵ;
                                                 }
@@ -2459,7 +2459,7 @@ namespace ValveSql
                                                 // "Water", matching the medium chosen for leakage
                                                 // above.
                                                 int SyJz = Comm.IsNullOrEmptyReturnZero(dr["SyJz"].ToString());
-                                                if (SyJz == 719)
+                                                if (SyJz == (int)XlData.SyJz.Qt)
                                                 {
                                                     newstr = newstr.Replace("#" + m_Chinesestring[k] + "#", "Gas");
                                                     cell.SetCellValue(newstr);
