@@ -25,9 +25,9 @@ namespace ValveSql
         public string GenerateKey()
         {
             // 生成密钥
-            DESCryptoServiceProvider noEfficient = (DESCryptoServiceProvider)DES.Create();
+            DESCryptoServiceProvider des = (DESCryptoServiceProvider)DES.Create();
             //每个字节对应一个字符(ISO-8859-1),加密/解密时按同样方式取回密钥
-            return System.Text.Encoding.GetEncoding(28591).GetString(noEfficient.Key);
+            return System.Text.Encoding.GetEncoding(28591).GetString(des.Key);
         }
         /// <summary>
         /// 加密文件方法
@@ -158,10 +158,10 @@ namespace ValveSql
             }
         }
 
-        private byte[] Iv64 = { (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0, (byte)0x0 };
+        private byte[] Iv64 = { 0x0, 0x0, 0x0, 0x0, 0x0, 0x0, 0x0, 0x0 };
         private byte[] byKey64 =
     	{
-    		(byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0, (byte) 0x0
+    		0x0, 0x0, 0x0, 0x0, 0x0, 0x0, 0x0, 0x0
     	};
         /// <summary>
         /// DES解密
