@@ -228,8 +228,7 @@ namespace ValveSql
         /// <returns></returns>
         public static bool ExecuteNonQuery(string connectionString, ArrayList al)
         {
-            // ok really means "failed": it is set only in the catch, and the method returns !ok.
-            bool ok = false;
+            bool failed = false;
             using (OleDbConnection conn = new OleDbConnection(connectionString))
             {
                 // A connection created just above is always Closed, so this branch always runs.
@@ -256,12 +255,12 @@ namespace ValveSql
                         // The flag is set before rethrowing so the finally block rolls back
                         // instead of committing. The new exception keeps only the message, so the
                         // original stack trace and type are lost.
-                        ok = true;
+                        failed = true;
                         throw new Exception(e.Message);
                     }
                     finally
                     {
-                        if (ok)
+                        if (failed)
                             trans.Rollback();
                         else
                             trans.Commit();
@@ -273,7 +272,7 @@ namespace ValveSql
 
                 // On failure the exception propagates, so this line returns only true; false is
                 // never returned.
-                return !ok;
+                return !failed;
             }
 
         }
@@ -284,7 +283,7 @@ namespace ValveSql
         /// <returns></returns>
         public static bool ExecuteNonQuery(string connectionString, string[] OleDbList)
         {
-            bool ok = false;
+            bool failed = false;
             using (OleDbConnection conn = new OleDbConnection(connectionString))
             {
                 if (conn.State == ConnectionState.Closed)
@@ -307,12 +306,12 @@ namespace ValveSql
                     }
                     catch (System.Exception e)
                     {
-                        ok = true;
+                        failed = true;
                         throw new Exception(e.Message);
                     }
                     finally
                     {
-                        if (ok)
+                        if (failed)
                             trans.Rollback();
                         else
                             trans.Commit();
@@ -322,7 +321,7 @@ namespace ValveSql
                     }
                 }
 
-                return !ok;
+                return !failed;
             }
 
         }
@@ -621,10 +620,7 @@ namespace ValveSql
         /// <returns></returns>
         public static string[] PrePare(string Str, char chr)
         {
-            // The initial { "0" } is replaced right away by the result of Split and never used.
-            string[] strTemp = { "0" };
-            strTemp = Str.Split(chr);
-            string[] strArray = strTemp;
+            string[] strArray = Str.Split(chr);
 
             for (int i = 0; i < strArray.GetLongLength(0); i++)
             {
