@@ -86,10 +86,10 @@ namespace ValveSql.Tests
 
             // a selected or checked root is not a tag; checking it checks every tag
             tl.FocusedNode = root;
-            Assert.Equal("", SqlTreeListOper.GetSelectedNiodes(tl));
+            Assert.Equal("", SqlTreeListOper.GetSelectedNodes(tl));
             ((TreeView)tl).Nodes[0].Checked = true;
             Assert.Equal(tags.Rows.Cast<DataRow>().Select(r => r["WhID"].ToString()).OrderBy(x => x),
-                SqlTreeListOper.GetCheckedNiodes(tl).Split(',').OrderBy(x => x));
+                SqlTreeListOper.GetCheckedNodes(tl).Split(',').OrderBy(x => x));
         }
 
         [Fact]
@@ -229,7 +229,7 @@ namespace ValveSql.Tests
             Comm.ExecuteNonQuery("Insert into Item(ItemName) Values('空项目')", null);
             Comm.BindTree(frm.tl);
             ((TreeView)frm.tl).Nodes[0].Checked = true;
-            Assert.Equal("1,2", SqlTreeListOper.GetCheckedNiodes(frm.tl));
+            Assert.Equal("1,2", SqlTreeListOper.GetCheckedNodes(frm.tl));
         }
     }
 }

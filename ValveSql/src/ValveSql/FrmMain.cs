@@ -118,7 +118,7 @@ namespace ValveSql
         /// </summary>
         void BarPrint_ItemClick(object sender, ItemClickEventArgs e)
         {
-            string ids = SqlTreeListOper.GetCheckedNiodes(tl);
+            string ids = SqlTreeListOper.GetCheckedNodes(tl);
             if (ids == "")
             {
                 SqlMessageBox.MsgBox(TsData.PleaseSelectWh);
@@ -138,7 +138,7 @@ namespace ValveSql
         /// </summary>
         void BarDcExcel_ItemClick(object sender, ItemClickEventArgs e)
         {
-            string ids = SqlTreeListOper.GetCheckedNiodes(tl);
+            string ids = SqlTreeListOper.GetCheckedNodes(tl);
             if (ids == "")
             {
                 Comm.ToExecl(tl);

@@ -305,7 +305,7 @@ namespace ValveSql
         {
             if (MessageBox.Show("确定删除位号?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
-                string whids = SqlTreeListOper.GetSelectedNiodes(tl);
+                string whids = SqlTreeListOper.GetSelectedNodes(tl);
                 string[] whAry = whids.Split(',');
                 for (int i = 0; i < whAry.Length; i++)
                 {

@@ -52,18 +52,18 @@ namespace ValveSql
         {
             if (node.ParentNode != null)
             {
-                bool b = false;
+                bool mixed = false;
                 CheckState state;
                 for (int i = 0; i < node.ParentNode.Nodes.Count; i++)
                 {
-                    state = (CheckState)node.ParentNode.Nodes[i].CheckState;
+                    state = node.ParentNode.Nodes[i].CheckState;
                     if (!check.Equals(state))
                     {
-                        b = !b;
+                        mixed = !mixed;
                         break;
                     }
                 }
-                node.ParentNode.CheckState = b ? CheckState.Indeterminate : check;
+                node.ParentNode.CheckState = mixed ? CheckState.Indeterminate : check;
                 SetCheckedParentNodes(node.ParentNode, check);
             }
         }
@@ -73,7 +73,7 @@ namespace ValveSql
         /// </summary>
         /// <param name="tl"></param>
         /// <returns></returns>
-        public static string GetCheckedNiodes(TreeList tl)
+        public static string GetCheckedNodes(TreeList tl)
         {
             string KeyFiledCheckValue = "";
             for (int i = 0; i < tl.Nodes.Count; i++)
@@ -116,7 +116,7 @@ namespace ValveSql
         /// </summary>
         /// <param name="tl"></param>
         /// <returns></returns>
-        public static string GetSelectedNiodes(TreeList tl)
+        public static string GetSelectedNodes(TreeList tl)
         {
             string KeyFiledCheckValue = "";
             for (int i = 0; i < tl.Nodes.Count; i++)
