@@ -618,19 +618,19 @@ namespace ValveSql
         /// <returns></returns>
         public static string read(string templatepath)
         {
-            string strvmstype = string.Empty;
+            string strLine = string.Empty;
             try
             {
                 using (StreamReader objReader = new StreamReader(templatepath, Encoding.GetEncoding("utf-8")))
                 {
-                    strvmstype = objReader.ReadLine();
+                    strLine = objReader.ReadLine();
                     objReader.Close();
                 }
             }
             catch
             {
             }
-            return strvmstype;
+            return strLine;
         }
         /// <summary>
         /// 加载液体参数
@@ -794,10 +794,9 @@ namespace ValveSql
             System.Web.Script.Serialization.JavaScriptSerializer jsonS = new
             System.Web.Script.Serialization.JavaScriptSerializer();
             //然后反序列化，得到位号实体
-            System.Collections.Generic.List<WeiHao> u =
+            System.Collections.Generic.List<WeiHao> whList =
            jsonS.Deserialize<List<WeiHao>>(JsonStr);
-            WeiHao whNew = u[0];
-            return whNew;
+            return whList[0];
         }
         /// <summary>
         /// 默认cv文件关联软件自动创建

@@ -392,13 +392,13 @@ namespace ValveSql
                         }
                         if (Comm.ExecuteNonQuery("Update WeiHao set WhName='" + frmReName._Name.Replace("'", "''") + "' WHERE WhID=" + whid, null) > 0)
                         {
-                            string combofic = tl.FocusedNode.ParentNode.GetValue("ItemName").ToString();
+                            string ItemName = tl.FocusedNode.ParentNode.GetValue("ItemName").ToString();
                             string Yname = tl.FocusedNode.GetValue("ItemName").ToString();
                             tl.FocusedNode.SetValue("ItemName", frmReName._Name);
                             if (Yname != frmReName._Name)
                             {
-                                string SaveFrom = AppDomain.CurrentDomain.BaseDirectory + "/json/" + combofic + "/" + Yname + ".cv";
-                                string SaveTo = AppDomain.CurrentDomain.BaseDirectory + "/json/" + combofic + "/" + frmReName._Name + ".cv";
+                                string SaveFrom = AppDomain.CurrentDomain.BaseDirectory + "/json/" + ItemName + "/" + Yname + ".cv";
+                                string SaveTo = AppDomain.CurrentDomain.BaseDirectory + "/json/" + ItemName + "/" + frmReName._Name + ".cv";
                                 if (System.IO.File.Exists(SaveFrom))
                                 {
                                     System.IO.File.Copy(SaveFrom, SaveTo);
