@@ -364,7 +364,7 @@ namespace ValveSql
             text = Comm.IsNullOrEmptyReturnEmpty(Lup.EditValue);
             // In this branch the value and the display are both Size, so the placeholder's value
             // is the text "请选择" itself.
-            if ((int)StaticData.CcDwType == 0)
+            if (StaticData.CcDwType == StaticData.SqlCcDwType.mm)
             {
                 DataTable dt = StaticData.dtPipeSch.Clone();
                 for (int i = 0; i < StaticData.dtPipeSch.Rows.Count; i++)
