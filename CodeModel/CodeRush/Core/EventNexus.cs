@@ -14,8 +14,6 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using EnvDTE;
 using CREnumDeclaration = DevExpress.CodeRush.StructuralParser.Enumeration;
-using ConfigurationChangedEventArgs = DevExpress.ZenmeRix.Documents.ConfigurationChangedEventArgs;
-using DebuggerBreakState = DevExpress.CodeRush.Common.EventsArgs.DebuggerBreakState;
 using EnvDTE80;
 
 #endregion

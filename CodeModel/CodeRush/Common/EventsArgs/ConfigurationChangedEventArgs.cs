@@ -18,10 +18,4 @@ namespace DevExpress.CodeRush.Common.EventsArgs {
   /// </summary>
   public class ProjectConfigurationChangedEventArgs : EventArgs {
   }
-
-  /// <summary>
-  /// Named only by an alias in EventNexus.cs.
-  /// </summary>
-  public enum DebuggerBreakState {
-  }
 }
